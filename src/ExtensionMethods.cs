@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+using System.Reflection;
+
+namespace Norvedex
+{
+    /// <summary>
+    /// Extension methods
+    /// </summary>
+    public static class ExtensionMethods
+    {
+        /// <summary>
+        /// DoubleBuffered is protected on Control, so reflection sets it. This cuts grid flicker
+        /// while scrolling and repainting.
+        /// </summary>
+        public static void DoubleBuffered(this DataGridView dgv, bool setting)
+        {
+            Type dgvType = dgv.GetType();
+            PropertyInfo pi = dgvType.GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic);
+            pi.SetValue(dgv, setting, null);
+        }
+    }
+}
