@@ -1111,10 +1111,13 @@ namespace Norvedex {
                 }
                 else if (rozszerz == ".tif" | rozszerz == ".tiff")
                 {
-                    // TIFF files are loaded through GDI+ and passed on as an Image object.
+                    // TIFF files are loaded through GDI+ and passed on as a PNG stream.
                     PictureBox tifw = new PictureBox();
                     tifw.Image = Image.FromFile(plik_graf);
-                    img = XImage.FromGdiPlusImage(tifw.Image);
+                    MemoryStream tifs = new MemoryStream();
+                    tifw.Image.Save(tifs, System.Drawing.Imaging.ImageFormat.Png);
+                    tifs.Position = 0;
+                    img = XImage.FromStream(tifs);
                 }
                 else
                 {

@@ -53,7 +53,8 @@ namespace Norvedex
         {
             string par_data;
             Cursor.Current = Cursors.WaitCursor;
-            if (OdczytSerwer(par_parent, "https://www.seldarel.pl/getdate.php", out par_data))
+            // KONTROLER_GETDATE_URL points the date query at another server (a stand-in in tests).
+            if (OdczytSerwer(par_parent, Environment.GetEnvironmentVariable("KONTROLER_GETDATE_URL") ?? "https://www.seldarel.pl/getdate.php", out par_data))
             {
                 DateTime dt;
                 if(DateTime.TryParse(par_data, out dt))
@@ -122,7 +123,8 @@ namespace Norvedex
             // download.
             File.Delete(ParProg.FolderTemp + ParProg.UpdatePlikInf);
 
-            string url_file = ParProg.UpdateFolder + "/" + ParProg.UpdatePlikInf;
+            // KONTROLER_UPDATE_URL replaces the update folder address (a stand-in server in tests).
+            string url_file = (Environment.GetEnvironmentVariable("KONTROLER_UPDATE_URL") ?? ParProg.UpdateFolder) + "/" + ParProg.UpdatePlikInf;
             string tmp_file = ParProg.FolderTemp + ParProg.UpdatePlikInf;
 
             FunReg.ProgSubKeySave("Tmp", "Operacja", "Odczyt danych...");
@@ -133,7 +135,8 @@ namespace Norvedex
             FunReg.ProgSubKeySave("Tmp", "Wynik", "0");
 
             Process proc = new Process();
-            proc.StartInfo.FileName = "gallavel.exe";
+            // Full path: Mono looks a bare name up in the current folder only, not the program's.
+            proc.StartInfo.FileName = Application.StartupPath + @"\gallavel.exe";
             // Spaces are encoded so each path stays one command-line token: %20 in the URL and
             // "<->" in the local path.
             proc.StartInfo.Arguments = "NorvedexUpdate_Read 0 " + url_file.Replace(" ", "%20") + " " + tmp_file.Replace(" ", "<->") + " Norvedex_Firma\\Kontroler_12\\Tmp";

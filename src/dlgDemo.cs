@@ -202,8 +202,8 @@ namespace Norvedex
         /// </summary>
         private void butOk_Click(object sender, EventArgs e)
         {
-            // None keeps the dialog open even though butOk has DialogResult.OK set in the
-            // designer. OK is assigned only when a licence status exists.
+            // None keeps the dialog open. OK is assigned only when a licence status exists (butOk
+            // has no DialogResult of its own: under Mono a button's result closes the dialog).
             this.DialogResult = DialogResult.None;
             if (ParProg.LicencjaStatus == "brak")
             {
@@ -858,7 +858,6 @@ namespace Norvedex
             // 
             // butOk
             // 
-            this.butOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.butOk.Location = new System.Drawing.Point(514, 345);
             this.butOk.Name = "butOk";
             this.butOk.Size = new System.Drawing.Size(73, 23);

@@ -1,4 +1,3 @@
-using FunLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Norvedex;
+using Xunit;
+
+namespace Kontroler.Tests
+{
+    // Pliki bankowe (karPLBAN) i widoki dokumentów (karWIDOK) na bazie utworzonej w teście.
+    [Collection("Baza")]
+    public class PlbanTests
+    {
+        const string RachFirmy = "PL27114020040000300201355387";
+        const string RachKontrahenta = "61109010140000071219812874";
+
+        // połączenie OleDb programu (stubs/db), przez klasy bazowe ADO.NET
+        static DbConnection Polacz()
+        {
+            Type typ = typeof(FunBaza).Assembly.GetType("System.Data.OleDb.OleDbConnection");
+            var con = (DbConnection)Activator.CreateInstance(typ, ParBaza.BazaConStr);
+            con.Open();
+            return con;
+        }
+
+        static DbCommand Komenda(DbConnection con, string sql, object[] wartosci)
+        {
+            DbCommand cmd = con.CreateCommand();
+            cmd.CommandText = sql;
+            foreach (object w in wartosci)
+            {
+                DbParameter par = cmd.CreateParameter();
+                par.Value = w ?? DBNull.Value;
+                cmd.Parameters.Add(par);
+            }
+            return cmd;
+        }
+
+        static void Sql(string sql, params object[] wartosci)
+        {
+            using (DbConnection con = Polacz())
+            using (DbCommand cmd = Komenda(con, sql, wartosci))
+                cmd.ExecuteNonQuery();
+        }
+
+        static object Wartosc(string sql, params object[] wartosci)
+        {
+            using (DbConnection con = Polacz())
+            using (DbCommand cmd = Komenda(con, sql, wartosci))
+                return cmd.ExecuteScalar();
+        }
+
+        static object Wywolaj(object o, string nazwa, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        static T Pole<T>(object o, string nazwa)
+        {
+            return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        // Baza z rachunkiem bankowym w podanym formacie i dwoma dokumentami z poleceniami zapłaty.
+        static void Dane(string format, bool drugi_split)
+        {
+            TestBaza.Nowa();
+            if (ParProg.FolderTemp.Length == 0)
+            {
+                ParProg.FolderTemp = Path.Combine(Path.GetTempPath(), "plban-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(ParProg.FolderTemp);
+            }
+            ParBaza.UserDosPlikiBan = "wszystkie";
+            ParBaza.UserUprPlikiBan = "edycja";
+            Sql("INSERT INTO slo_rachunki_bankowe (rach_id, nazwa, bank, rachunek, plik_format) VALUES (?, ?, ?, ?, ?)",
+                1, "Rachunek firmy", "Bank", RachFirmy, format);
+            Sql("INSERT INTO zak_rejestry (rej_id, nazwa, symbol, grupa_id) VALUES (?, ?, ?, ?)", 1, "Zakupy", "ZAK", 0);
+            Sql("INSERT INTO zak_rejestry_dokumenty (dok_id, rej_id, nazwa, symbol) VALUES (?, ?, ?, ?)", 1, 1, "Faktura VAT", "FV");
+            Dokument(1, "FV/10/2026", "Materiały biurowe", 1230.50m, 230.10m, false);
+            Dokument(2, "FV/11/2026", "Usługa serwisowa", 615.25m, 115.05m, drugi_split);
+        }
+
+        static void Dokument(long zak_id, string numer, string dotyczy, decimal brutto, decimal vat, bool split)
+        {
+            DateTime data = DateTime.Today;
+            Sql("INSERT INTO zak_dokumenty (zak_id, rej_id, rej_numer, rej_order, rej_data, dok_id, dok_numer, dok_data, dok_dotyczy, dok_netto, dok_vat, dok_brutto, "
+                + "kon_nip, kon_nazwa, kon_kodpocz, kon_miejscowosc, kon_ulica, split_payment, wpr_user_id, wpr_data) "
+                + "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                zak_id, 1, zak_id.ToString(), data.ToString("yyyyMMdd") + zak_id.ToString("000000"), data, 1, numer, data, dotyczy,
+                brutto - vat, vat, brutto, "5260250274", "Hurtownia Papieru Sp. z o.o.", "00-950", "Warszawa", "ul. Prosta 1",
+                split ? (object)true : null, 1, data);
+            Sql("INSERT INTO zak_dokumenty_wplaty (wpl_id, zak_id, zak_lp, data_zle, rachunek, wpl_brutto, wpl_vat) VALUES (?, ?, ?, ?, ?, ?, ?)",
+                zak_id, zak_id, 1, data, RachKontrahenta, brutto, vat);
+        }
+
+        // Nowy plik jak przycisk "Nowy": lista niezapłaconych poleceń; zaznacza wszystkie.
+        static karPLBAN NowyPlik()
+        {
+            var host = new Form();
+            var kar = new karPLBAN(new Panel(), new Panel(), host, 0, 0);
+            kar.KartotekaOdswiezUpr(0);
+            Wywolaj(kar, "butnowy_Click", null, EventArgs.Empty);
+            DataGridView grid = Pole<DataGridView>(kar, "gridBan");
+            foreach (DataGridViewRow row in grid.Rows) row.Cells["colBanDodaj"].Value = true;
+            return kar;
+        }
+
+        static void OdpowiedzTak(Action akcja)
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Button tak = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text.Replace("&", "") == "Tak");
+                    if (tak != null) { t.Stop(); tak.PerformClick(); return; }
+                }
+            };
+            t.Start();
+            try { akcja(); } finally { t.Stop(); t.Dispose(); }
+        }
+
+        [Fact]
+        public void ZapisPlikuOznaczaWplatyISumujeDokumenty()
+        {
+            Dane("PKO BP ELIXIR-O", false);
+            karPLBAN kar = NowyPlik();
+            Assert.Equal(2, Pole<DataGridView>(kar, "gridBan").Rows.Count);
+
+            Assert.True((bool)Wywolaj(kar, "DokumentZapisz"));
+
+            long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
+            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT licz_wplat FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id)));
+            Assert.Equal(1845.75m, Convert.ToDecimal(Wartosc("SELECT razem_kwota FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id)));
+            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id = ?", pbn_id)));
+            Assert.Equal(1230.50m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 1)));
+            Assert.Equal(615.25m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 2)));
+            kar.Dispose();
+        }
+
+        static string PlikBanku(karPLBAN kar, out string plik_sp)
+        {
+            Wywolaj(kar, "butUtworz_Click", null, EventArgs.Empty);
+            long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
+            string nazwa = Convert.ToString(Wartosc("SELECT plik_nazwa FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id));
+            string nazwa_sp = Convert.ToString(Wartosc("SELECT plik_nazwa_sp FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id));
+            string sciezka, sciezka_sp;
+            Assert.True(karPLBAN.PlikBankOdczyt(pbn_id, nazwa, out sciezka));
+            plik_sp = karPLBAN.PlikBankOdczytSP(pbn_id, nazwa_sp, out sciezka_sp) ? File.ReadAllText(sciezka_sp) : null;
+            return File.ReadAllText(sciezka);
+        }
+
+        [Fact]
+        public void PlikElixirMaRekordNaWplateWGroszach()
+        {
+            Dane("PKO BP ELIXIR-O", true);
+            karPLBAN kar = NowyPlik();
+            string plik_sp;
+            string plik = PlikBanku(kar, out plik_sp);
+
+            string[] linie = plik.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Single(linie);
+            Assert.StartsWith("110," + DateTime.Today.ToString("yyyyMMdd") + ",123050,", linie[0]);
+            Assert.Contains("\"51\"", linie[0]);
+            string[] linie_sp = plik_sp.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Single(linie_sp);
+            Assert.Contains(",61525,", linie_sp[0]);
+            Assert.Contains("/VAT/", linie_sp[0]);
+            Assert.Contains("\"53\"", linie_sp[0]);
+            // wygenerowany plik oznacza polecenia jako zapłacone
+            Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE data_zap IS NULL")));
+            kar.Dispose();
+        }
+
+        // kwota przelewu: pierwsze pole w cudzysłowie rekordu CSV
+        static decimal KwotaCsv(string linia)
+        {
+            int od = linia.IndexOf(",\"") + 2;
+            return decimal.Parse(linia.Substring(od, linia.IndexOf('"', od) - od));
+        }
+
+        [Fact]
+        public void PlikCsvMaRekordNaWplateWZlotych()
+        {
+            Dane("CityHandlowy 1.0", false);
+            karPLBAN kar = NowyPlik();
+            string plik_sp;
+            string plik = PlikBanku(kar, out plik_sp);
+
+            string[] linie = plik.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(3, linie.Length);
+            Assert.StartsWith("Nr,Nazwa odbiorcy", linie[0].TrimStart('\uFEFF'));
+            Assert.Equal(1230.50m, KwotaCsv(linie[1]));
+            Assert.StartsWith("2,", linie[2]);
+            Assert.Equal(615.25m, KwotaCsv(linie[2]));
+            Assert.Null(plik_sp);
+            kar.Dispose();
+        }
+
+        [Fact]
+        public void UsunieciePlikuZwalniaWplaty()
+        {
+            Dane("PKO BP ELIXIR-O", false);
+            karPLBAN kar = NowyPlik();
+            Assert.True((bool)Wywolaj(kar, "DokumentZapisz"));
+            long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
+
+            bool usunieto = false;
+            OdpowiedzTak(() => usunieto = (bool)Wywolaj(kar, "DokumentUsun", pbn_id, 1, "x"));
+
+            Assert.True(usunieto);
+            Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_pliki_bankowe")));
+            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id IS NULL")));
+            kar.Dispose();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Norvedex;
+using Xunit;
+
+// The program keeps its connection and user in static fields (ParBaza), so tests that use a
+// database must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Kontroler.Tests
+{
+    /// <summary>
+    /// A fresh "sdf" database made by the program itself, linked and logged into as the start does
+    /// </summary>
+    public static class TestBaza
+    {
+        /// <summary>Name of the database link the tests use (registry, like a user's link)</summary>
+        public const string Polaczenie = "Test Kontroler";
+
+        /// <summary>Folder of the last database made by Nowa()</summary>
+        public static string Folder = "";
+
+        /// <summary>
+        /// Creates a new database (FunBaza.BazaUtworz + BazaStruktura with kontroler.sqlce), saves
+        /// its link, connects (FunBaza.UtworzRegConStr) and logs the first admin in
+        /// (FunBaza.UserLogin, ParBaza.OdczytUser, ParBaza.OdczytRaport). Returns the link name.
+        /// </summary>
+        public static string Nowa()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "kontroler-test-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(Folder);
+            string blad;
+            using (ProgressBar pasek = new ProgressBar())
+            {
+                if (!FunBaza.BazaUtworz("sdf", Folder, "test.sdf", "", "", pasek, out blad))
+                    throw new Exception("BazaUtworz: " + blad);
+            }
+            FunReg.BaseKeySaveLogin(Polaczenie, "sdf", Folder, "test.sdf", "", "");
+            if (!FunBaza.UtworzRegConStr(Polaczenie))
+                throw new Exception("UtworzRegConStr: " + Polaczenie);
+
+            // the first login on an empty user table creates the admin, the second one signs in
+            bool blad_haslo = false;
+            if (!FunBaza.UserLogin("admin", "", ref blad_haslo) && !FunBaza.UserLogin("admin", "", ref blad_haslo))
+                throw new Exception("UserLogin admin");
+            ParBaza.OdczytUser(ParBaza.UserLogin);
+            ParBaza.OdczytRaport();
+            return Polaczenie;
+        }
+    }
+}
