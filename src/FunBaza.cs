@@ -312,21 +312,21 @@ namespace Norvedex
 
 				try
 				{
-					// Runs on ParBaza.BazaConStr, the current connection, not on the parameters
-					// passed in. Only par_nazwa is used, inside the DBCC text.
+					// Runs on the database given by the parameters (the one chosen for maintenance).
+					string con_str = FunBaza.UtworzParConStr(par_format, par_lokalizacja, par_nazwa, par_user, par_haslo);
 					query = "SELECT name from sys.tables";
-					System.Data.OleDb.OleDbDataReader dr = FunBaza.ExecuteReader(query);
+					System.Data.OleDb.OleDbDataReader dr = FunBaza.ExecuteReaderEX(query, con_str);
 					while (dr.Read())
 					{
 						tabele_nazwa = dr["name"].ToString();
 						// Each table is defragmented while the reader from ExecuteReader is still
 						// open, through a separate connection per command.
 						query = "DBCC INDEXDEFRAG (" + par_nazwa + ",'" + tabele_nazwa + "') WITH NO_INFOMSGS";
-						FunBaza.ExecuteNonQuery(query);
+						FunBaza.ExecuteNonQueryEX(query, con_str);
 					}
 					// A target of 10 leaves ten percent free space in the files after shrinking.
 					query = "DBCC SHRINKDATABASE (" + par_nazwa + ", 10)";
-					FunBaza.ExecuteNonQuery(query);
+					FunBaza.ExecuteNonQueryEX(query, con_str);
 					Cursor.Current = Cursors.Default;
 					return true;
 				}

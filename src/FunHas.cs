@@ -10,10 +10,12 @@ namespace Norvedex
 	{
 		/// <summary>
 		/// Koduje tekst kluczem: bajt kontrolny i bajty tekstu XOR bajty klucza, zapisane w Base64
+		/// (pusty tekst, czyli brak hasła, zostaje pusty)
 		/// </summary>
 		public static string HasloKoduj(string par_tekst, string par_klucz)
 		{
-			byte[] tekst = Encoding.UTF8.GetBytes(par_tekst ?? "");
+			if (string.IsNullOrEmpty(par_tekst)) return "";
+			byte[] tekst = Encoding.UTF8.GetBytes(par_tekst);
 			byte[] wynik = new byte[tekst.Length + 1];
 			wynik[0] = Kontrola(tekst);
 			Array.Copy(tekst, 0, wynik, 1, tekst.Length);
@@ -26,9 +28,10 @@ namespace Norvedex
 		/// </summary>
 		public static string HasloDekoduj(string par_tekst, string par_klucz)
 		{
+			if (string.IsNullOrEmpty(par_tekst)) return "";
 			try
 			{
-				byte[] wynik = Convert.FromBase64String(par_tekst ?? "");
+				byte[] wynik = Convert.FromBase64String(par_tekst);
 				if (wynik.Length == 0) return "#blad#";
 				Xor(wynik, par_klucz);
 				byte[] tekst = new byte[wynik.Length - 1];

@@ -62,6 +62,14 @@ namespace Norvedex
 			{
 				if (klucz == null) return false;
 				par_nazwy = klucz.GetSubKeyNames();
+				// nazwa łącza w pisowni użytkownika (rejestr Mono zapisuje klucze małymi literami)
+				for (int i = 0; i < par_nazwy.Length; i++)
+				{
+					using (RegistryKey lacze = klucz.OpenSubKey(par_nazwy[i]))
+					{
+						par_nazwy[i] = (string)lacze.GetValue("Nazwa", par_nazwy[i]);
+					}
+				}
 				Array.Sort(par_nazwy);
 				return par_nazwy.Length > 0;
 			}
@@ -93,6 +101,7 @@ namespace Norvedex
 			if (string.IsNullOrEmpty(par_nazwa)) return false;
 			using (RegistryKey klucz = Registry.CurrentUser.CreateSubKey(ParProg.KluczBazy + "\\" + par_nazwa))
 			{
+				klucz.SetValue("Nazwa", par_nazwa);
 				klucz.SetValue("Rodzaj", par_rodzaj ?? "");
 				klucz.SetValue("Lokalizacja", par_lokalizacja ?? "");
 				klucz.SetValue("Baza", par_baza ?? "");
@@ -108,11 +117,14 @@ namespace Norvedex
 		public static void BaseKeyRename(string par_stara, string par_nowa)
 		{
 			string rodzaj = "", lokalizacja = "", baza = "", login = "", haslo = "";
-			if (par_stara == par_nowa) return;
 			if (BaseKeyReadLogin(par_stara, ref rodzaj, ref lokalizacja, ref baza, ref login, ref haslo))
 			{
 				BaseKeySaveLogin(par_nowa, rodzaj, lokalizacja, baza, login, haslo);
-				BaseKeyDelete(par_stara);
+				// klucze rejestru nie rozróżniają wielkości liter: przy zmianie samej pisowni to ten sam klucz
+				if (!string.Equals(par_stara, par_nowa, StringComparison.OrdinalIgnoreCase))
+				{
+					BaseKeyDelete(par_stara);
+				}
 			}
 		}
 

@@ -56,6 +56,7 @@ namespace Norvedex
         }
 
         // JPG pages are written again with the quality (compression) of the scanner settings.
+        // The file is written through a stream: GDI+ under Mono does not map backslash paths.
         private static bool ScanImageToFile(ImageFile img, string path)
         {
             try
@@ -67,8 +68,9 @@ namespace Norvedex
                     ImageCodecInfo koder = Array.Find(ImageCodecInfo.GetImageEncoders(), k => k.FormatID == ImageFormat.Jpeg.Guid);
                     using (MemoryStream strumien = new MemoryStream((byte[]) img.FileData.get_BinaryData()))
                     using (Image obraz = Image.FromStream(strumien))
+                    using (FileStream plik = File.Create(path))
                     {
-                        obraz.Save(path, koder, parametry);
+                        obraz.Save(plik, koder, parametry);
                     }
                 }
                 else

@@ -1111,9 +1111,10 @@ namespace Norvedex {
                 }
                 else if (rozszerz == ".tif" | rozszerz == ".tiff")
                 {
-                    // TIFF files are loaded through GDI+ and passed on as a PNG stream.
+                    // TIFF files are loaded through GDI+ (from a stream: Mono's GDI+ does not map
+                    // backslash paths) and passed on as a PNG stream.
                     PictureBox tifw = new PictureBox();
-                    tifw.Image = Image.FromFile(plik_graf);
+                    tifw.Image = Image.FromStream(File.OpenRead(plik_graf));
                     MemoryStream tifs = new MemoryStream();
                     tifw.Image.Save(tifs, System.Drawing.Imaging.ImageFormat.Png);
                     tifs.Position = 0;

@@ -139,7 +139,9 @@ namespace Norvedex
             proc.StartInfo.FileName = Application.StartupPath + @"\gallavel.exe";
             // Spaces are encoded so each path stays one command-line token: %20 in the URL and
             // "<->" in the local path.
-            proc.StartInfo.Arguments = "NorvedexUpdate_Read 0 " + url_file.Replace(" ", "%20") + " " + tmp_file.Replace(" ", "<->") + " Norvedex_Firma\\Kontroler_12\\Tmp";
+            // The path and the key are quoted: Mono splits arguments the Unix shell way, where an
+            // unquoted backslash is dropped.
+            proc.StartInfo.Arguments = "NorvedexUpdate_Read 0 " + url_file.Replace(" ", "%20") + " \"" + tmp_file.Replace(" ", "<->") + "\" \"Norvedex_Firma\\Kontroler_12\\Tmp\"";
             try
             {
                 proc.Start();

@@ -62,7 +62,7 @@ namespace Norvedex
             mdiMenu menu = OknoGlowne();
             if (menu == null) { StanowiskoUsun(); return; }
             Application.ApplicationExit += delegate { StanowiskoUsun(); };
-            UpdateAuto(menu);
+            if (UpdateAuto(menu)) return;
             Application.Run(menu);
         }
 
@@ -162,14 +162,12 @@ namespace Norvedex
         }
 
         /// <summary>
-        /// Automatyczne sprawdzenie aktualizacji, gdy minęła ustawiona liczba dni od ostatniego sprawdzenia
+        /// Automatyczne sprawdzenie aktualizacji, gdy minęła ustawiona liczba dni od ostatniego sprawdzenia;
+        /// true gdy uruchomiono aktualizację (program kończy pracę)
         /// </summary>
-        private static void UpdateAuto(mdiMenu menu)
+        private static bool UpdateAuto(mdiMenu menu)
         {
-            if (FunUpdate.UpdateAuto && (DateTime.Now - FunUpdate.UpdateData).TotalDays >= FunUpdate.UpdateCoDni)
-            {
-                menu.UpdateSprawdz(false);
-            }
+            return FunUpdate.UpdateAuto && (DateTime.Now - FunUpdate.UpdateData).TotalDays >= FunUpdate.UpdateCoDni && menu.UpdateSprawdz(false);
         }
     }
 }

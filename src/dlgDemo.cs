@@ -57,6 +57,8 @@ namespace Norvedex
             {
                 this.tabDemo.TabPages.Remove(this.tabBlad);
             }
+            // Mono leaves a page hidden when it becomes selected by removing the page before it.
+            this.tabDemo.SelectedTab.Visible = true;
 
             // This step assumes OknoNazwa has at least 7 characters and OknoRodzaj at least 2;
             // otherwise Substring throws out of Load. Replace substitutes every occurrence of the

@@ -146,8 +146,10 @@ namespace Norvedex
 
         private void lstSzablony_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (lstSzablony.SelectedItems.Count == 0) return;
-            ListViewItem itm = lstSzablony.SelectedItems[0];
+            // zaznaczenie czytane z pozycji: SelectedItems Mono bywa puste przed utworzeniem okna
+            ListViewItem itm = null;
+            foreach (ListViewItem i in lstSzablony.Items) if (i.Selected) { itm = i; break; }
+            if (itm == null) return;
             szablon = itm.Tag.ToString();
             rodzaj = itm.Text;
             FunRapPrg.Parametry(gridParametry, parrap.maska, rodzaj, szablon, parrap, pardruk.drukarka);
@@ -165,7 +167,7 @@ namespace Norvedex
             bool landscape = dokument.DefaultPageSettings.Landscape;
             if (FunSys.PrinterUstawieniaOdczyt(dokument.PrinterSettings))
                 FunSys.PrinterUstawieniaUstaw(dokument, dokument.PrinterSettings);
-            if (lstSzablony.SelectedItems.Count > 0) dokument.DefaultPageSettings.Landscape = landscape;
+            if (szablon.Length > 0) dokument.DefaultPageSettings.Landscape = landscape;
             pardruk.drukarka = dokument.PrinterSettings.PrinterName;
             pardruk.papier = dokument.DefaultPageSettings.PaperSize.PaperName;
             pardruk.podajnik = dokument.DefaultPageSettings.PaperSource.SourceName;

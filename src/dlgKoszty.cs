@@ -358,6 +358,8 @@ namespace Norvedex
             this.gridLimit.Size = new System.Drawing.Size(278, 330);
             this.gridLimit.TabIndex = 3;
             this.gridLimit.CurrentCellDirtyStateChanged += new System.EventHandler(this.grdLimit_CurrentCellDirtyStateChanged);
+            // Mono nie zgłasza CurrentCellDirtyStateChanged: zmianę wartości wpisanej przez użytkownika zgłasza CellValueChanged
+            this.gridLimit.CellValueChanged += (s, e) => { if (this.gridLimit.IsCurrentCellInEditMode) this.grdLimit_CurrentCellDirtyStateChanged(s, e); };
             // 
             // grpopis
             // 
@@ -636,6 +638,7 @@ namespace Norvedex
 
         private void StrukturaOdczyt(string node_tag)
         {
+            blok_zapis = true;
             FunSys.LockWindowUpdate(treeMenu.Handle);
             
             string topnode_tag = "";
@@ -691,6 +694,7 @@ namespace Norvedex
             treeMenu.EndUpdate();
             butZapisz.Enabled = false;
             FunSys.LockWindowUpdate(IntPtr.Zero);
+            blok_zapis = false;
         }
 
         private void mnuDodajKonto_Click(object sender, EventArgs e)

@@ -111,6 +111,7 @@ namespace Norvedex
         {
             if (e.RowIndex < 0 || e.ColumnIndex != 2) return;
             DataGridViewRow row = gridPar.Rows[e.RowIndex];
+            if (row.Tag == null) return;
             string symbol = row.Tag.ToString();
             if (symbol.EndsWith("Color")) row.Cells[2].Style.BackColor = Color.FromName(Wartosc(row));
             else if (symbol.EndsWith("Size") || symbol.EndsWith("Dni"))

@@ -588,6 +588,8 @@ namespace Norvedex
             this.gridPola.Size = new System.Drawing.Size(501, 198);
             this.gridPola.TabIndex = 39;
             this.gridPola.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridPola_CurrentCellDirtyStateChanged);
+            // Mono nie zgłasza CurrentCellDirtyStateChanged: zmianę wartości wpisanej przez użytkownika zgłasza CellValueChanged
+            this.gridPola.CellValueChanged += (s, e) => { if (this.gridPola.IsCurrentCellInEditMode) this.gridPola_CurrentCellDirtyStateChanged(s, e); };
             this.gridPola.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.gridPola_RowsRemoved);
             // 
             // colPolaLp

@@ -41,6 +41,7 @@ namespace Norvedex
         {
             // --- zamrożenie treeMenu
 
+            blok_zapis = true;
             FunSys.LockWindowUpdate(treeMenu.Handle);
 
             // --- zapamiętanie aktualnej selekcji
@@ -105,6 +106,7 @@ namespace Norvedex
             // --- odmrożenie treeMenu
 
             FunSys.LockWindowUpdate(IntPtr.Zero);
+            blok_zapis = false;
         }
 
         private void butDodajGrupe_Click(object sender, EventArgs e)

@@ -1968,13 +1968,13 @@ namespace Norvedex
 				if (sourcenode != null) {
 					
 					// link do root'a
-					if (sourcenode.Tag.ToString().Substring(3, 3) == "par") {
+					if (sourcenode.ToolTipText.Substring(3, 3) == "par") {
 						e.Effect = System.Windows.Forms.DragDropEffects.Move;
 						treeMenu.SelectedNode = sourcenode;
 						
 						// link do grupy
-					} else if (sourcenode.Tag.ToString().Substring(3, 3) == "grp") {
-						if (sourcenode.Tag.ToString() != treeMenu_DragParentTag) {
+					} else if (sourcenode.ToolTipText.Substring(3, 3) == "grp") {
+						if (sourcenode.ToolTipText != treeMenu_DragParentTag) {
 							e.Effect = System.Windows.Forms.DragDropEffects.Move;
 							treeMenu.SelectedNode = sourcenode;
 						}
@@ -1992,9 +1992,9 @@ namespace Norvedex
 			treeMenu.SelectedNode = item;
 			
 			//Only user nodes can be dragged
-			if (item != null && item.Tag != null && item.Tag.ToString().Substring(3, 3) == "rej") {
-				treeMenu_DragSourceTag = item.Tag.ToString();
-				treeMenu_DragParentTag = item.Parent.Tag.ToString();
+			if (item != null && item.ToolTipText.Length > 0 && item.ToolTipText.Substring(3, 3) == "rej") {
+				treeMenu_DragSourceTag = item.ToolTipText;
+				treeMenu_DragParentTag = item.Parent.ToolTipText;
 				treeMenu.DoDragDrop(e.Item, System.Windows.Forms.DragDropEffects.Move);
 			}
 		}
@@ -2009,7 +2009,7 @@ namespace Norvedex
 				
 				System.Windows.Forms.TreeNode ptnNodeSource = (System.Windows.Forms.TreeNode) (e.Data.GetData("System.Windows.Forms.TreeNode"));
 				
-				if (ptnNodeSource.Tag.ToString() != treeMenu_DragSourceTag) {
+				if (ptnNodeSource.ToolTipText != treeMenu_DragSourceTag) {
 					System.Media.SystemSounds.Beep.Play();
 				}
 				
@@ -2028,7 +2028,7 @@ namespace Norvedex
 					}
 					
 					// zapisanie do bazy danych przeniesienia i zmiany grupy uzytkownika
-                    int id_grupa = (Convert.ToInt32(sourcenode.Tag.ToString().Substring(6)));
+                    int id_grupa = (Convert.ToInt32(sourcenode.ToolTipText.Substring(6)));
 					
 					if (treeMenu_DragSourceTag.Substring(3, 3) == "rej") {
 						string sql = "SELECT * FROM db_users_grupy WHERE grupa_id = " + id_grupa.ToString();
@@ -2036,7 +2036,7 @@ namespace Norvedex
 							sql = "UPDATE db_users SET grupa_id = " + id_grupa.ToString() + " WHERE user_id = " + id_user.ToString();
 							if (FunBaza.ExecuteNonQuery(sql)) {
 								sourcenode.Expand();
-								UsersOdczyt(ptnNodeSource.Tag.ToString());
+								UsersOdczyt(ptnNodeSource.ToolTipText);
 							}
 						}
 					}

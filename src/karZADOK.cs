@@ -63,11 +63,11 @@ namespace Norvedex
                 { gridKar.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic; }
 
                 gridKar.Columns["zak_id"].HeaderCell.Value = "Rekord id";
-                gridKar.Columns["zak_id"].Width = 0;
+                gridKar.Columns["zak_id"].Width = gridKar.Columns["zak_id"].MinimumWidth;
                 gridKar.Columns["zak_id"].Visible = false;
 
                 gridKar.Columns["rej_order"].HeaderCell.Value = "Rejestr order";
-                gridKar.Columns["rej_order"].Width = 0;
+                gridKar.Columns["rej_order"].Width = gridKar.Columns["rej_order"].MinimumWidth;
                 gridKar.Columns["rej_order"].Visible = false;
 
                 gridKar.Columns["rej_id"].HeaderCell.Value = "Rejestr id";
@@ -149,12 +149,12 @@ namespace Norvedex
                 gridKar.Columns["kon_ulica"].HeaderCell.Value = "Ulica, osiedle, wieś";
 
                 gridKar.Columns["wpr_user_id"].HeaderCell.Value = "wpr_user_id";
-                gridKar.Columns["wpr_user_id"].Width = 0;
+                gridKar.Columns["wpr_user_id"].Width = gridKar.Columns["wpr_user_id"].MinimumWidth;
                 gridKar.Columns["wpr_user_id"].Visible = false;
                 gridKar.Columns["wpr_data"].HeaderCell.Value = "Data wprowadzania";
                 gridKar.Columns["prac_data"].HeaderCell.Value = "Data przyjęcia";
                 gridKar.Columns["prac_user_id"].HeaderCell.Value = "prac_user_id";
-                gridKar.Columns["prac_user_id"].Width = 0;
+                gridKar.Columns["prac_user_id"].Width = gridKar.Columns["prac_user_id"].MinimumWidth;
                 gridKar.Columns["prac_user_id"].Visible = false;
 
                 gridKar.ReadOnly = true;

@@ -203,16 +203,13 @@ namespace Norvedex
         /// <summary>
         /// Sprawdzenie i uruchomienie aktualizacji programu
         /// </summary>
-        public void UpdateSprawdz(bool pokaz_info)
+        public bool UpdateSprawdz(bool pokaz_info)
         {
             string nowa_wersja, rodzaj;
             bool jest = FunUpdate.Jest(pokaz_info, out nowa_wersja, out rodzaj);
             FunUpdate.UpdateData = DateTime.Now;
             FunReg.ProgKeySave("Update data", FunUpdate.UpdateData.ToString());
-            if (jest && nowa_wersja.Length > 0 && FunUpdate.Asysta(this, ParProg.AktualizacjaDatado))
-            {
-                FunUpdate.Wykonaj(nowa_wersja, rodzaj);
-            }
+            return jest && FunUpdate.Asysta(this, ParProg.AktualizacjaDatado) && FunUpdate.Wykonaj(nowa_wersja, rodzaj);
         }
 
         #endregion
@@ -267,7 +264,7 @@ namespace Norvedex
                 FunReg.ProgKeySave("Okno start wysokosc", this.Height.ToString());
             }
             string start = (treeMenu.SelectedNode != null) ? treeMenu.SelectedNode.ToolTipText : "";
-            FunSys.TreeViewWygladZapisz(KluczMenu, treeMenu, "1", szer_menu, start);
+            FunSys.TreeViewWygladZapisz(KluczMenu, treeMenu, "1", (treeMenu.Width > MinSzerMenu) ? treeMenu.Width : szer_menu, start);
         }
 
         private void StatusOdswiez()
@@ -440,7 +437,7 @@ namespace Norvedex
                 string tytul = (ParBaza.KosztyTytulNazwa.Length > 0) ? ParBaza.KosztyTytulNazwa : "Koszty";
                 FunProg.TreeMenuStrukturaKosz(treeMenu, "zakkos", ParProg.TrybAdmin, Wezel(treeMenu.Nodes, tytul, "zakkos0"), par_selected, dos, ParBaza.KosztyStrukturaSymbole, lista, OkresId());
             }
-            if (ElementMenu("banpli") && ParBaza.UserDosPlikiBan.Length > 0)
+            if (ElementMenu("banpli"))
             {
                 FunProg.TreeMenuRachunkiBankowe(treeMenu, Wezel(treeMenu.Nodes, "Pliki bankowe", "banpli0"), "banpli", par_selected, lista);
             }
@@ -454,7 +451,7 @@ namespace Norvedex
             }
             foreach (TreeNode n in treeMenu.Nodes)
             {
-                TreeMenuTagi(n);
+                TreeMenuTagi(n, lista);
                 if (lista.Count == 0) n.Expand();
             }
             TreeMenuObliczWezly();
@@ -463,11 +460,12 @@ namespace Norvedex
             blok_menu = false;
         }
 
-        private void TreeMenuTagi(TreeNode par_node)
+        private void TreeMenuTagi(TreeNode par_node, List<string> lista)
         {
             par_node.Tag = par_node.ToolTipText;
             if (par_node.Name.Length == 0) par_node.Name = par_node.Text;
-            foreach (TreeNode n in par_node.Nodes) TreeMenuTagi(n);
+            if (lista.Contains(par_node.FullPath + "1")) par_node.Expand();
+            foreach (TreeNode n in par_node.Nodes) TreeMenuTagi(n, lista);
         }
 
         /// <summary>
@@ -513,7 +511,7 @@ namespace Norvedex
                 }
                 else
                 {
-                    if (!koszty.TryGetValue(id, out koszt) || koszt.Length == 0) koszt = "0,00";
+                    if (!koszty.TryGetValue(id, out koszt) || koszt.Length == 0) koszt = 0m.ToString("N2");
                     if (!limity.TryGetValue(id, out limit) || limit.Length == 0) limit = "-";
                 }
                 suma = " [" + koszt + " / " + limit + "]";

@@ -185,6 +185,8 @@ namespace Norvedex
                 // jeżeli wiersz nie jest nowym wierszem
                 gridSlo.Rows[e.RowIndex].Tag = "E";
             }
+            // Mono nie zgłasza CurrentCellDirtyStateChanged, więc zmiana wartości włącza [Zapisz] tutaj
+            butOK.Enabled = true;
         }
 
         // zdarzenie odświerzania wierszy na gridzie

@@ -97,6 +97,7 @@ namespace KontrolerDb
 
 		internal static Baza Otworz(string conStr)
 		{
+			if (string.IsNullOrEmpty(conStr)) throw new InvalidOperationException("The ConnectionString property has not been initialized.");
 			Opis o = Opis(conStr);
 			string klucz = o.Master ? "master:" + SerwerFolder(o.Serwer) : Path.GetFullPath(o.Plik);
 			lock (otwarte)
@@ -195,8 +196,13 @@ namespace KontrolerDb
 
 		internal void TransakcjaKoniec(string punkt, bool zatwierdz)
 		{
-			string kom = zatwierdz ? "RELEASE " + punkt : "ROLLBACK TO " + punkt + "; RELEASE " + punkt;
-			using (SqliteCommand c = new SqliteCommand(kom, sql)) c.ExecuteNonQuery();
+			// connections to one file share it, so an outer transaction may have ended this one
+			using (SqliteCommand c = new SqliteCommand("SELECT 1", sql))
+			{
+				c.CommandText = zatwierdz ? "RELEASE " + punkt : "ROLLBACK TO " + punkt + "; RELEASE " + punkt;
+				try { c.ExecuteNonQuery(); }
+				catch (SqliteException ex) { if (ex.Message.IndexOf("no such savepoint", StringComparison.OrdinalIgnoreCase) < 0) throw; }
+			}
 		}
 
 		#endregion
@@ -210,9 +216,11 @@ namespace KontrolerDb
 			Przeklad p = Tlumacz.Przeloz(cmd.CommandText, sql);
 			if (p.ZmianaKolumny != null) { ZmienKolumne(p); return new Wynik(new DataTable()); }
 			SqliteCommand sc = Polecenie(p, cmd);
-			SqliteDataReader r = sc.ExecuteReader(zachowanie & ~CommandBehavior.CloseConnection);
+			SqliteDataReader r;
+			try { r = sc.ExecuteReader(zachowanie & ~CommandBehavior.CloseConnection); }
+			catch { sc.Dispose(); throw; }
 			if (p.Ddl) kolumny = null;
-			return new Wynik(r, p.Wyrazenia, this);
+			return new Wynik(r, sc, p.Wyrazenia, this);
 		}
 
 		internal int Wykonaj(OleDbCommand cmd)
@@ -387,6 +395,7 @@ namespace KontrolerDb
 	internal class Wynik
 	{
 		internal DbDataReader Zrodlo;
+		SqliteCommand polecenie;
 		List<string> wyrazenia;
 		Baza baza;
 		string[] typy;
@@ -399,11 +408,18 @@ namespace KontrolerDb
 				typy[i] = t.Columns[i].DataType == typeof(int) ? "int" : "nvarchar";
 		}
 
-		internal Wynik(SqliteDataReader r, List<string> w, Baza b)
+		internal Wynik(SqliteDataReader r, SqliteCommand c, List<string> w, Baza b)
 		{
 			Zrodlo = r;
+			polecenie = c;
 			wyrazenia = w;
 			baza = b;
+		}
+
+		internal void Zamknij()
+		{
+			Zrodlo.Close();
+			if (polecenie != null) polecenie.Dispose();
 		}
 
 		internal bool Nastepny()

@@ -17,6 +17,7 @@ namespace System.Data.OleDb
 		ConnectionState stan = ConnectionState.Closed;
 		internal KontrolerDb.Baza baza;
 		internal List<OleDbDataReader> czytniki = new List<OleDbDataReader>();
+		internal OleDbTransaction transakcja;
 
 		public OleDbConnection() { }
 		public OleDbConnection(string connectionString) { conStr = connectionString ?? ""; }
@@ -38,6 +39,8 @@ namespace System.Data.OleDb
 		{
 			foreach (OleDbDataReader r in czytniki.ToArray()) r.Close();
 			czytniki.Clear();
+			// an open transaction ends with the connection
+			if (transakcja != null && baza != null) { try { transakcja.Rollback(); } catch { } }
 			if (baza != null) baza.Zwolnij();
 			baza = null;
 			stan = ConnectionState.Closed;
@@ -53,7 +56,7 @@ namespace System.Data.OleDb
 		protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
 		{
 			if (stan != ConnectionState.Open) throw new InvalidOperationException("The connection is closed.");
-			return new OleDbTransaction(this, isolationLevel);
+			return transakcja = new OleDbTransaction(this, isolationLevel);
 		}
 
 		public new OleDbCommand CreateCommand() { return new OleDbCommand("", this); }
@@ -97,6 +100,7 @@ namespace System.Data.OleDb
 		{
 			if (zakonczona) throw new InvalidOperationException("This OleDbTransaction has completed; it is no longer usable.");
 			zakonczona = true;
+			if (polaczenie.transakcja == this) polaczenie.transakcja = null;
 			polaczenie.Baza.TransakcjaKoniec(punkt, true);
 		}
 
@@ -104,6 +108,7 @@ namespace System.Data.OleDb
 		{
 			if (zakonczona) throw new InvalidOperationException("This OleDbTransaction has completed; it is no longer usable.");
 			zakonczona = true;
+			if (polaczenie.transakcja == this) polaczenie.transakcja = null;
 			polaczenie.Baza.TransakcjaKoniec(punkt, false);
 		}
 

@@ -34,7 +34,7 @@ namespace System.Data.OleDb
 		{
 			if (zamkniety) return;
 			zamkniety = true;
-			wynik.Zrodlo.Close();
+			wynik.Zamknij();
 			polaczenie.czytniki.Remove(this);
 			if (polaczenie.baza != null) polaczenie.baza.czytniki.Remove(this);
 			if ((zachowanie & CommandBehavior.CloseConnection) != 0) polaczenie.Close();

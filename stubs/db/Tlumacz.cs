@@ -394,21 +394,31 @@ namespace KontrolerDb
 			{
 				int i = l.FindIndex(t => t.Znak("+"));
 				if (i < 0) return;
+				// operands reach over operators of the same or a higher rank; two operands side by
+				// side (an alias, a keyword) end them, except a function name before its brackets
 				int a = i;
+				bool operand = true;
 				while (a > 0)
 				{
 					Tok t = l[a - 1];
-					if (t.r == R.Spacja || Operand(t) || t.Znak("-") || t.Znak("*") || t.Znak("/") || t.Znak("%") || t.Znak(".")) a--;
+					if (t.r == R.Spacja) a--;
+					else if (Operand(t) && (operand || (t.r == R.Slowo && l[Nastepny(l, a - 1)].r == R.Grupa))) { a--; operand = false; }
+					else if (!operand && (t.Znak("-") || t.Znak("*") || t.Znak("/") || t.Znak("%") || t.Znak("."))) { a--; operand = true; }
 					else break;
 				}
+				while (a < i && l[a].r == R.Spacja) a++;
 				int b = i;
+				operand = true;
 				while (b + 1 < l.Count)
 				{
 					Tok t = l[b + 1];
-					if (t.r == R.Spacja || Operand(t) || t.Znak("*") || t.Znak("/") || t.Znak("%") || t.Znak(".")) b++;
-					else if (t.Znak("-") && Bez(l.GetRange(i + 1, b - i)).Count == 0) b++;
+					if (t.r == R.Spacja) b++;
+					else if (Operand(t) && (operand || (t.r == R.Grupa && (l[b].r == R.Slowo || l[b].r == R.Surowy)))) { b++; operand = false; }
+					else if (!operand && (t.Znak("*") || t.Znak("/") || t.Znak("%") || t.Znak("."))) { b++; operand = true; }
+					else if (operand && t.Znak("-")) b++;
 					else break;
 				}
+				while (b > i && l[b].r == R.Spacja) b--;
 				List<Tok> lewy = l.GetRange(a, i - a), prawy = l.GetRange(i + 1, b - i);
 				if (Bez(lewy).Count == 0) { l.RemoveAt(i); continue; }
 				Tok f = Wolaj("tsql_plus", Polacz(lewy, L(new Tok(R.Znak, ",")), prawy));

@@ -8,7 +8,10 @@ class MegaUpdate
 {
     static void Main(string[] args)
     {
-        string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "megaupdate.log");
+        // The program starts it by a Windows path ("<folder>\megaupdate.exe"): its folder is taken
+        // from that path with the backslash read as a separator.
+        string exe = typeof(MegaUpdate).Assembly.Location.Replace('\\', Path.DirectorySeparatorChar);
+        string log = Path.Combine(Path.GetDirectoryName(exe), "megaupdate.log");
         File.AppendAllText(log, DateTime.Now.ToString("s") + " \"" + string.Join("\" \"", args) + "\"" + Environment.NewLine);
     }
 }

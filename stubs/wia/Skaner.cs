@@ -94,6 +94,7 @@ namespace WIA
             using (Font tytul = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold, GraphicsUnit.Pixel))
             using (Font tekst = new Font(FontFamily.GenericSansSerif, 4f, GraphicsUnit.Pixel))
             using (Pen ramka = new Pen(Color.Black, 0.5f))
+            using (Pen pieczec = new Pen(Color.Red, 1.5f))
             {
                 g.DrawRectangle(ramka, 15f, 15f, SzerMM - 30f, WysMM - 30f);
                 g.DrawString("FAKTURA", tytul, Brushes.Black, 25f, 25f);
@@ -103,7 +104,7 @@ namespace WIA
                     g.FillRectangle(Brushes.Gray, 25f, 60f + (i * 9f), 100f + ((i * 37) % 50), 3f);
                 }
                 g.FillRectangle(Brushes.LightSteelBlue, 25f, 180f, SzerMM - 50f, 40f);
-                g.DrawEllipse(new Pen(Color.Red, 1.5f), SzerMM - 70f, WysMM - 70f, 40f, 40f);
+                g.DrawEllipse(pieczec, SzerMM - 70f, WysMM - 70f, 40f, 40f);
             }
         }
 

@@ -51,7 +51,6 @@ namespace WIA
         public string Name { get; private set; }
         public int SubTypeMin { get; private set; }
         public int SubTypeMax { get; private set; }
-        public bool IsReadOnly { get { return PoZmianie == null; } }
 
         public object get_Value()
         {
@@ -62,7 +61,7 @@ namespace WIA
         // its range or list, else "Value does not fall within the expected range".
         public void set_Value(ref object Value)
         {
-            if (IsReadOnly)
+            if (PoZmianie == null)
             {
                 throw new InvalidOperationException("Właściwość " + Name + " jest tylko do odczytu.");
             }
@@ -136,11 +135,6 @@ namespace WIA
     {
         private readonly DeviceInfo[] lista = { new DeviceInfo() };
 
-        public int Count
-        {
-            get { return lista.Length; }
-        }
-
         public IEnumerator GetEnumerator()
         {
             return lista.GetEnumerator();
@@ -189,7 +183,7 @@ namespace WIA
         public Items Items { get; private set; }
     }
 
-    public class Items : IEnumerable
+    public class Items
     {
         private readonly Item[] lista;
 
@@ -202,16 +196,6 @@ namespace WIA
         public Item this[int Index]
         {
             get { return lista[Index - 1]; }
-        }
-
-        public int Count
-        {
-            get { return lista.Length; }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return lista.GetEnumerator();
         }
     }
 
@@ -242,13 +226,11 @@ namespace WIA
 
     public class ImageFile
     {
-        internal ImageFile(string formatID, byte[] dane)
+        internal ImageFile(byte[] dane)
         {
-            FormatID = formatID;
             FileData = new Vector(dane);
         }
 
-        public string FormatID { get; private set; }
         public Vector FileData { get; private set; }
 
         // Like WIA, an existing file is not overwritten.
@@ -269,7 +251,7 @@ namespace WIA
         {
             foreach (DeviceInfo info in new DeviceManager().DeviceInfos)
             {
-                if ((DeviceType == WiaDeviceType.UnspecifiedDeviceType) || (info.Type == DeviceType))
+                if (info.Type == DeviceType)
                 {
                     return info.Connect();
                 }
@@ -279,7 +261,7 @@ namespace WIA
 
         public object ShowTransfer(Item Item, string FormatID, bool CancelError)
         {
-            return new ImageFile(FormatID, Skaner.Skanuj(Item.Properties, FormatID));
+            return new ImageFile(Skaner.Skanuj(Item.Properties, FormatID));
         }
     }
 }

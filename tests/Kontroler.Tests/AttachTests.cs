@@ -14,12 +14,12 @@ namespace Kontroler.Tests
     [Collection("Baza")]
     public class AttachTests
     {
-        private const string Tablica = "zak_dokumenty_pliki";
+        // the document table: its files are in <Dokumenty>_pliki
+        private const string Dokumenty = "zak_dokumenty", Tablica = Dokumenty + "_pliki";
         private readonly ImageList lista16 = new ImageList(), lista32 = new ImageList();
 
         public AttachTests()
         {
-            TestBaza.Nowa();
             if (ParProg.FolderTemp.Length == 0)
             {
                 ParProg.FolderTemp = Path.GetTempPath() + "Kontroler" + @"\";
@@ -41,16 +41,16 @@ namespace Kontroler.Tests
         private ListView Wklej(params string[] pliki)
         {
             ListView lista = new ListView();
-            System.Collections.Specialized.StringCollection drop = new System.Collections.Specialized.StringCollection();
-            drop.AddRange(pliki);
-            Clipboard.SetFileDropList(drop);
+            Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, pliki), true);
             FunSkaner.ListaWklejPlik(lista, lista16, lista32);
             return lista;
         }
 
+        // Mono selects items only in a list that has its window handle, as on the cards.
         private ListView Odczyt(long id)
         {
             ListView lista = new ListView();
+            Assert.NotEqual(IntPtr.Zero, lista.Handle);
             FunSkaner.DokumentPlikiOdczyt(Tablica, "zak_id", id, lista, lista16, lista32);
             return lista;
         }
@@ -58,13 +58,14 @@ namespace Kontroler.Tests
         [Fact]
         public void DodanyPlikZapisanyZDokumentemIOdczytanyBajtWBajt()
         {
+            TestBaza.Nowa();
             string plik = PlikTestowy("faktura.pdf", 300000);
             Assert.True(FunSkaner.DokumentPlikiZapisz(true, Tablica, "zak_id", 7, Wklej(plik)));
 
             ListView lista = Odczyt(7);
             Assert.Equal(new[] { "faktura" }, lista.Items.Cast<ListViewItem>().Select(i => i.Text));
             lista.Items[0].Selected = true;
-            string kopia = FunSkaner.ListaPlikiTmp(lista, Tablica)[0];
+            string kopia = FunSkaner.ListaPlikiTmp(lista, Dokumenty)[0];
             Assert.Equal(File.ReadAllBytes(plik), File.ReadAllBytes(kopia));
             Assert.Empty(Odczyt(8).Items);
         }
@@ -72,6 +73,7 @@ namespace Kontroler.Tests
         [Fact]
         public void ZmianaNazwyIUsuniecieZapisaneWBazie()
         {
+            TestBaza.Nowa();
             FunSkaner.DokumentPlikiZapisz(true, Tablica, "zak_id", 9, Wklej(PlikTestowy("a.txt", 10), PlikTestowy("b.txt", 20)));
             ListView lista = Odczyt(9);
             lista.Items[0].Text = "nowa nazwa";
@@ -87,6 +89,7 @@ namespace Kontroler.Tests
         [Fact]
         public void WklejoneLaczeZapisaneJakoPlikLnk()
         {
+            TestBaza.Nowa();
             ListView lista = new ListView();
             Clipboard.SetText("https://example.com/dokumenty/umowa.pdf");
             FunSkaner.ListaWklejLacze(lista, lista16, lista32);
@@ -95,7 +98,7 @@ namespace Kontroler.Tests
             lista = Odczyt(11);
             Assert.Equal("umowa.lnk", lista.Items[0].SubItems[5].Text);
             lista.Items[0].Selected = true;
-            Assert.Equal("https://example.com/dokumenty/umowa.pdf", File.ReadAllLines(FunSkaner.ListaPlikiTmp(lista, Tablica)[0])[0]);
+            Assert.Equal("https://example.com/dokumenty/umowa.pdf", File.ReadAllLines(FunSkaner.ListaPlikiTmp(lista, Dokumenty)[0])[0]);
         }
 
         [Fact]
@@ -108,7 +111,7 @@ namespace Kontroler.Tests
             Assert.True(FunSkaner.Skanuj(out plik));
 
             Assert.Equal(".png", Path.GetExtension(plik));
-            using (Bitmap obraz = new Bitmap(plik))
+            using (Bitmap obraz = new Bitmap(new MemoryStream(File.ReadAllBytes(plik))))
             {
                 Assert.Equal(ImageFormat.Png.Guid, obraz.RawFormat.Guid);
                 Assert.Equal(new Size(827, 2339), obraz.Size);
@@ -137,7 +140,7 @@ namespace Kontroler.Tests
             string plik;
             Assert.True(FunSkaner.Skanuj(out plik));
             ListView lista = new ListView();
-            FunSkaner.ListaSkanDodaj(null, plik, "skan", lista, Tablica, lista16, lista32);
+            FunSkaner.ListaSkanDodaj(null, plik, "skan", lista, Dokumenty, lista16, lista32);
 
             string pdf = lista.Items[0].SubItems[5].Text;
             Assert.Equal(".pdf", Path.GetExtension(pdf));
@@ -147,17 +150,32 @@ namespace Kontroler.Tests
             Assert.Equal(877, (int) dokument.Pages[0].Height.Point);
         }
 
-        [Fact]
-        public void ObrazTiffZamienionyNaStronePdf()
+        private static string Poczta()
         {
-            string tif = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tif");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("KONTROLER_POCZTA", folder);
+            return folder;
+        }
+
+        [Fact]
+        public void ZalacznikTiffWyslanyJakoStronaPdf()
+        {
+            TestBaza.Nowa();
+            string folder = Poczta();
+            string tif = PlikTestowy("skan.tif", 0);
             using (Bitmap obraz = new Bitmap(300, 200))
             {
                 obraz.Save(tif, ImageFormat.Tiff);
             }
-            string pdf = Path.ChangeExtension(tif, ".pdf");
-            Assert.True(FunSys.PlikGrafToPdf(tif, pdf));
+            FunSkaner.DokumentPlikiZapisz(true, Tablica, "zak_id", 13, Wklej(tif));
+            ListView lista = Odczyt(13);
+            lista.Items[0].Selected = true;
+            FunSkaner.ListaPlikWyslijPdf(null, lista, Dokumenty);
+
+            Assert.Contains("Wysyłam plik: skan.pdf", File.ReadAllText(Directory.GetFiles(folder, "*.eml").Single()));
+            string pdf = ParProg.FolderTemp + "skan.pdf";
             PdfSharp.Pdf.PdfDocument dokument = PdfReader.Open(pdf, PdfDocumentOpenMode.Import);
+            Assert.Equal(1, dokument.PageCount);
             Assert.Equal(300, (int) dokument.Pages[0].Width.Point);
             Assert.Equal(200, (int) dokument.Pages[0].Height.Point);
         }
@@ -165,13 +183,13 @@ namespace Kontroler.Tests
         [Fact]
         public void MailZZalacznikiemZapisanyPrzezProgramPocztowy()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("KONTROLER_POCZTA", folder);
+            TestBaza.Nowa();
+            string folder = Poczta();
             string plik = PlikTestowy("zestawienie.xlsx", 5000);
             FunSkaner.DokumentPlikiZapisz(true, Tablica, "zak_id", 12, Wklej(plik));
             ListView lista = Odczyt(12);
             lista.Items[0].Selected = true;
-            FunSkaner.ListaPlikiWyslij(null, lista, Tablica);
+            FunSkaner.ListaPlikiWyslij(null, lista, Dokumenty);
 
             string eml = File.ReadAllText(Directory.GetFiles(folder, "*.eml").Single());
             Assert.Contains("Wysyłam plik: zestawienie.xlsx", eml);

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
+using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,40 +17,29 @@ namespace Kontroler.Tests
         const string RachFirmy = "PL27114020040000300201355387";
         const string RachKontrahenta = "61109010140000071219812874";
 
-        // połączenie OleDb programu (stubs/db), przez klasy bazowe ADO.NET
-        static DbConnection Polacz()
+        static OleDbCommand Komenda(OleDbConnection con, string sql, object[] wartosci)
         {
-            Type typ = typeof(FunBaza).Assembly.GetType("System.Data.OleDb.OleDbConnection");
-            var con = (DbConnection)Activator.CreateInstance(typ, ParBaza.BazaConStr);
-            con.Open();
-            return con;
-        }
-
-        static DbCommand Komenda(DbConnection con, string sql, object[] wartosci)
-        {
-            DbCommand cmd = con.CreateCommand();
-            cmd.CommandText = sql;
-            foreach (object w in wartosci)
-            {
-                DbParameter par = cmd.CreateParameter();
-                par.Value = w ?? DBNull.Value;
-                cmd.Parameters.Add(par);
-            }
+            var cmd = new OleDbCommand(sql, con);
+            foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
             return cmd;
         }
 
         static void Sql(string sql, params object[] wartosci)
         {
-            using (DbConnection con = Polacz())
-            using (DbCommand cmd = Komenda(con, sql, wartosci))
-                cmd.ExecuteNonQuery();
+            using (var con = new OleDbConnection(ParBaza.BazaConStr))
+            {
+                con.Open();
+                using (OleDbCommand cmd = Komenda(con, sql, wartosci)) cmd.ExecuteNonQuery();
+            }
         }
 
         static object Wartosc(string sql, params object[] wartosci)
         {
-            using (DbConnection con = Polacz())
-            using (DbCommand cmd = Komenda(con, sql, wartosci))
-                return cmd.ExecuteScalar();
+            using (var con = new OleDbConnection(ParBaza.BazaConStr))
+            {
+                con.Open();
+                using (OleDbCommand cmd = Komenda(con, sql, wartosci)) return cmd.ExecuteScalar();
+            }
         }
 
         static object Wywolaj(object o, string nazwa, params object[] args)

@@ -53,7 +53,7 @@ namespace Kontroler.Tests
                 Sql("INSERT INTO zak_dokumenty (zak_id, rej_id, rej_numer, rej_order, rej_data, dok_id, dok_numer, dok_data, dok_dotyczy, dok_koszty, dok_netto, dok_vat, dok_brutto, "
                     + "kon_nazwa, kon_kodpocz, kon_miejscowosc, kon_ulica, wpr_user_id, wpr_data) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     i, 1, i.ToString(), data.ToString("yyyyMMdd") + i.ToString("000000"), data, 1, "FV/" + i.ToString("000"), data, "Papier",
-                    10.50m, 10.50m, 2.42m, 12.92m, "Hurtownia Papieru", "00-950", "Warszawa", "ul. Prosta 1", 1, data);
+                    10.50m, 10.50m, 2.42m, 12.92m, "Hurtownia Papieru", "00-950", "Warszawa", "ul. Prosta 1", ParBaza.UserID, data);
                 Sql("INSERT INTO zak_dokumenty_pozycje (zak_id, lp, konto_id, wartosc, ilosc, cena) VALUES (?, ?, ?, ?, ?, ?)", i, 1, 1, 10.50m, 1m, 10.50m);
             }
         }

@@ -7,7 +7,8 @@ using Xunit;
 namespace Kontroler.Tests
 {
     /// <summary>
-    /// Słowniki, użytkownicy, rejestry i konta kosztów: przez kod samych okien (issue 7)
+    /// Słowniki, użytkownicy, rejestry i konta kosztów: przez kod samych okien (issue 7), z oknem
+    /// głównym jako właścicielem, jak otwiera je mdiMenu
     /// </summary>
     public class SlownikiTests
     {
@@ -28,6 +29,25 @@ namespace Kontroler.Tests
             Wywolaj(okno, metoda, null, EventArgs.Empty);
         }
 
+        static T Otworz<T>(T okno) where T : Form
+        {
+            okno.Owner = new mdiMenu();
+            okno.Show();
+            return okno;
+        }
+
+        /// <summary>Wpisuje wartość do komórki tak jak użytkownik: przez kontrolkę edycji</summary>
+        static void Wpisz(DataGridView grid, DataGridViewCell komorka, object wartosc)
+        {
+            grid.CurrentCell = komorka;
+            grid.BeginEdit(true);
+            if (grid.EditingControl is DateTimePicker)
+                ((DateTimePicker)grid.EditingControl).Value = (DateTime)wartosc;
+            else
+                grid.EditingControl.Text = wartosc.ToString();
+            grid.EndEdit();
+        }
+
         static DataGridViewRow Wiersz(DataGridView grid, string kolumna, object wartosc)
         {
             foreach (DataGridViewRow row in grid.Rows)
@@ -35,50 +55,75 @@ namespace Kontroler.Tests
             return null;
         }
 
-        /// <summary>Okres dodany, zmieniony i usunięty przez zapis słownika (kolumny dat)</summary>
+        static TreeNode Wezel(TreeNodeCollection wezly, string tag)
+        {
+            foreach (TreeNode node in wezly)
+            {
+                if (node.ToolTipText == tag) return node;
+                TreeNode w = Wezel(node.Nodes, tag);
+                if (w != null) return w;
+            }
+            return null;
+        }
+
         [Fact]
-        public void Slownik_OkresDodanyZmienionyUsuniety()
+        public void Slownik_OkresDodanyZmienionyUsunietyPrzezZapisz()
         {
             TestBaza.Nowa();
-            using (sloSLOWNIK f = new sloSLOWNIK("slo_okresy_obliczeniowe", ""))
+            using (sloSLOWNIK f = Otworz(new sloSLOWNIK("slo_okresy_obliczeniowe", "")))
             {
-                f.Show();
                 DataGridView grid = Pole<DataGridView>(f, "gridSlo");
+                Button zapisz = Pole<Button>(f, "butOK");
                 Kliknij(f, "butDodaj_Click");
                 DataGridViewRow row = grid.Rows[grid.Rows.Count - 1];
-                row.Cells["nazwa"].Value = "Rok 2026";
-                row.Cells["data_od"].Value = new DateTime(2026, 1, 1);
-                row.Cells["data_do"].Value = new DateTime(2026, 12, 31);
-                Assert.True((bool)Wywolaj(f, "SlownikZapisz"));
-
+                Wpisz(grid, row.Cells["nazwa"], "Rok 2026");
+                Wpisz(grid, row.Cells["data_od"], new DateTime(2026, 1, 1));
+                Wpisz(grid, row.Cells["data_do"], new DateTime(2026, 12, 31));
+                Kliknij(f, "butOK_Click");
                 int id = FunBaza.ExecuteSelectInt("SELECT okres_id FROM slo_okresy_obliczeniowe WHERE nazwa = 'Rok 2026'", 0, -1);
                 Assert.True(id > 0);
-                row = Wiersz(grid, "okres_id", id);
-                Assert.Equal(new DateTime(2026, 12, 31), Convert.ToDateTime(row.Cells["data_do"].Value));
+                Assert.Equal(new DateTime(2026, 12, 31), Convert.ToDateTime(Wiersz(grid, "okres_id", id).Cells["data_do"].Value));
 
-                row.Cells["nazwa"].Value = "Rok 2026 (pełny)";
-                row.Cells["data_do"].Value = new DateTime(2026, 6, 30);
-                Assert.True((bool)Wywolaj(f, "SlownikZapisz"));
-                Assert.Equal("Rok 2026 (pełny)", FunBaza.ExecuteSelectStr("SELECT nazwa FROM slo_okresy_obliczeniowe WHERE okres_id = " + id, ""));
+                // zmiana istniejącego wiersza włącza [Zapisz]
+                Wpisz(grid, Wiersz(grid, "okres_id", id).Cells["data_do"], new DateTime(2026, 6, 30));
+                Assert.True(zapisz.Enabled);
+                Kliknij(f, "butOK_Click");
                 Assert.Equal(6, FunBaza.ExecuteSelectInt("SELECT DATEPART(month, data_do) FROM slo_okresy_obliczeniowe WHERE okres_id = " + id, 0, -1));
 
                 grid.ClearSelection();
                 Wiersz(grid, "okres_id", id).Selected = true;
                 Kliknij(f, "butUsun_Click");
-                Assert.True((bool)Wywolaj(f, "SlownikZapisz"));
+                Kliknij(f, "butOK_Click");
                 Assert.False(FunBaza.Exists("SELECT * FROM slo_okresy_obliczeniowe WHERE okres_id = " + id));
                 Assert.Null(Wiersz(grid, "okres_id", id));
             }
         }
 
-        /// <summary>Użytkownik zapisany z prawem do rejestru i hasłem, które przyjmuje logowanie</summary>
+        [Fact]
+        public void Slownik_RachunekBankowyZFormatemPliku()
+        {
+            TestBaza.Nowa();
+            ParBaza.KosztyWaluta = "PLN";   // waluta kosztów z parametrów bazy (dlgParBaza)
+            using (sloSLOWNIK f = Otworz(new sloSLOWNIK("slo_rachunki_bankowe", "")))
+            {
+                DataGridView grid = Pole<DataGridView>(f, "gridSlo");
+                Kliknij(f, "butDodaj_Click");
+                DataGridViewRow row = grid.Rows[grid.Rows.Count - 1];
+                Wpisz(grid, row.Cells["nazwa"], "Rachunek główny");
+                Wpisz(grid, row.Cells["rachunek"], "12 1020 0000 0000 0000 0000 0000");
+                row.Cells["plik_format"].Value = "PKO BP ELIXIR-O";
+                Kliknij(f, "butOK_Click");
+            }
+            Assert.Equal("PKO BP ELIXIR-O", FunBaza.ExecuteSelectStr("SELECT plik_format FROM slo_rachunki_bankowe WHERE nazwa = 'Rachunek główny'", ""));
+        }
+
         [Fact]
         public void Uzytkownik_ZPrawamiIHaslem_Loguje()
         {
             TestBaza.Nowa();
-            using (dlgUsers f = new dlgUsers("zak"))
+            FunBaza.ExecuteNonQuery("INSERT INTO zak_rejestry (rej_id, nazwa, symbol, grupa_id) VALUES (1, 'Faktury', 'FZ', 0)");
+            using (dlgUsers f = Otworz(new dlgUsers("zak")))
             {
-                f.Show();
                 TreeView tree = Pole<TreeView>(f, "treeMenu");
                 tree.SelectedNode = tree.Nodes[0];
                 Kliknij(f, "butDodajGrupe_Click");
@@ -86,24 +131,120 @@ namespace Kontroler.Tests
                 Pole<TextBox>(f, "txtsymbol").Text = "KSI";
                 Kliknij(f, "butZapisz_Click");
                 int grupa = FunBaza.ExecuteSelectInt("SELECT grupa_id FROM db_users_grupy WHERE symbol = 'KSI'", 0, -1);
-                Assert.True(grupa > 0);
+                Assert.Equal("usegrp" + grupa, tree.SelectedNode.ToolTipText);
 
                 Kliknij(f, "butDodajRejestr_Click");
-                Assert.Equal("usegrp" + grupa, tree.SelectedNode.Parent.ToolTipText);
                 Pole<TextBox>(f, "txtnazwa").Text = "Ewa Mazur";
                 Pole<TextBox>(f, "txtsymbol").Text = "EM";
                 Pole<TextBox>(f, "txtlogin").Text = "ewa";
                 Pole<TextBox>(f, "txthaslo").Text = "tajne#1";
                 Pole<TextBox>(f, "txthaslo2").Text = "tajne#1";
+                Pole<ListView>(f, "lstRejestry").Items[0].Checked = true;
                 Kliknij(f, "butZapisz_Click");
             }
-            Assert.Equal("", FunBaza.ExecuteSelectStr("SELECT dostep FROM db_users_dostep WHERE tablica = 'zak_rejestry' AND user_id = (SELECT user_id FROM db_users WHERE login = 'ewa')", "?"));
+            string user = "(SELECT user_id FROM db_users WHERE login = 'ewa')";
+            Assert.Equal("1", FunBaza.ExecuteSelectStr("SELECT dostep FROM db_users_dostep WHERE tablica = 'zak_rejestry' AND user_id = " + user, ""));
+            Assert.Equal("1p,", FunBaza.ExecuteSelectStr("SELECT uprawnienia FROM db_users_dostep WHERE tablica = 'zak_rejestry' AND user_id = " + user, ""));
             bool blad_haslo = false;
             Assert.False(FunBaza.UserLogin("ewa", "tajne#2", ref blad_haslo));
             Assert.True(blad_haslo);
-            blad_haslo = false;
             Assert.True(FunBaza.UserLogin("ewa", "tajne#1", ref blad_haslo));
             Assert.Equal("ewa", ParBaza.UserLogin);
+        }
+
+        [Fact]
+        public void Rejestr_SzablonNumeracjiDajeNumery_DokumentZPolem_Kopia()
+        {
+            TestBaza.Nowa();
+            string przyklad;
+            using (dlgRejestryZak f = Otworz(new dlgRejestryZak()))
+            {
+                Kliknij(f, "butDodajRejestr_Click");
+                Pole<TextBox>(f, "txtnazwa").Text = "Faktury zakupu";
+                Pole<TextBox>(f, "txtsymbol").Text = "FZ";
+                Pole<ComboBox>(f, "cmbsklad1").Text = "Rejestr";
+                Pole<ComboBox>(f, "cmbsklad2").Text = "Numer[4]";
+                Pole<ComboBox>(f, "cmbsklad3").Text = "Rok[4]";
+                Pole<RadioButton>(f, "rbzerrok").Checked = true;
+                przyklad = Pole<TextBox>(f, "txtnumery").Text;
+                Kliknij(f, "butZapisz_Click");
+                Assert.False(Pole<Button>(f, "butZapisz").Enabled);
+
+                // typ dokumentu z polem opisowym, potem kopia rejestru wklejona do korzenia
+                Kliknij(f, "butDodajDokument_Click");
+                Pole<TextBox>(f, "txtnazwa").Text = "Faktura VAT";
+                Pole<TextBox>(f, "txtsymbol").Text = "FV";
+                Pole<TextBox>(f, "txttytul").Text = "Faktura VAT zakupu";
+                DataGridView pola = Pole<DataGridView>(f, "gridPola");
+                Wpisz(pola, pola.Rows[0].Cells["colPolaNazwa"], "Nr zamówienia");
+                pola.Rows[0].Cells["colPolaTyp"].Value = "Tekst 100";
+                Kliknij(f, "butZapisz_Click");
+                Assert.False(Pole<Button>(f, "butZapisz").Enabled);
+                Wpisz(pola, pola.Rows[0].Cells["colPolaWartosc"], "ZAM/");
+                Assert.True(Pole<Button>(f, "butZapisz").Enabled);
+                Kliknij(f, "butZapisz_Click");
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                tree.SelectedNode = tree.SelectedNode.Parent;
+                Kliknij(f, "mnuKopiuj_Click");
+                tree.SelectedNode = tree.Nodes[0];
+                Kliknij(f, "mnuWklej_Click");
+            }
+            Assert.Equal("Kopia Faktury zakupu", FunBaza.ExecuteSelectStr("SELECT nazwa FROM zak_rejestry WHERE rej_id = 2", ""));
+            Assert.Equal("pardok|", FunBaza.ExecuteSelectStr("SELECT sekcje FROM zak_rejestry_dokumenty WHERE rej_id = 2", "").Replace("dosodb|", ""));
+            Assert.Equal(2, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_rejestry_dokumenty_pola WHERE nazwa = 'Nr zamówienia' AND typ = 'Tekst 100' AND lista = 'ZAM/'", 0, -1));
+            int rej = FunBaza.ExecuteSelectInt("SELECT rej_id FROM zak_rejestry WHERE symbol = 'FZ'", 0, -1);
+            string szablon = FunBaza.ExecuteSelectStr("SELECT numer_szablon FROM zak_rejestry WHERE rej_id = " + rej, "");
+            Assert.Equal("Rejestr/Numer[4]/Rok[4]", szablon);
+            Assert.Equal("R", FunBaza.ExecuteSelectStr("SELECT numer_zerowanie FROM zak_rejestry WHERE rej_id = " + rej, ""));
+
+            string order = "";
+            string numer = FunProg.DokNumerRejNowy("zak", rej, DateTime.Today, "FZ", "FV", "", "", szablon, "R", ref order);
+            Assert.Equal("FZ/0001/" + DateTime.Today.Year, numer);
+            Assert.StartsWith(numer.Replace("FZ/", "REJ/") + ", " + "REJ/0002/", przyklad);
+        }
+
+        [Fact]
+        public void Koszty_LimitKontaWynikowegoToSumaSubkont_KopiaGalezi()
+        {
+            TestBaza.Nowa();
+            FunBaza.ExecuteNonQuery("INSERT INTO slo_okresy_obliczeniowe (okres_id, nazwa, data_od, data_do) VALUES (1, 'Rok 2026', '2026-01-01', '2026-12-31')");
+            using (dlgKoszty f = Otworz(new dlgKoszty()))
+            {
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                DataGridView limity = Pole<DataGridView>(f, "gridLimit");
+                Kliknij(f, "butDodajKonto_Click");
+                Pole<TextBox>(f, "txtsymbol").Text = "01";
+                Pole<TextBox>(f, "txtnazwa").Text = "Koszty biura";
+                Pole<CheckBox>(f, "cbwynikowe").Checked = true;
+                Kliknij(f, "butZapisz_Click");
+                string konto = tree.SelectedNode.ToolTipText;
+                foreach (string[] sub in new[] { new[] { "01.01", "Papier", "700" }, new[] { "01.02", "Toner", "300,5" } })
+                {
+                    tree.SelectedNode = Wezel(tree.Nodes, konto);
+                    Kliknij(f, "butDodajSubKonto_Click");
+                    Pole<TextBox>(f, "txtsymbol").Text = sub[0];
+                    Pole<TextBox>(f, "txtnazwa").Text = sub[1];
+                    Wpisz(limity, limity.Rows[0].Cells["colWartosc"], sub[2].Replace(",", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
+                    Kliknij(f, "butZapisz_Click");
+                }
+                tree.SelectedNode = Wezel(tree.Nodes, konto);
+                Assert.Equal(1000.5m.ToString("N2"), limity.Rows[0].Cells["colWartosc"].Value);
+
+                // zmiana samego limitu subkonta włącza [Zapisz]
+                tree.SelectedNode = Wezel(tree.Nodes, konto).Nodes[0];
+                Wpisz(limity, limity.Rows[0].Cells["colWartosc"], "800");
+                Assert.True(Pole<Button>(f, "butZapisz").Enabled);
+                Kliknij(f, "butZapisz_Click");
+                tree.SelectedNode = Wezel(tree.Nodes, konto);
+                Assert.Equal(1100.5m.ToString("N2"), limity.Rows[0].Cells["colWartosc"].Value);
+
+                // kopia gałęzi (konto z subkontami) wklejona do korzenia
+                Kliknij(f, "mnuKopiuj_Click");
+                tree.SelectedNode = tree.Nodes[0];
+                Kliknij(f, "mnuWklejGalaz_Click");
+            }
+            Assert.Equal(6, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_konta", 0, -1));
+            Assert.Equal(2, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_konta WHERE symbol = '01' AND parent_id = 0", 0, -1));
         }
     }
 }

@@ -21,6 +21,18 @@ namespace Kontroler.Tests
         /// <summary>Folder of the last database made by Nowa()</summary>
         public static string Folder = "";
 
+        static TestBaza()
+        {
+            // BazaStruktura reads Application.StartupPath\ParProg.PlikBazy; under the test host the
+            // start folder is the host's, so the name leads from there to the script copied
+            // beside the tests.
+            string skrypt = Path.Combine(Path.GetDirectoryName(new Uri(typeof(TestBaza).Assembly.CodeBase).LocalPath), "kontroler.sqlce");
+            string start = Path.GetFullPath(Application.StartupPath.Replace('\\', '/')).TrimEnd('/');
+            string wstecz = "";
+            for (int i = 0; i < start.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Length; i++) wstecz += "../";
+            ParProg.PlikBazy = wstecz + skrypt.TrimStart('/');
+        }
+
         /// <summary>
         /// Creates a new database (FunBaza.BazaUtworz + BazaStruktura with kontroler.sqlce), saves
         /// its link, connects (FunBaza.UtworzRegConStr) and logs the first admin in

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Windows.Forms;
 using Norvedex;
 using Xunit;
 
@@ -61,10 +60,17 @@ namespace Kontroler.Tests
             serwer = s;
         }
 
-        // Newer version than the running one, e.g. 1.2.3 -> 1.2.4.
+        // The version the program reports (Application.ProductVersion seen from the program's
+        // assembly: its AssemblyVersion), e.g. 12.0.0.0.
+        static string Wersja()
+        {
+            return typeof(FunUpdate).Assembly.GetName().Version.ToString();
+        }
+
+        // Newer version than the running one, e.g. 12.0.0.0 -> 12.0.0.1.
         static string Nowsza()
         {
-            string[] w = Application.ProductVersion.Split('.');
+            string[] w = Wersja().Split('.');
             w[w.Length - 1] = (Convert.ToInt32(w[w.Length - 1]) + 1).ToString();
             return string.Join(".", w);
         }
@@ -83,7 +89,7 @@ namespace Kontroler.Tests
         [Fact]
         public void WymaganyUpdate_TaSamaWersja_BezAktualizacji()
         {
-            File.WriteAllText(ParProg.FolderTemp + ParProg.UpdatePlikInf, "[Wersja]\r\nAktWersja=" + Application.ProductVersion + "\r\nMinWersja=1.0.0\r\n");
+            File.WriteAllText(ParProg.FolderTemp + ParProg.UpdatePlikInf, "[Wersja]\r\nAktWersja=" + Wersja() + "\r\nMinWersja=1.0.0\r\n");
             string wersja, rodzaj;
 
             Assert.False(FunUpdate.WymaganyUpdate(null, false, out wersja, out rodzaj));

@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Norvedex;
+using Xunit;
+
+namespace Kontroler.Tests
+{
+    // Kartoteka dokumentów zakupu (karZADOK) otwierana z menu drzewa okna głównego, na bazie utworzonej w teście.
+    [Collection("Baza")]
+    public class ZadokTests
+    {
+        static void Sql(string sql, params object[] wartosci)
+        {
+            using (var con = new OleDbConnection(ParBaza.BazaConStr))
+            {
+                con.Open();
+                using (var cmd = new OleDbCommand(sql, con))
+                {
+                    foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+        }
+
+        static object Wartosc(string sql, params object[] wartosci)
+        {
+            using (var con = new OleDbConnection(ParBaza.BazaConStr))
+            {
+                con.Open();
+                using (var cmd = new OleDbCommand(sql, con))
+                {
+                    foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        static object Wywolaj(object o, string nazwa, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        static T Pole<T>(object o, string nazwa)
+        {
+            return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        // Okna komunikatów zamykane odpowiedzią; zwraca ich tytuły
+        static List<string> Komunikaty(DialogResult odpowiedz, Action akcja)
+        {
+            var tytuly = new List<string>();
+            var t = new Timer { Interval = 150 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name.IndexOf("MessageBox") >= 0 && f.Visible)
+                    {
+                        tytuly.Add(f.Text);
+                        f.DialogResult = odpowiedz;
+                    }
+                }
+            };
+            t.Start();
+            try { akcja(); } finally { t.Stop(); t.Dispose(); }
+            return tytuly;
+        }
+
+        static mdiMenu menu;
+
+        // Rejestr z numeracją "Rejestr/Numer[4]/Rok[4]", rodzaj dokumentu z kontrahentem, ilością i wymaganym polem dodatkowym.
+        static karZADOK Karta(string premium)
+        {
+            ParProg.ProgramRodzaj = premium;
+            ParProg.WidokLeweMenu = true;
+            TestBaza.Nowa();
+            ParBaza.UserDosRejestryZak = "wszystkie";
+            ParBaza.UserUprRejestryZak = "edycja";
+            Sql("INSERT INTO zak_rejestry (rej_id, nazwa, symbol, grupa_id, numer_szablon, numer_separator, numer_zerowanie, numer_edycja, data_edycja, numer_auto) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                1, "Zakupy", "ZAK", 0, "Rejestr/Numer[4]/Rok[4]", "/", "R", false, true, false);
+            Sql("INSERT INTO zak_rejestry_dokumenty (dok_id, rej_id, nazwa, symbol, sekcje) VALUES (?, ?, ?, ?, ?)", 1, 1, "Faktura VAT", "FV", "konslo|kosilo|pardok|");
+            Sql("INSERT INTO zak_rejestry_dokumenty_pola (dok_id, lp, nazwa, typ, lista, wymagane) VALUES (?, ?, ?, ?, ?, ?)", 1, 1, "Nr zamówienia", "Tekst 30", "", true);
+            Sql("INSERT INTO zak_konta (konto_id, parent_id, symbol, nazwa, wynikowe) VALUES (?, ?, ?, ?, ?)", 7, 0, "401", "Materiały", false);
+            Sql("INSERT INTO slo_formy_platnosci (plat_id, nazwa, dni) VALUES (?, ?, ?)", 1, "gotówka", 0);
+            Sql("INSERT INTO slo_formy_platnosci (plat_id, nazwa, dni) VALUES (?, ?, ?)", 2, "przelew 14 dni", 14);
+
+            if (menu != null && !menu.IsDisposed) menu.Dispose();
+            menu = Program.OknoGlowne();
+            menu.Show();
+            Application.DoEvents();
+            Assert.True(menu.TreeMenuUstawNode("zakrej1"));
+            Application.DoEvents();
+            return (karZADOK)menu.MdiChildren.First(f => f is karZADOK);
+        }
+
+        // Nowy dokument jak przycisk "Nowy": numer, data, dotyczy, pozycja kosztowa i pole dodatkowe
+        static void Wypelnij(karZADOK k, string numer, string dotyczy, decimal wartosc, string pole)
+        {
+            Wywolaj(k, "butKarNowy_Click", null, EventArgs.Empty);
+            Pole<TextBox>(k, "txtdok_numer").Text = numer;
+            Pole<ComboBox>(k, "cmbdok_dotyczy").Text = dotyczy;
+            DataGridView poz = Pole<DataGridView>(k, "gridPozycje");
+            int i = poz.Rows.Add();
+            poz.Rows[i].Cells["colPozKonto"].Value = 7L;
+            poz.Rows[i].Cells["colPozWartosc"].Value = wartosc.ToString("N2");
+            Pole<DecimalTextBox>(k, "txtdok_netto").Value = wartosc;
+            Pole<DataGridView>(k, "gridPola").Rows[0].Cells["colParWartosc"].Value = pole;
+        }
+
+        // Zapis dokumentu jak przycisk "Zapisz"; zapis bez komunikatów
+        static bool Zapisz(karZADOK k)
+        {
+            bool wynik = false;
+            Assert.Empty(Komunikaty(DialogResult.OK, () => wynik = (bool)Wywolaj(k, "DokumentAllZapisz", true)));
+            return wynik;
+        }
+
+        static long Ostatni()
+        {
+            return Convert.ToInt64(Wartosc("SELECT max(zak_id) FROM zak_dokumenty"));
+        }
+
+        [Fact]
+        public void NowyDokumentDostajeNumerRejestruPozycjeIPola()
+        {
+            karZADOK k = Karta("Standard");
+            string rok = DateTime.Today.Year.ToString();
+
+            Wypelnij(k, "FV/1/" + rok, "Materiały biurowe", 100.5m, "ZAM-7");
+            Assert.True(Zapisz(k));
+            long zak1 = Ostatni();
+            Assert.Equal("ZAK/0001/" + rok, Wartosc("SELECT rej_numer FROM zak_dokumenty WHERE zak_id = ?", zak1));
+            Assert.Equal(7, Convert.ToInt32(Wartosc("SELECT konto_id FROM zak_dokumenty_pozycje WHERE zak_id = ?", zak1)));
+            Assert.Equal(100.5m, Convert.ToDecimal(Wartosc("SELECT wartosc FROM zak_dokumenty_pozycje WHERE zak_id = ?", zak1)));
+            Assert.Equal("ZAM-7", Wartosc("SELECT wartosc FROM zak_dokumenty_pola WHERE zak_id = ?", zak1));
+
+            Wypelnij(k, "FV/2/" + rok, "Usługa", 50m, "ZAM-8");
+            Assert.True(Zapisz(k));
+            Assert.Equal("ZAK/0002/" + rok, Wartosc("SELECT rej_numer FROM zak_dokumenty WHERE zak_id = ?", Ostatni()));
+            Assert.Equal(2, Pole<DataGridView>(k, "gridKar").Rows.Count);
+        }
+
+        [Fact]
+        public void DokumentBezWymaganegoPolaNieJestZapisany()
+        {
+            karZADOK k = Karta("Standard");
+            Wypelnij(k, "FV/3", "Materiały biurowe", 10m, "");
+            bool wynik = true;
+            List<string> tytuly = Komunikaty(DialogResult.OK, () => wynik = (bool)Wywolaj(k, "DokumentAllZapisz", true));
+            Assert.False(wynik);
+            Assert.Equal(new[] { "Brak wymaganych danych" }, tytuly);
+            Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty")));
+        }
+
+        [Fact]
+        public void PoprawionyDokumentZachowujeNumer()
+        {
+            karZADOK k = Karta("Standard");
+            Wypelnij(k, "FV/4", "Materiały biurowe", 80m, "ZAM-1");
+            Assert.True(Zapisz(k));
+            long zak = Ostatni();
+            string numer = (string)Wartosc("SELECT rej_numer FROM zak_dokumenty WHERE zak_id = ?", zak);
+
+            Wywolaj(k, "DokumentOtworz");
+            Assert.True((bool)Wywolaj(k, "DokumentAllWczytaj", zak));
+            Assert.Equal("FV/4", Pole<TextBox>(k, "txtdok_numer").Text);
+            Pole<ComboBox>(k, "cmbdok_dotyczy").Text = "Papier do drukarki";
+            Pole<DataGridView>(k, "gridPozycje").Rows[0].Cells["colPozWartosc"].Value = 90m.ToString("N2");
+            Assert.True(Zapisz(k));
+
+            Assert.Equal(1, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty")));
+            Assert.Equal(numer, Wartosc("SELECT rej_numer FROM zak_dokumenty WHERE zak_id = ?", zak));
+            Assert.Equal("Papier do drukarki", Wartosc("SELECT dok_dotyczy FROM zak_dokumenty WHERE zak_id = ?", zak));
+            Assert.Equal(90m, Convert.ToDecimal(Wartosc("SELECT wartosc FROM zak_dokumenty_pozycje WHERE zak_id = ?", zak)));
+        }
+
+        [Fact]
+        public void UsunieciePozwalaTylkoNaOstatniDokumentRejestru()
+        {
+            karZADOK k = Karta("Standard");
+            Wypelnij(k, "FV/5", "Pierwszy", 10m, "A");
+            Assert.True(Zapisz(k));
+            long pierwszy = Ostatni();
+            Wypelnij(k, "FV/6", "Drugi", 20m, "B");
+            Assert.True(Zapisz(k));
+            long drugi = Ostatni();
+
+            bool wynik = true;
+            List<string> tytuly = Komunikaty(DialogResult.OK, () => wynik = (bool)Wywolaj(k, "DokumentAllUsun", pierwszy, true));
+            Assert.False(wynik);
+            Assert.Equal(new[] { "Błąd usuwania dokumentu" }, tytuly);
+            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty")));
+
+            tytuly = Komunikaty(DialogResult.Yes, () => wynik = (bool)Wywolaj(k, "DokumentAllUsun", drugi, true));
+            Assert.True(wynik);
+            Assert.Equal(new[] { "Usuwanie dokumentu" }, tytuly);
+            Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty WHERE zak_id = ?", drugi)));
+            Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_pozycje WHERE zak_id = ?", drugi)));
+            Assert.Equal(1, Pole<DataGridView>(k, "gridKar").Rows.Count);
+        }
+
+        [Fact]
+        public void WarunekKartotekiDlaWezlaRejestru()
+        {
+            karZADOK k = Karta("Standard");
+            Assert.Equal(" WHERE d.rej_id = 1 And d.rej_id IN (1,3)", Wywolaj(k, "KartotekaWarunek", "kartoteka", "1,3", "edycja"));
+            Assert.Equal("zakrej", Pole<object>(k, "ParKar").GetType().GetField("kar_widok").GetValue(Pole<object>(k, "ParKar")));
+            Assert.Equal(" WHERE d.rej_id = 1", Wywolaj(k, "KartotekaWarunek", "kartoteka", "wszystkie", "edycja"));
+            Assert.Equal(" WHERE d.rej_id = 1 And d.rej_id = -1", Wywolaj(k, "KartotekaWarunek", "kartoteka", "", ""));
+            // prawo edycji tylko do wskazanych rejestrów
+            Assert.Equal(" WHERE r.rej_id = 1 And cast(r.rej_id as nvarchar(5)) + 'e'  IN ('1e','3')", Wywolaj(k, "KartotekaWarunek", "edycja", "wszystkie", "1e,3"));
+            Assert.Equal("", Wywolaj(k, "KartotekaWarunek", "inna", "wszystkie", "edycja"));
+        }
+
+        [Fact]
+        public void WplataGotowkowaSumujeSieWDokumencie()
+        {
+            karZADOK k = Karta("Premium");
+            try
+            {
+                Wypelnij(k, "FV/7", "Materiały", 100m, "Z");
+                ComboBox forma = Pole<ComboBox>(k, "cmbforma");
+                FunBaza.ComboBoxSetValue(forma, "2");
+                Pole<DataPustaPicker>(k, "txtplat_termin").Value = DateTime.Today.AddDays(14);
+                Pole<DecimalTextBox>(k, "txtdok_vat").Value = 23m;
+                Assert.Equal(123m, Pole<DecimalTextBox>(k, "txtdok_brutto").Value);
+
+                Wywolaj(k, "butWplateDodaj_Click", null, EventArgs.Empty);
+                DataGridView plat = Pole<DataGridView>(k, "gridPlat");
+                Assert.Equal(123m, Convert.ToDecimal(plat.Rows[0].Cells["colPlatBrutto"].Value));
+                Assert.True(Zapisz(k));
+
+                long zak = Ostatni();
+                Assert.Equal("gotówka", Wartosc("SELECT rachunek FROM zak_dokumenty_wplaty WHERE zak_id = ?", zak));
+                Assert.Equal(123m, Convert.ToDecimal(Wartosc("SELECT dok_zaplacono FROM zak_dokumenty WHERE zak_id = ?", zak)));
+                Assert.Equal(0m, Convert.ToDecimal(Wartosc("SELECT COALESCE(dok_dozaplaty, 0) FROM zak_dokumenty WHERE zak_id = ?", zak)));
+            }
+            finally { ParProg.ProgramRodzaj = "Standard"; }
+        }
+    }
+}
