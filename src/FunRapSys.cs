@@ -79,15 +79,9 @@ namespace Norvedex
                 grid.Columns["colOpis"].DefaultCellStyle.WrapMode = DataGridViewTriState.True;
                 grid.Columns["colWartosc"].DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             }
-            int i = grid.Rows.Add();
-            DataGridViewRow row = grid.Rows[i];
-            row.Cells["colNazwa"].Value = par_nazwa;
-            row.Cells["colOpis"].Value = par_opis;
-            row.Cells["colTyp"].Value = par_typ;
-            row.Cells["colDane"].Value = par_dane ?? "";
-
-            // wartość domyślna: podana wartość, a gdy pusta - lista (tak podają szablony adresu)
+            // wiersz składany z komórek (komórka wartości: lista albo tekst)
             string wart = par_wartosc ?? "";
+            DataGridViewCell komorka;
             if (par_typ == "Lista" || par_typ == "Tak/Nie")
             {
                 List<string> pozycje = new List<string>();
@@ -95,7 +89,8 @@ namespace Norvedex
                 else foreach (string s in (par_lista ?? "").Split(';')) if (s.Length > 0) pozycje.Add(s);
                 DataGridViewComboBoxCell cmb = new DataGridViewComboBoxCell();
                 cmb.Items.AddRange(pozycje.ToArray());
-                row.Cells["colWartosc"] = cmb;
+                komorka = cmb;
+                // wartość domyślna: podana wartość, a gdy pusta - lista (tak podają szablony adresu)
                 if (!pozycje.Contains(wart))
                 {
                     if (pozycje.Contains(par_lista ?? "")) wart = par_lista;
@@ -106,12 +101,23 @@ namespace Norvedex
             }
             else
             {
+                DataGridViewTextBoxCell txt = new DataGridViewTextBoxCell();
                 if (wart.Length == 0) wart = par_lista ?? "";
                 int nawias = par_typ.IndexOf('[');
                 int dlugosc;
                 if (nawias > 0 && int.TryParse(par_typ.Substring(nawias + 1).TrimEnd(']'), out dlugosc))
-                    ((DataGridViewTextBoxCell)row.Cells["colWartosc"]).MaxInputLength = dlugosc;
+                    txt.MaxInputLength = dlugosc;
+                komorka = txt;
             }
+            DataGridViewRow row = new DataGridViewRow();
+            foreach (DataGridViewColumn col in grid.Columns)
+                row.Cells.Add(col.Name == "colWartosc" ? komorka : new DataGridViewTextBoxCell());
+            grid.Rows.Add(row);
+            row = grid.Rows[grid.Rows.Count - 1];
+            row.Cells["colNazwa"].Value = par_nazwa;
+            row.Cells["colOpis"].Value = par_opis;
+            row.Cells["colTyp"].Value = par_typ;
+            row.Cells["colDane"].Value = par_dane ?? "";
             row.Cells["colWartosc"].Value = wart;
         }
 

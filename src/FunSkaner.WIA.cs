@@ -4,7 +4,6 @@ namespace Norvedex
     using System.Drawing;
     using System.Drawing.Imaging;
     using System.IO;
-    using System.Windows.Forms;
     using WIA;
 
     internal partial class FunSkaner
@@ -18,22 +17,12 @@ namespace Norvedex
 
         private static bool GetWIAProperty(IProperties props, string id, ref object value)
         {
-            object propName = id;
-            try
-            {
-                if (!props.Exists(ref propName))
-                {
-                    return false;
-                }
-                value = props.get_Item(ref propName).get_Value();
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
+            object info = null;
+            object ext = null;
+            return GetWIAPropertyEX(props, id, ref value, ref info, ref ext);
         }
 
+        // The value with the lower and upper end of its range.
         private static bool GetWIAPropertyEX(IProperties props, string id, ref object value, ref object info, ref object ext)
         {
             object propName = id;

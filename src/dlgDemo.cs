@@ -57,8 +57,11 @@ namespace Norvedex
             {
                 this.tabDemo.TabPages.Remove(this.tabBlad);
             }
-            // Mono leaves a page hidden when it becomes selected by removing the page before it.
-            this.tabDemo.SelectedTab.Visible = true;
+            // Mono leaves a page hidden when it becomes selected by removing the page before it:
+            // it is selected anew.
+            TabPage strona = this.tabDemo.SelectedTab;
+            this.tabDemo.SelectedIndex = this.tabDemo.TabCount - 1;
+            this.tabDemo.SelectedTab = strona;
 
             // This step assumes OknoNazwa has at least 7 characters and OknoRodzaj at least 2;
             // otherwise Substring throws out of Load. Replace substitutes every occurrence of the

@@ -53,7 +53,7 @@ namespace Norvedex
             panEdycja = new Panel();
             this.SuspendLayout();
 
-            txtszukaj.Name = "txtszukaj"; txtszukaj.Size = new System.Drawing.Size(140, 25); txtszukaj.ToolTipText = "Szukaj: nazwa, NIP, miejscowość";
+            txtszukaj.Name = "txtszukaj"; txtszukaj.Size = new System.Drawing.Size(140, 25); txtszukaj.TextBox.MinimumSize = new System.Drawing.Size(140, 0); txtszukaj.ToolTipText = "Szukaj: nazwa, NIP, miejscowość";
             txtszukaj.TextChanged += new EventHandler(txtszukaj_TextChanged);
             txtszukaj.KeyDown += new KeyEventHandler(txtszukaj_KeyDown);
             butwpisz.Name = "butwpisz"; butwpisz.Text = "Wpisz"; butwpisz.ToolTipText = "Wpisz kontrahenta do dokumentu"; butwpisz.Image = global::Norvedex.Properties.Resources.wklej;
@@ -64,9 +64,9 @@ namespace Norvedex
             butedycja.Click += new EventHandler(butedycja_Click);
             butusun.Name = "butusun"; butusun.Text = "Usuń"; butusun.Image = global::Norvedex.Properties.Resources.usun;
             butusun.Click += new EventHandler(butusun_Click);
-            butdrukuj.Name = "butdrukuj"; butdrukuj.DisplayStyle = ToolStripItemDisplayStyle.Image; butdrukuj.Text = "Drukuj"; butdrukuj.Image = global::Norvedex.Properties.Resources.drukuj;
+            butdrukuj.Name = "butdrukuj"; butdrukuj.Text = "Drukuj"; butdrukuj.Image = global::Norvedex.Properties.Resources.drukuj;
             butdrukuj.Click += new EventHandler(butdrukuj_Click);
-            butzamknij.Name = "butzamknij"; butzamknij.DisplayStyle = ToolStripItemDisplayStyle.Image; butzamknij.Text = "Zamknij"; butzamknij.Image = global::Norvedex.Properties.Resources.zamknij;
+            butzamknij.Name = "butzamknij"; butzamknij.Text = "Zamknij"; butzamknij.Image = global::Norvedex.Properties.Resources.zamknij;
             butzamknij.Alignment = ToolStripItemAlignment.Right;
             butzamknij.Click += new EventHandler(butzamknij_Click);
             toolSWKON.GripStyle = ToolStripGripStyle.Hidden;

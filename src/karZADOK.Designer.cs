@@ -238,11 +238,11 @@ namespace Norvedex
             //
             // butLeft
             //
-            this.butLeft.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.butLeft.Image = global::Norvedex.Properties.Resources.zwin;
             this.butLeft.Name = "butLeft";
             this.butLeft.Size = new System.Drawing.Size(23, 22);
-            this.butLeft.Text = "Zwiń menu";
+            this.butLeft.Text = "«";
+            this.butLeft.ToolTipText = "Zwiń / rozwiń menu";
             this.butLeft.Click += new System.EventHandler(this.butLeft_Click);
             //
             // toolSep1
@@ -335,6 +335,7 @@ namespace Norvedex
             //
             this.txtfiltr.Name = "txtfiltr";
             this.txtfiltr.Size = new System.Drawing.Size(140, 25);
+            this.txtfiltr.TextBox.MinimumSize = new System.Drawing.Size(140, 0);
             this.txtfiltr.ToolTipText = "Wartość filtra, Enter - zastosuj";
             this.txtfiltr.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtfiltr_KeyDown);
             //
@@ -368,7 +369,6 @@ namespace Norvedex
             this.splitKar.Location = new System.Drawing.Point(0, 25);
             this.splitKar.Name = "splitKar";
             this.splitKar.Panel1.Controls.Add(this.gridKar);
-            this.splitKar.Panel1MinSize = 100;
             this.splitKar.Panel2.Controls.Add(this.tblDokument);
             this.splitKar.Panel2.Controls.Add(this.panDokPrzyciski);
             this.splitKar.Size = new System.Drawing.Size(1000, 675);
@@ -799,7 +799,7 @@ namespace Norvedex
             this.txtdok_uwagi.Multiline = true;
             this.txtdok_uwagi.Name = "txtdok_uwagi";
             this.txtdok_uwagi.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtdok_uwagi.Size = new System.Drawing.Size(445, 42);
+            this.txtdok_uwagi.Size = new System.Drawing.Size(430, 42);
             this.txtdok_uwagi.TabIndex = 0;
             //
             // panDostawca
@@ -824,7 +824,7 @@ namespace Norvedex
             this.cmbdostawca.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbdostawca.Location = new System.Drawing.Point(90, 3);
             this.cmbdostawca.Name = "cmbdostawca";
-            this.cmbdostawca.Size = new System.Drawing.Size(445, 21);
+            this.cmbdostawca.Size = new System.Drawing.Size(430, 21);
             this.cmbdostawca.TabIndex = 0;
             //
             // lblpracownik
@@ -839,7 +839,7 @@ namespace Norvedex
             this.cmbpracownik.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbpracownik.Location = new System.Drawing.Point(90, 29);
             this.cmbpracownik.Name = "cmbpracownik";
-            this.cmbpracownik.Size = new System.Drawing.Size(445, 21);
+            this.cmbpracownik.Size = new System.Drawing.Size(430, 21);
             this.cmbpracownik.TabIndex = 1;
             //
             // panPlatnosc
@@ -870,7 +870,7 @@ namespace Norvedex
             //
             // lblplat_termin
             //
-            this.lblplat_termin.Location = new System.Drawing.Point(300, 6);
+            this.lblplat_termin.Location = new System.Drawing.Point(295, 6);
             this.lblplat_termin.Name = "lblplat_termin";
             this.lblplat_termin.Size = new System.Drawing.Size(100, 17);
             this.lblplat_termin.Text = "Termin płatności";
@@ -878,7 +878,7 @@ namespace Norvedex
             // txtplat_termin
             //
             this.txtplat_termin.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.txtplat_termin.Location = new System.Drawing.Point(405, 3);
+            this.txtplat_termin.Location = new System.Drawing.Point(390, 3);
             this.txtplat_termin.Name = "txtplat_termin";
             this.txtplat_termin.Size = new System.Drawing.Size(130, 20);
             this.txtplat_termin.TabIndex = 1;
@@ -947,10 +947,10 @@ namespace Norvedex
             //
             // txtwal_id
             //
-            this.txtwal_id.Location = new System.Drawing.Point(487, 3);
+            this.txtwal_id.Location = new System.Drawing.Point(484, 3);
             this.txtwal_id.Name = "txtwal_id";
             this.txtwal_id.ReadOnly = true;
-            this.txtwal_id.Size = new System.Drawing.Size(48, 20);
+            this.txtwal_id.Size = new System.Drawing.Size(36, 20);
             this.txtwal_id.TabIndex = 3;
             this.txtwal_id.TabStop = false;
             //
@@ -1044,14 +1044,14 @@ namespace Norvedex
             //
             // lblkon_id
             //
-            this.lblkon_id.Location = new System.Drawing.Point(405, 6);
+            this.lblkon_id.Location = new System.Drawing.Point(392, 6);
             this.lblkon_id.Name = "lblkon_id";
             this.lblkon_id.Size = new System.Drawing.Size(60, 17);
             this.lblkon_id.Text = "Nr słown.";
             //
             // txtkon_id
             //
-            this.txtkon_id.Location = new System.Drawing.Point(467, 3);
+            this.txtkon_id.Location = new System.Drawing.Point(452, 3);
             this.txtkon_id.Name = "txtkon_id";
             this.txtkon_id.ReadOnly = true;
             this.txtkon_id.Size = new System.Drawing.Size(68, 20);
@@ -1070,7 +1070,7 @@ namespace Norvedex
             this.txtkon_nazwa.Location = new System.Drawing.Point(90, 29);
             this.txtkon_nazwa.MaxLength = 250;
             this.txtkon_nazwa.Name = "txtkon_nazwa";
-            this.txtkon_nazwa.Size = new System.Drawing.Size(445, 20);
+            this.txtkon_nazwa.Size = new System.Drawing.Size(430, 20);
             this.txtkon_nazwa.TabIndex = 4;
             this.txtkon_nazwa.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtkon_nazwa_KeyDown);
             this.txtkon_nazwa.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtkon_nazwa_KeyPress);
@@ -1095,7 +1095,7 @@ namespace Norvedex
             this.txtkon_miejscowosc.Location = new System.Drawing.Point(165, 55);
             this.txtkon_miejscowosc.MaxLength = 100;
             this.txtkon_miejscowosc.Name = "txtkon_miejscowosc";
-            this.txtkon_miejscowosc.Size = new System.Drawing.Size(370, 20);
+            this.txtkon_miejscowosc.Size = new System.Drawing.Size(355, 20);
             this.txtkon_miejscowosc.TabIndex = 6;
             //
             // lblkon_ulica
@@ -1110,7 +1110,7 @@ namespace Norvedex
             this.txtkon_ulica.Location = new System.Drawing.Point(90, 81);
             this.txtkon_ulica.MaxLength = 100;
             this.txtkon_ulica.Name = "txtkon_ulica";
-            this.txtkon_ulica.Size = new System.Drawing.Size(445, 20);
+            this.txtkon_ulica.Size = new System.Drawing.Size(430, 20);
             this.txtkon_ulica.TabIndex = 7;
             //
             // lblkon_rachunek
@@ -1170,20 +1170,20 @@ namespace Norvedex
             this.cmbrejestr.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbrejestr.Location = new System.Drawing.Point(90, 3);
             this.cmbrejestr.Name = "cmbrejestr";
-            this.cmbrejestr.Size = new System.Drawing.Size(260, 21);
+            this.cmbrejestr.Size = new System.Drawing.Size(250, 21);
             this.cmbrejestr.TabIndex = 0;
             this.cmbrejestr.SelectedIndexChanged += new System.EventHandler(this.cmbrejestr_SelectedIndexChanged);
             //
             // lblrej_numer
             //
-            this.lblrej_numer.Location = new System.Drawing.Point(358, 6);
+            this.lblrej_numer.Location = new System.Drawing.Point(345, 6);
             this.lblrej_numer.Name = "lblrej_numer";
             this.lblrej_numer.Size = new System.Drawing.Size(75, 17);
             this.lblrej_numer.Text = "Lp. rejestru";
             //
             // txtrej_numer
             //
-            this.txtrej_numer.Location = new System.Drawing.Point(435, 3);
+            this.txtrej_numer.Location = new System.Drawing.Point(420, 3);
             this.txtrej_numer.MaxLength = 50;
             this.txtrej_numer.Name = "txtrej_numer";
             this.txtrej_numer.Size = new System.Drawing.Size(100, 20);
@@ -1201,13 +1201,13 @@ namespace Norvedex
             this.cmbdokument.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbdokument.Location = new System.Drawing.Point(90, 29);
             this.cmbdokument.Name = "cmbdokument";
-            this.cmbdokument.Size = new System.Drawing.Size(260, 21);
+            this.cmbdokument.Size = new System.Drawing.Size(250, 21);
             this.cmbdokument.TabIndex = 2;
             this.cmbdokument.SelectedIndexChanged += new System.EventHandler(this.cmbdokument_SelectedIndexChanged);
             //
             // lblrej_data
             //
-            this.lblrej_data.Location = new System.Drawing.Point(358, 32);
+            this.lblrej_data.Location = new System.Drawing.Point(345, 32);
             this.lblrej_data.Name = "lblrej_data";
             this.lblrej_data.Size = new System.Drawing.Size(75, 17);
             this.lblrej_data.Text = "Data rejestr.";
@@ -1215,7 +1215,7 @@ namespace Norvedex
             // txtrej_data
             //
             this.txtrej_data.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.txtrej_data.Location = new System.Drawing.Point(435, 29);
+            this.txtrej_data.Location = new System.Drawing.Point(420, 29);
             this.txtrej_data.Name = "txtrej_data";
             this.txtrej_data.Size = new System.Drawing.Size(100, 20);
             this.txtrej_data.TabIndex = 3;
@@ -1232,12 +1232,12 @@ namespace Norvedex
             this.txtdok_numer.Location = new System.Drawing.Point(90, 55);
             this.txtdok_numer.MaxLength = 50;
             this.txtdok_numer.Name = "txtdok_numer";
-            this.txtdok_numer.Size = new System.Drawing.Size(260, 20);
+            this.txtdok_numer.Size = new System.Drawing.Size(250, 20);
             this.txtdok_numer.TabIndex = 4;
             //
             // lbldok_data
             //
-            this.lbldok_data.Location = new System.Drawing.Point(358, 58);
+            this.lbldok_data.Location = new System.Drawing.Point(345, 58);
             this.lbldok_data.Name = "lbldok_data";
             this.lbldok_data.Size = new System.Drawing.Size(75, 17);
             this.lbldok_data.Text = "Data wystaw.";
@@ -1245,7 +1245,7 @@ namespace Norvedex
             // txtdok_data
             //
             this.txtdok_data.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.txtdok_data.Location = new System.Drawing.Point(435, 55);
+            this.txtdok_data.Location = new System.Drawing.Point(420, 55);
             this.txtdok_data.Name = "txtdok_data";
             this.txtdok_data.Size = new System.Drawing.Size(100, 20);
             this.txtdok_data.TabIndex = 5;
@@ -1263,7 +1263,7 @@ namespace Norvedex
             this.cmbdok_dotyczy.Location = new System.Drawing.Point(90, 81);
             this.cmbdok_dotyczy.MaxLength = 250;
             this.cmbdok_dotyczy.Name = "cmbdok_dotyczy";
-            this.cmbdok_dotyczy.Size = new System.Drawing.Size(445, 21);
+            this.cmbdok_dotyczy.Size = new System.Drawing.Size(430, 21);
             this.cmbdok_dotyczy.TabIndex = 6;
             //
             // tabPliki

@@ -249,6 +249,8 @@ namespace Norvedex
             ComboColumn = (DataGridViewComboBoxColumn)gridPozycje.Columns["colPozKonto"];
             ComboColumn.FlatStyle = FlatStyle.Flat;
             FunProg.ComboBoxKosztPopulate(ComboColumn, "", "0", ParBaza.KosztyDokumentSymbole, lista);
+            // Mono: the column's list doesn't reach the cells already made (here the new row)
+            foreach (DataGridViewRow row in gridPozycje.Rows) { DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)row.Cells["colPozKonto"]; cell.DataSource = ComboColumn.DataSource; cell.DisplayMember = ComboColumn.DisplayMember; cell.ValueMember = ComboColumn.ValueMember; }
             gridPozycje.Rows[0].Cells["colPozKonto"].Value = "(brak)";
         }
 

@@ -159,6 +159,7 @@ namespace KontrolerDb
 		{
 			Opis o = Opis(conStr);
 			if (File.Exists(o.Plik)) throw new Exception("The database file already exists. [ Data Source = " + o.Plik + " ]");
+			if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(o.Plik)))) throw new Exception("The path is not valid. Check the directory for the database. [ Path = " + o.Plik + " ]");
 			ZamknijPlik(o.Plik);
 			using (SqliteConnection c = new SqliteConnection("Data Source=" + o.Plik + ";Version=3;"))
 			{
@@ -213,7 +214,7 @@ namespace KontrolerDb
 		{
 			DataTable t = Specjalne(cmd);
 			if (t != null) return new Wynik(t);
-			Przeklad p = Tlumacz.Przeloz(cmd.CommandText, sql);
+			Przeklad p = Tlumacz.Przeloz(cmd.CommandText);
 			if (p.ZmianaKolumny != null) { ZmienKolumne(p); return new Wynik(new DataTable()); }
 			SqliteCommand sc = Polecenie(p, cmd);
 			SqliteDataReader r;
@@ -227,7 +228,7 @@ namespace KontrolerDb
 		{
 			DataTable t = Specjalne(cmd);
 			if (t != null) return -1;
-			Przeklad p = Tlumacz.Przeloz(cmd.CommandText, sql);
+			Przeklad p = Tlumacz.Przeloz(cmd.CommandText);
 			if (p.ZmianaKolumny != null) { ZmienKolumne(p); return -1; }
 			SqliteCommand sc = Polecenie(p, cmd);
 			try { return sc.ExecuteNonQuery(); }
@@ -436,20 +437,14 @@ namespace KontrolerDb
 			string t = Zrodlo.GetDataTypeName(i);
 			if (string.IsNullOrEmpty(t))
 				t = Tlumacz.TypWyrazenia(wyrazenia != null && i < wyrazenia.Count ? wyrazenia[i] : null, baza, Zrodlo);
-			if (string.IsNullOrEmpty(t)) t = TypWartosci(i);
-			return typy[i] = t;
-		}
-
-		string TypWartosci(int i)
-		{
-			try
-			{
-				object v = ((SqliteDataReader)Zrodlo).GetValue(i);
-				if (v is long) return "int";
-				if (v is double) return "float";
-				if (v is byte[]) return "image";
-			}
-			catch { }
+			if (!string.IsNullOrEmpty(t)) return typy[i] = t;
+			// otherwise from the value; a NULL (or no row yet) leaves it open for the next row
+			object v = null;
+			try { v = Zrodlo.GetValue(i); } catch { }
+			if (v is long) return typy[i] = (long)v > int.MaxValue || (long)v < int.MinValue ? "bigint" : "int";
+			if (v is double) return typy[i] = "float";
+			if (v is byte[]) return typy[i] = "image";
+			if (v is string) return typy[i] = "nvarchar";
 			return "nvarchar";
 		}
 	}

@@ -194,14 +194,6 @@ namespace System.Data.OleDb
 		}
 	}
 
-	public enum OleDbType
-	{
-		Empty = 0, SmallInt = 2, Integer = 3, Single = 4, Double = 5, Currency = 6, Date = 7, BSTR = 8,
-		Boolean = 11, Variant = 12, Decimal = 14, TinyInt = 16, BigInt = 20, Char = 129, WChar = 130,
-		Numeric = 131, DBDate = 133, DBTimeStamp = 135, VarChar = 200, LongVarChar = 201, VarWChar = 202,
-		LongVarWChar = 203, Binary = 128, VarBinary = 204, LongVarBinary = 205, Guid = 72
-	}
-
 	public class OleDbParameter : DbParameter, ICloneable
 	{
 		string nazwa = "";
@@ -210,11 +202,6 @@ namespace System.Data.OleDb
 
 		public OleDbParameter() { }
 		public OleDbParameter(string name, object value) { nazwa = name ?? ""; wartosc = value; }
-		public OleDbParameter(string name, OleDbType dataType) { nazwa = name ?? ""; OleDbType = dataType; }
-		public OleDbParameter(string name, OleDbType dataType, int size) { nazwa = name ?? ""; OleDbType = dataType; Size = size; }
-		public OleDbParameter(string name, OleDbType dataType, int size, string srcColumn) { nazwa = name ?? ""; OleDbType = dataType; Size = size; kolumna = srcColumn ?? ""; }
-
-		public OleDbType OleDbType { get; set; } = OleDbType.VarWChar;
 		public override DbType DbType { get; set; } = DbType.String;
 		public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
 		public override bool IsNullable { get; set; }
@@ -229,7 +216,7 @@ namespace System.Data.OleDb
 		public object Clone()
 		{
 			OleDbParameter p = new OleDbParameter(nazwa, wartosc);
-			p.OleDbType = OleDbType; p.DbType = DbType; p.Direction = Direction; p.IsNullable = IsNullable;
+			p.DbType = DbType; p.Direction = Direction; p.IsNullable = IsNullable;
 			p.Size = Size; p.SourceColumn = kolumna; p.SourceColumnNullMapping = SourceColumnNullMapping; p.SourceVersion = SourceVersion;
 			return p;
 		}
@@ -241,10 +228,6 @@ namespace System.Data.OleDb
 		object zamek = new object();
 
 		public OleDbParameter Add(OleDbParameter value) { lista.Add(value); return value; }
-		public OleDbParameter Add(string name, object value) { return Add(new OleDbParameter(name, value)); }
-		public OleDbParameter Add(string name, OleDbType dataType) { return Add(new OleDbParameter(name, dataType)); }
-		public OleDbParameter Add(string name, OleDbType dataType, int size) { return Add(new OleDbParameter(name, dataType, size)); }
-		public OleDbParameter Add(string name, OleDbType dataType, int size, string sourceColumn) { return Add(new OleDbParameter(name, dataType, size, sourceColumn)); }
 		public OleDbParameter AddWithValue(string parameterName, object value) { return Add(new OleDbParameter(parameterName, value)); }
 
 		public new OleDbParameter this[int index] { get { return lista[index]; } set { lista[index] = value; } }

@@ -1,6 +1,6 @@
 // Part of the SQL Server CE / SQL Server stand-in (stubs/db): the T-SQL / SQL CE the program sends,
 // translated for SQLite: TOP n, GETDATE, DATEPART, DATEDIFF, DATEADD, CONVERT(...,112|120), CAST,
-// LEN, ISNULL, SUBSTRING, CHARINDEX, NCHAR, "+" on text and on numbers, @@IDENTITY, @@VERSION,
+// LEN, ISNULL, SUBSTRING, NCHAR, "+" on text and on numbers, @@IDENTITY, @@VERSION,
 // DELETE without FROM, [names], N'..', ISO date literals, "?" parameters, INFORMATION_SCHEMA,
 // sys.tables and the DDL (IDENTITY, text columns compared without case, ALTER TABLE forms,
 // DROP INDEX t.i). Also the SQLite functions this needs.
@@ -157,13 +157,13 @@ namespace KontrolerDb
 		static Tok S(string s) { return new Tok(R.Surowy, s); }
 
 		static List<Tok> L(params Tok[] t) { return new List<Tok>(t); }
-		static List<Tok> L(string s) { return new List<Tok> { S(s) }; }
+		
 
 		#endregion
 
 		#region translation
 
-		internal static Przeklad Przeloz(string tsql, SqliteConnection sql)
+		internal static Przeklad Przeloz(string tsql)
 		{
 			Przeklad p = new Przeklad();
 			List<Tok> tokeny = Tokeny(tsql ?? "");
@@ -298,7 +298,6 @@ namespace KontrolerDb
 			return -1;
 		}
 
-		static List<Tok> Grupa(List<Tok> g) { return L(new Tok(g)); }
 
 		/// <summary>Functions of T-SQL given in SQLite's terms</summary>
 		static Tok Wywolanie(string nazwa, List<Tok> g)
@@ -308,15 +307,11 @@ namespace KontrolerDb
 			switch (nazwa)
 			{
 				case "GETDATE":
-				case "CURRENT_TIMESTAMP":
 					return S("strftime('%Y-%m-%d %H:%M:%S', 'now', 'localtime')");
 				case "LEN": return Wolaj("length", L(Wolaj("rtrim", g)));
 				case "ISNULL": return Wolaj("ifnull", g);
 				case "SUBSTRING": return Wolaj("substr", g);
 				case "NCHAR": return Wolaj("char", g);
-				case "CHARINDEX":
-					if (a.Count == 2) return Wolaj("instr", Polacz(a[1], przecinek, a[0]));
-					return null;
 				case "DATEPART":
 				case "DATEDIFF":
 				case "DATEADD":
@@ -331,7 +326,7 @@ namespace KontrolerDb
 					int dl = Typy.Rozmiar(typ);
 					if (Typy.TypNet(typ) == typeof(string))
 					{
-						string f = styl == "112" ? "%Y%m%d" : styl == "120" || styl == "20" ? "%Y-%m-%d %H:%M:%S" : styl == "23" ? "%Y-%m-%d" : styl == "102" ? "%Y.%m.%d" : styl == "104" ? "%d.%m.%Y" : styl == "108" ? "%H:%M:%S" : null;
+						string f = styl == "112" ? "%Y%m%d" : styl == "120" ? "%Y-%m-%d %H:%M:%S" : null;
 						List<Tok> w = f != null ? L(S("strftime('" + f + "', "), new Tok(a[1]), S(")")) : L(S("CAST("), new Tok(a[1]), S(" AS TEXT)"));
 						if (dl > 0) return Wolaj("substr", Polacz(w, L(S(", 1, " + dl))));
 						return Wolaj("", w);
@@ -459,16 +454,7 @@ namespace KontrolerDb
 				if (t.Jest("IDENTITY")) { ident = true; if (i + 1 < seg.Count && seg[i + 1].r == R.Grupa) i++; continue; }
 				if (t.Jest("ROWGUIDCOL") || t.Jest("CLUSTERED") || t.Jest("NONCLUSTERED")) continue;
 				if (ident && t.Jest("NOT") && i + 1 < seg.Count && seg[i + 1].Jest("NULL")) { i++; continue; }
-				List<Tok> jeden = L(t);
-				if (t.r == R.Grupa) Przetworz(t.g, new Przeklad(), false);
-				else if (t.r == R.Slowo && i + 1 < seg.Count && seg[i + 1].r == R.Grupa && !slowaKluczowe.Contains(t.t))
-				{
-					// a function as the default value: DEFAULT (getdate()) or DEFAULT getdate()
-					jeden = L(t, seg[++i]);
-					Przetworz(jeden, new Przeklad(), false);
-					jeden = L(new Tok(jeden));
-				}
-				w.Add(Tekst(jeden));
+				w.Add(Tekst(L(t)));
 			}
 			// an identity column is filled in by a trigger after the insert, so it takes NULL first
 			if (ident) tozsamosc = seg[0].t;
@@ -635,7 +621,7 @@ namespace KontrolerDb
 				{
 					case "COUNT": return "int";
 					case "COUNT_BIG": return "bigint";
-					case "LEN": case "DATEPART": case "DATEDIFF": case "YEAR": case "MONTH": case "DAY": case "CHARINDEX": return "int";
+					case "LEN": case "DATEPART": case "DATEDIFF": return "int";
 					case "GETDATE": case "DATEADD": return "datetime";
 					case "CONVERT":
 						{
@@ -702,15 +688,8 @@ namespace KontrolerDb
 			switch (Convert.ToString(c).ToLowerInvariant())
 			{
 				case "year": case "yy": case "yyyy": return "year";
-				case "quarter": case "qq": case "q": return "quarter";
 				case "month": case "mm": case "m": return "month";
-				case "dayofyear": case "dy": case "y": return "dayofyear";
 				case "day": case "dd": case "d": return "day";
-				case "week": case "wk": case "ww": return "week";
-				case "weekday": case "dw": return "weekday";
-				case "hour": case "hh": return "hour";
-				case "minute": case "mi": case "n": return "minute";
-				case "second": case "ss": case "s": return "second";
 			}
 			throw new Exception("'" + c + "' is not a recognized datepart option.");
 		}
@@ -728,15 +707,8 @@ namespace KontrolerDb
 			switch (Daty.Czesc(args[0]))
 			{
 				case "year": return (long)x.Year;
-				case "quarter": return (long)((x.Month - 1) / 3 + 1);
 				case "month": return (long)x.Month;
-				case "dayofyear": return (long)x.DayOfYear;
-				case "day": return (long)x.Day;
-				case "week": return (long)((x.DayOfYear + (int)new DateTime(x.Year, 1, 1).DayOfWeek - 1) / 7 + 1);
-				case "weekday": return (long)x.DayOfWeek + 1;
-				case "hour": return (long)x.Hour;
-				case "minute": return (long)x.Minute;
-				default: return (long)x.Second;
+				default: return (long)x.Day;
 			}
 		}
 	}
@@ -753,12 +725,7 @@ namespace KontrolerDb
 			switch (Daty.Czesc(args[0]))
 			{
 				case "year": return (long)(b.Year - a.Year);
-				case "quarter": return (long)((b.Year - a.Year) * 4 + (b.Month - 1) / 3 - (a.Month - 1) / 3);
 				case "month": return (long)((b.Year - a.Year) * 12 + b.Month - a.Month);
-				case "week": return (long)((b.Date.AddDays(-(int)b.DayOfWeek) - a.Date.AddDays(-(int)a.DayOfWeek)).Days / 7);
-				case "hour": return (long)Math.Floor((b - a).TotalHours);
-				case "minute": return (long)Math.Floor((b - a).TotalMinutes);
-				case "second": return (long)Math.Floor((b - a).TotalSeconds);
 				default: return (long)(b.Date - a.Date).Days;
 			}
 		}
@@ -777,12 +744,7 @@ namespace KontrolerDb
 			switch (Daty.Czesc(args[0]))
 			{
 				case "year": x = x.AddYears(n); break;
-				case "quarter": x = x.AddMonths(3 * n); break;
 				case "month": x = x.AddMonths(n); break;
-				case "week": x = x.AddDays(7 * n); break;
-				case "hour": x = x.AddHours(n); break;
-				case "minute": x = x.AddMinutes(n); break;
-				case "second": x = x.AddSeconds(n); break;
 				default: x = x.AddDays(n); break;
 			}
 			// a day counted from 1900-01-01 (the date part of a datetime) compares as a date

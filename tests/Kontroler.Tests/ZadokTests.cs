@@ -91,7 +91,8 @@ namespace Kontroler.Tests
             Sql("INSERT INTO slo_formy_platnosci (plat_id, nazwa, dni) VALUES (?, ?, ?)", 2, "przelew 14 dni", 14);
 
             if (menu != null && !menu.IsDisposed) menu.Dispose();
-            menu = Program.OknoGlowne();
+            // wersja Premium: nowa baza przechodzi aktualizację struktury nr 10 (pytanie "Tak")
+            Komunikaty(DialogResult.Yes, () => menu = Program.OknoGlowne());
             menu.Show();
             Application.DoEvents();
             Assert.True(menu.TreeMenuUstawNode("zakrej1"));
