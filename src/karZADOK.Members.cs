@@ -69,6 +69,19 @@ namespace Norvedex
                 DokumentAllWczytaj(ParKar.zak_id);
         }
 
+        // Mono: wybór konta z listy zapisuje w komórce tekst pozycji zamiast jej wartości (ValueMember)
+        private void gridPozycje_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || gridPozycje.Columns[e.ColumnIndex].Name != "colPozKonto") return;
+            DataGridViewCell cell = gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            System.Collections.IList konta = colPozKonto.DataSource as System.Collections.IList;
+            if (!(cell.Value is string) || konta == null) return;
+            foreach (CmbItmNumVal itm in konta)
+            {
+                if (itm.Display == (string)cell.Value) { cell.Value = itm.Value; break; }
+            }
+        }
+
         private void mnuKarNowy_Click(object sender, EventArgs e)
         {
             if (butKarNowy.Enabled) butKarNowy_Click(sender, e);

@@ -129,19 +129,21 @@ namespace Norvedex
             // 
             // pan_wczytaj
             // 
-            this.pan_wczytaj.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pan_wczytaj.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.pan_wczytaj.Name = "pan_wczytaj";
             this.pan_wczytaj.Size = new System.Drawing.Size(600, 629);
             this.pan_wczytaj.TabIndex = 5;
             this.pan_wczytaj.Visible = false;
+            this.pan_wczytaj.VisibleChanged += new System.EventHandler(this.panel_VisibleChanged);
             // 
             // pan_panel
             // 
-            this.pan_panel.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pan_panel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.pan_panel.Name = "pan_panel";
             this.pan_panel.Size = new System.Drawing.Size(400, 629);
             this.pan_panel.TabIndex = 6;
             this.pan_panel.Visible = false;
+            this.pan_panel.VisibleChanged += new System.EventHandler(this.panel_VisibleChanged);
             // 
             // mdiMenu
             // 

@@ -181,6 +181,7 @@ namespace Norvedex
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
                     FunSys.ToolboxSetStyle(toolGlowny);
+                    if (ParProg.TreeMenuSzerokosc > MinSzerMenu) { szer_menu = ParProg.TreeMenuSzerokosc; treeMenu.Width = szer_menu; }
                     WidokUstaw(ParProg.WidokLeweMenu, ParProg.WidokPasekNarzedziowy, ParProg.WidokLiniaStatusu);
                     TreeMenuPopulate("");
                 }
@@ -201,7 +202,7 @@ namespace Norvedex
         }
 
         /// <summary>
-        /// Sprawdzenie i uruchomienie aktualizacji programu
+        /// Sprawdzenie i uruchomienie aktualizacji programu; true gdy uruchomiono aktualizację
         /// </summary>
         public bool UpdateSprawdz(bool pokaz_info)
         {
@@ -305,6 +306,20 @@ namespace Norvedex
                 else if (f is karPLBAN) ((karPLBAN)f).RachunekPokaz(menu);
             }
             if (menu && treeMenu.SelectedNode != null) TreeMenuOtworz(treeMenu.SelectedNode);
+        }
+
+        /// <summary>
+        /// Panele kart (pan_wczytaj, pan_panel) otwierają się nad lewą częścią obszaru okien kart
+        /// </summary>
+        private void panel_VisibleChanged(object sender, EventArgs e)
+        {
+            Panel panel = (Panel)sender;
+            if (!panel.Visible) return;
+            foreach (Control ctl in this.Controls)
+            {
+                if (ctl is MdiClient) panel.SetBounds(ctl.Left, ctl.Top, panel.Width, ctl.Height);
+            }
+            panel.BringToFront();
         }
 
         public void UstawMinSzerMenu()

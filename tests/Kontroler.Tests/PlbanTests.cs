@@ -46,7 +46,7 @@ namespace Kontroler.Tests
         {
             MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
             try { return m.Invoke(o, args); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
+            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
         }
 
         static T Pole<T>(object o, string nazwa)
@@ -92,6 +92,8 @@ namespace Kontroler.Tests
             var host = new Form();
             var kar = new karPLBAN(new Panel(), new Panel(), host, 0, 0);
             kar.KartotekaOdswiezUpr(0);
+            // stan karty po wczytaniu (koniec karPLINAD_Load)
+            kar.GetType().GetField("blok_odswiez", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(kar, false);
             Wywolaj(kar, "butnowy_Click", null, EventArgs.Empty);
             DataGridView grid = Pole<DataGridView>(kar, "gridBan");
             foreach (DataGridViewRow row in grid.Rows) row.Cells["colBanDodaj"].Value = true;
