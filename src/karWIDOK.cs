@@ -220,10 +220,10 @@ public class karWIDOK : System.Windows.Forms.Form
             }
 
             gridWIDOK.Columns["zak_id"].HeaderCell.Value = "Rekord id";
-            gridWIDOK.Columns["zak_id"].Width = 0;
+            gridWIDOK.Columns["zak_id"].Width = gridWIDOK.Columns["zak_id"].MinimumWidth;
             gridWIDOK.Columns["zak_id"].Visible = false;
             gridWIDOK.Columns["rej_order"].HeaderCell.Value = "Rejestr order";
-            gridWIDOK.Columns["rej_order"].Width = 0;
+            gridWIDOK.Columns["rej_order"].Width = gridWIDOK.Columns["rej_order"].MinimumWidth;
             gridWIDOK.Columns["rej_order"].Visible = false;
             gridWIDOK.Columns["rej_id"].HeaderCell.Value = "Rejestr id";
             gridWIDOK.Columns["rej_id"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;

@@ -517,6 +517,7 @@ namespace Norvedex
             this.gridPozycje.RowHeadersWidth = 25;
             this.gridPozycje.TabIndex = 0;
             this.gridPozycje.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridPozycje_CellValueChanged);
+            this.gridPozycje.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.gridPozycje_CellFormatting);
             this.gridPozycje.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridPozycje_CellValidated);
             this.gridPozycje.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridPozycje_CurrentCellDirtyStateChanged);
             this.gridPozycje.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.gridPozycje_DataError);

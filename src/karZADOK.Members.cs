@@ -82,6 +82,18 @@ namespace Norvedex
             }
         }
 
+        // Mono: komórka listy kont pokazuje wartość (konto_id) zamiast nazwy konta
+        private void gridPozycje_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.Value == null || gridPozycje.Columns[e.ColumnIndex].Name != "colPozKonto") return;
+            System.Collections.IList konta = colPozKonto.DataSource as System.Collections.IList;
+            if (konta == null) return;
+            foreach (CmbItmNumVal itm in konta)
+            {
+                if (itm.Value.ToString() == e.Value.ToString()) { e.Value = itm.Display; e.FormattingApplied = true; return; }
+            }
+        }
+
         private void mnuKarNowy_Click(object sender, EventArgs e)
         {
             if (butKarNowy.Enabled) butKarNowy_Click(sender, e);

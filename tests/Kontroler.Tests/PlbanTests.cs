@@ -86,15 +86,37 @@ namespace Kontroler.Tests
                 zak_id, zak_id, 1, data, RachKontrahenta, brutto, vat);
         }
 
-        // Nowy plik jak przycisk "Nowy": lista niezapłaconych poleceń; zaznacza wszystkie.
-        static karPLBAN NowyPlik()
+        // Okno główne po zalogowaniu (z prawem do plików bankowych) z otwartą kartą plików bankowych.
+        static mdiMenu Okno()
         {
-            var host = new Form();
-            var kar = new karPLBAN(new Panel(), new Panel(), host, 0, 0);
-            kar.KartotekaOdswiezUpr(0);
-            // stan karty po wczytaniu (koniec karPLINAD_Load)
-            kar.GetType().GetField("blok_odswiez", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(kar, false);
-            Wywolaj(kar, "butnowy_Click", null, EventArgs.Empty);
+            Sql("INSERT INTO db_users_dostep (user_id, tablica, dostep, uprawnienia) VALUES (?, ?, ?, ?)", 1, "zak_pliki_bankowe", "wszystkie", "edycja");
+            FunReg.ProgSubKeySave("Menu użytkownika", "Ustaw", "1");
+            FunReg.ProgSubKeySave("Menu użytkownika", "Start", "banpli0");
+            mdiMenu menu = Program.OknoGlowne();
+            menu.Show();
+            Application.DoEvents();
+            return menu;
+        }
+
+        static karPLBAN Karta(mdiMenu menu)
+        {
+            menu.TreeMenuUstawNode("banpli0");
+            Application.DoEvents();
+            return menu.MdiChildren.OfType<karPLBAN>().Single();
+        }
+
+        static void Klik(object kar, string przycisk)
+        {
+            object c = Pole<object>(kar, przycisk);
+            if (c is ToolStripItem) ((ToolStripItem)c).PerformClick(); else ((Button)c).PerformClick();
+            Application.DoEvents();
+        }
+
+        // Nowy plik przyciskiem "Nowy": lista niezapłaconych poleceń; użytkownik zaznacza wszystkie.
+        static karPLBAN NowyPlik(mdiMenu menu)
+        {
+            karPLBAN kar = Karta(menu);
+            Klik(kar, "butnowy");
             DataGridView grid = Pole<DataGridView>(kar, "gridBan");
             foreach (DataGridViewRow row in grid.Rows) row.Cells["colBanDodaj"].Value = true;
             return kar;
@@ -119,10 +141,11 @@ namespace Kontroler.Tests
         public void ZapisPlikuOznaczaWplatyISumujeDokumenty()
         {
             Dane("PKO BP ELIXIR-O", false);
-            karPLBAN kar = NowyPlik();
+            mdiMenu menu = Okno();
+            karPLBAN kar = NowyPlik(menu);
             Assert.Equal(2, Pole<DataGridView>(kar, "gridBan").Rows.Count);
 
-            Assert.True((bool)Wywolaj(kar, "DokumentZapisz"));
+            Klik(kar, "butZapisz");
 
             long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
             Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT licz_wplat FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id)));
@@ -130,12 +153,14 @@ namespace Kontroler.Tests
             Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id = ?", pbn_id)));
             Assert.Equal(1230.50m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 1)));
             Assert.Equal(615.25m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 2)));
-            kar.Dispose();
+            Assert.Equal(1, Pole<DataGridView>(kar, "gridPLINAD").Rows.Count);
+            menu.Close();
+            menu.Dispose();
         }
 
         static string PlikBanku(karPLBAN kar, out string plik_sp)
         {
-            Wywolaj(kar, "butUtworz_Click", null, EventArgs.Empty);
+            Klik(kar, "butUtworz");
             long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
             string nazwa = Convert.ToString(Wartosc("SELECT plik_nazwa FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id));
             string nazwa_sp = Convert.ToString(Wartosc("SELECT plik_nazwa_sp FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id));
@@ -149,7 +174,8 @@ namespace Kontroler.Tests
         public void PlikElixirMaRekordNaWplateWGroszach()
         {
             Dane("PKO BP ELIXIR-O", true);
-            karPLBAN kar = NowyPlik();
+            mdiMenu menu = Okno();
+            karPLBAN kar = NowyPlik(menu);
             string plik_sp;
             string plik = PlikBanku(kar, out plik_sp);
 
@@ -164,7 +190,8 @@ namespace Kontroler.Tests
             Assert.Contains("\"53\"", linie_sp[0]);
             // wygenerowany plik oznacza polecenia jako zapłacone
             Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE data_zap IS NULL")));
-            kar.Dispose();
+            menu.Close();
+            menu.Dispose();
         }
 
         // kwota przelewu: pierwsze pole w cudzysłowie rekordu CSV
@@ -178,7 +205,8 @@ namespace Kontroler.Tests
         public void PlikCsvMaRekordNaWplateWZlotych()
         {
             Dane("CityHandlowy 1.0", false);
-            karPLBAN kar = NowyPlik();
+            mdiMenu menu = Okno();
+            karPLBAN kar = NowyPlik(menu);
             string plik_sp;
             string plik = PlikBanku(kar, out plik_sp);
 
@@ -189,24 +217,49 @@ namespace Kontroler.Tests
             Assert.StartsWith("2,", linie[2]);
             Assert.Equal(615.25m, KwotaCsv(linie[2]));
             Assert.Null(plik_sp);
-            kar.Dispose();
+            menu.Close();
+            menu.Dispose();
         }
 
         [Fact]
         public void UsunieciePlikuZwalniaWplaty()
         {
             Dane("PKO BP ELIXIR-O", false);
-            karPLBAN kar = NowyPlik();
-            Assert.True((bool)Wywolaj(kar, "DokumentZapisz"));
-            long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
+            mdiMenu menu = Okno();
+            karPLBAN kar = NowyPlik(menu);
+            Klik(kar, "butZapisz");
+            Assert.Equal(1, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_pliki_bankowe")));
 
-            bool usunieto = false;
-            OdpowiedzTak(() => usunieto = (bool)Wywolaj(kar, "DokumentUsun", pbn_id, 1, "x"));
+            DataGridView lista = Pole<DataGridView>(kar, "gridPLINAD");
+            lista.Rows[0].Selected = true;
+            OdpowiedzTak(() => Klik(kar, "butusun"));
 
-            Assert.True(usunieto);
             Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_pliki_bankowe")));
             Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id IS NULL")));
-            kar.Dispose();
+            Assert.Equal(0, lista.Rows.Count);
+            menu.Close();
+            menu.Dispose();
+        }
+
+        [Fact]
+        public void WidokPozycjiPokazujePozycjeDokumentu()
+        {
+            Dane("PKO BP ELIXIR-O", false);
+            Sql("INSERT INTO zak_dokumenty_pozycje (zak_id, lp, nazwa, jed_id, ilosc, wartosc) VALUES (?, ?, ?, ?, ?, ?)", 1, 1, "Papier A4", "ryza", 10.0, 100.50m);
+            Sql("INSERT INTO zak_dokumenty_pozycje (zak_id, lp, nazwa, jed_id, ilosc, wartosc) VALUES (?, ?, ?, ?, ?, ?)", 1, 2, "Toner", "szt", 2.0, 900.00m);
+            mdiMenu menu = Okno();
+            menu.TreeMenuUstawNode("widpoz");
+            Application.DoEvents();
+            karWIDOK wid = menu.MdiChildren.OfType<karWIDOK>().Single();
+            DataGridView grid = Pole<DataGridView>(wid, "gridWIDOK");
+
+            List<string> nazwy = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["p__nazwa"].Value.ToString()).ToList();
+            Assert.Equal(2, nazwy.Count);
+            Assert.Contains("Papier A4", nazwy);
+            Assert.Contains("Toner", nazwy);
+            Assert.Equal("FV/10/2026", grid.Rows[0].Cells["dok_numer"].Value.ToString());
+            menu.Close();
+            menu.Dispose();
         }
     }
 }
