@@ -207,6 +207,30 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void ZapisanyFiltrZawezaKartoteke()
+        {
+            karZADOK k = Karta("Standard");
+            Wypelnij(k, "FV/8", "Papier", 10m, "A");
+            Assert.True(Zapisz(k));
+            Wypelnij(k, "FV/9", "Usługa serwisowa", 20m, "B");
+            Assert.True(Zapisz(k));
+
+            // przycisk "Filtry..." otwiera okno filtrów kartoteki
+            Wywolaj(k, "butFiltr_Click", null, EventArgs.Empty);
+            Form dlg = Application.OpenForms.Cast<Form>().First(f => f is dlgFiltr);
+            Pole<TextBox>(dlg, "txtkomenda").Text = "And dok_dotyczy LIKE '%Usługa%'";
+            Pole<TextBox>(dlg, "txtnazwa").Text = "Usługi";
+            Wywolaj(dlg, "butzapisz_Click", null, EventArgs.Empty);
+            dlg.Close();
+
+            Assert.Equal(1, Convert.ToInt32(Wartosc("SELECT count(*) FROM db_filtr WHERE widok = ? And nazwa = ? And publiczny = 1", "karZADOK", "Usługi")));
+            Assert.Equal("#Usługi", Pole<ToolStripComboBox>(k, "cmbfiltr").Text);
+            DataGridView kar = Pole<DataGridView>(k, "gridKar");
+            Assert.Equal(1, kar.Rows.Count);
+            Assert.Equal("FV/9", kar.Rows[0].Cells["dok_numer"].Value);
+        }
+
+        [Fact]
         public void WarunekKartotekiDlaWezlaRejestru()
         {
             karZADOK k = Karta("Standard");
