@@ -495,11 +495,13 @@ namespace Norvedex
             FunReg.ProgSubKeySave("Tmp", "Wynik", "0");
 
             Process kontroler = new Process();
-            kontroler.StartInfo.FileName = "gallavel.exe";
+            // Full path: Mono looks a bare name up in the current folder only, not the program's.
+            kontroler.StartInfo.FileName = Application.StartupPath + @"\gallavel.exe";
             // Spaces in the URL are replaced with %20 because the URL is passed as one
             // space-separated argument. The trailing registry path names where the tool writes its
-            // result.
-            kontroler.StartInfo.Arguments = "LIC_Read 0 " + url.Replace(" ", "%20") + " odczyt Norvedex_Firma\\Kontroler_12\\Tmp";
+            // result; it is quoted, because Mono splits arguments the Unix shell way, where an
+            // unquoted backslash is dropped.
+            kontroler.StartInfo.Arguments = "LIC_Read 0 " + url.Replace(" ", "%20") + " odczyt \"Norvedex_Firma\\Kontroler_12\\Tmp\"";
 
             try
             {

@@ -76,8 +76,8 @@ namespace Norvedex
             ParametryRaportu param = new ParametryRaportu();
             // The node tooltip must be at least six characters long, or Substring throws. A
             // "zakkos" prefix prints with the ZAKOS mask and the title from the database settings.
-            // Every other prefix uses ZADOK and a fixed title.
-            if (ParKar.kar_node.ToolTipText.Substring(0, 6) == "zakkos")
+            // Every other prefix, and no node (tree menu hidden), uses ZADOK and a fixed title.
+            if (ParKar.kar_node != null && ParKar.kar_node.ToolTipText.Substring(0, 6) == "zakkos")
             {
                 param.maska = "ZAKOS";
                 param.nazwa_kar = "Kartoteka dokumentów";
