@@ -875,7 +875,8 @@ namespace Norvedex
                 gfx.DrawString(par_tekst, XCzcionka(f), new XSolidBrush(XColor.FromArgb(kolor.ToArgb())), xr, fmt);
                 return;
             }
-            using (StringFormat sf = (StringFormat)StringFormat.GenericTypographic.Clone())
+            // zwykły StringFormat: Mono nie rysuje tekstu w prostokącie z GenericTypographic
+            using (StringFormat sf = new StringFormat())
             using (SolidBrush b = new SolidBrush(kolor))
             {
                 sf.Alignment = wyr;

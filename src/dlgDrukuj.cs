@@ -408,6 +408,16 @@ namespace Norvedex
         {
             if (!dokument.PrinterSettings.IsValid) return;
             strona = 0;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono drukuje tekst w innej skali niż linie: do drukarki (CUPS) idzie PDF raportu
+                string plik = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+                PdfZapisz(plik);
+                System.Diagnostics.Process lp = System.Diagnostics.Process.Start("lp", "-d \"" + dokument.PrinterSettings.PrinterName + "\" -t \"" + (parrap.tytul ?? "Raport") + "\" \"" + plik + "\"");
+                lp.WaitForExit();
+                File.Delete(plik);
+                return;
+            }
             dokument.PrintController = new StandardPrintController();
             dokument.Print();
         }
@@ -438,13 +448,12 @@ namespace Norvedex
                 page.Width = XUnit.FromPoint(szer * 0.72);
                 page.Height = XUnit.FromPoint(wys * 0.72);
                 using (XGraphics gfx = XGraphics.FromPdfPage(page))
-                using (Bitmap bmp = new Bitmap(szer * 2, wys * 2, PixelFormat.Format32bppArgb))
+                using (Bitmap bmp = new Bitmap(szer, wys, PixelFormat.Format32bppArgb))
                 {
-                    bmp.SetResolution(200, 200);
+                    // piksel = setna część cala (jak strona podglądu); Mono gubi przekształcenia przy PageScale
+                    bmp.SetResolution(100, 100);
                     using (Graphics g = Graphics.FromImage(bmp))
                     {
-                        g.PageUnit = GraphicsUnit.Inch;
-                        g.PageScale = 0.01f;
                         dalej = StronaDrukuj(new PrintPageEventArgs(g, marBounds, strBounds, ps), gfx);
                     }
                     if (Narysowano(bmp))

@@ -277,7 +277,7 @@ namespace Norvedex
                 if (this.toolrachunek.SelectedItem != null)
                 {
                     cmbitm = (CmbItmStr)this.toolrachunek.SelectedItem;  //edCtrl
-                    if (cmbitm.Value.Length > 0) { komenda = komenda + " And p.rach_id = " + cmbitm.Value + " "; }  //edCtrl
+                    if (cmbitm.Value.Length > 0 && cmbitm.Value != "0") { komenda = komenda + " And p.rach_id = " + cmbitm.Value + " "; }  //edCtrl
                 }
             }
             else
@@ -575,7 +575,7 @@ namespace Norvedex
                     this.cmbrachunek.Enabled = false;
                     this.tabDokOgolne.Text = "Dane pliku";
                     this.txtidnad.Text = read["pbn_id"].ToString();  //edOrder
-                    this.txtdata.Text = read["data"].ToString();
+                    this.txtdata.Value = Convert.ToDateTime(read["data"]);
                     txtnumer.Text = read["numer"].ToString();
                     txtuwagi.Text = read["opis"].ToString();
                     txtrazem.Value = FunBaza.ToDecimalNull(read["razem_kwota"]);

@@ -99,27 +99,48 @@ namespace CoolPrintPreview
             rozmiary.Clear();
             if (dokument != null)
             {
-                PrintController poprzedni = dokument.PrintController;
-                PreviewPrintController pc = new PreviewPrintController();
-                dokument.PrintController = pc;
-                try
+                // strony rysowane na obrazach w setnych cala (obraz podglądu Mono nie obraca strony poziomej)
+                PageSettings ps = (PageSettings)dokument.DefaultPageSettings.Clone();
+                int szer = ps.PaperSize.Width, wys = ps.PaperSize.Height;
+                if (ps.Landscape) { int t = szer; szer = wys; wys = t; }
+                Margins m = ps.Margins;
+                Rectangle strona = new Rectangle(0, 0, szer, wys);
+                Rectangle margines = new Rectangle(m.Left, m.Top, szer - m.Left - m.Right, wys - m.Top - m.Bottom);
+                Wywolaj("OnBeginPrint", new PrintEventArgs());
+                PrintPageEventArgs e;
+                do
                 {
-                    dokument.Print();
-                }
-                finally
-                {
-                    dokument.PrintController = poprzedni;
-                }
-                foreach (PreviewPageInfo info in pc.GetPreviewPageInfo())
-                {
-                    strony.Add(info.Image);
-                    rozmiary.Add(info.PhysicalSize);
-                }
+                    Bitmap bmp = new Bitmap(szer, wys);
+                    bmp.SetResolution(100, 100);
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.Clear(Color.White);
+                        e = new PrintPageEventArgs(g, margines, strona, ps);
+                        Wywolaj("OnPrintPage", e);
+                    }
+                    strony.Add(bmp);
+                    rozmiary.Add(strona.Size);
+                } while (e.HasMorePages && !e.Cancel);
+                Wywolaj("OnEndPrint", new PrintEventArgs());
             }
             stronaStart = Math.Max(0, Math.Min(stronaStart, strony.Count - 1));
             UstawUklad();
             if (PageCountChanged != null) PageCountChanged(this, EventArgs.Empty);
             if (StartPageChanged != null) StartPageChanged(this, EventArgs.Empty);
+        }
+
+        // Zdarzenia wydruku dokumentu (metody chronione PrintDocument)
+        private void Wywolaj(string metoda, EventArgs e)
+        {
+            try
+            {
+                typeof(PrintDocument).GetMethod(metoda, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(dokument, new object[] { e });
+            }
+            catch (System.Reflection.TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
         }
 
         // Rozmiar strony na ekranie (piksele) przy zoom

@@ -42,13 +42,6 @@ namespace Kontroler.Tests
             }
         }
 
-        static object Wywolaj(object o, string nazwa, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(o, args); }
-            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
-        }
-
         static T Pole<T>(object o, string nazwa)
         {
             return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
@@ -118,7 +111,8 @@ namespace Kontroler.Tests
             karPLBAN kar = Karta(menu);
             Klik(kar, "butnowy");
             DataGridView grid = Pole<DataGridView>(kar, "gridBan");
-            foreach (DataGridViewRow row in grid.Rows) row.Cells["colBanDodaj"].Value = true;
+            grid.SelectAll();
+            Klik(kar, "mnuZazZaznacz");
             return kar;
         }
 
@@ -166,7 +160,7 @@ namespace Kontroler.Tests
             string nazwa_sp = Convert.ToString(Wartosc("SELECT plik_nazwa_sp FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id));
             string sciezka, sciezka_sp;
             Assert.True(karPLBAN.PlikBankOdczyt(pbn_id, nazwa, out sciezka));
-            plik_sp = karPLBAN.PlikBankOdczytSP(pbn_id, nazwa_sp, out sciezka_sp) ? File.ReadAllText(sciezka_sp) : null;
+            plik_sp = nazwa_sp.Length > 0 && karPLBAN.PlikBankOdczytSP(pbn_id, nazwa_sp, out sciezka_sp) ? File.ReadAllText(sciezka_sp) : null;
             return File.ReadAllText(sciezka);
         }
 
@@ -213,9 +207,11 @@ namespace Kontroler.Tests
             string[] linie = plik.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(3, linie.Length);
             Assert.StartsWith("Nr,Nazwa odbiorcy", linie[0].TrimStart('\uFEFF'));
-            Assert.Equal(1230.50m, KwotaCsv(linie[1]));
+            // kolejność jak na liście poleceń: nowszy wpis rejestru pierwszy
+            Assert.StartsWith("1,", linie[1]);
+            Assert.Equal(615.25m, KwotaCsv(linie[1]));
             Assert.StartsWith("2,", linie[2]);
-            Assert.Equal(615.25m, KwotaCsv(linie[2]));
+            Assert.Equal(1230.50m, KwotaCsv(linie[2]));
             Assert.Null(plik_sp);
             menu.Close();
             menu.Dispose();
