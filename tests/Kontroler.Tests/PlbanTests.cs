@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Norvedex;
 using Xunit;
+using static Kontroler.Tests.TestBaza;
 
 namespace Kontroler.Tests
 {
@@ -16,36 +17,6 @@ namespace Kontroler.Tests
     {
         const string RachFirmy = "PL27114020040000300201355387";
         const string RachKontrahenta = "61109010140000071219812874";
-
-        static OleDbCommand Komenda(OleDbConnection con, string sql, object[] wartosci)
-        {
-            var cmd = new OleDbCommand(sql, con);
-            foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
-            return cmd;
-        }
-
-        static void Sql(string sql, params object[] wartosci)
-        {
-            using (var con = new OleDbConnection(ParBaza.BazaConStr))
-            {
-                con.Open();
-                using (OleDbCommand cmd = Komenda(con, sql, wartosci)) cmd.ExecuteNonQuery();
-            }
-        }
-
-        static object Wartosc(string sql, params object[] wartosci)
-        {
-            using (var con = new OleDbConnection(ParBaza.BazaConStr))
-            {
-                con.Open();
-                using (OleDbCommand cmd = Komenda(con, sql, wartosci)) return cmd.ExecuteScalar();
-            }
-        }
-
-        static T Pole<T>(object o, string nazwa)
-        {
-            return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
 
         // Baza z rachunkiem bankowym w podanym formacie i dwoma dokumentami z poleceniami zapłaty.
         static void Dane(string format, bool drugi_split)

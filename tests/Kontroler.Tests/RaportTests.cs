@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Norvedex;
 using PdfSharp.Pdf.IO;
 using Xunit;
+using static Kontroler.Tests.TestBaza;
 
 namespace Kontroler.Tests
 {
@@ -14,31 +15,6 @@ namespace Kontroler.Tests
     [Collection("Baza")]
     public class RaportTests
     {
-        static void Sql(string sql, params object[] wartosci)
-        {
-            using (var con = new OleDbConnection(ParBaza.BazaConStr))
-            {
-                con.Open();
-                using (var cmd = new OleDbCommand(sql, con))
-                {
-                    foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-        }
-
-        static object Wywolaj(object o, string nazwa, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(o, args); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
-        }
-
-        static T Pole<T>(object o, string nazwa)
-        {
-            return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
         // Rejestr, rodzaj dokumentu, konto i liczba dokumentów FV/001.. po 10,50 kosztów
         static void Dane(int liczba)
         {

@@ -1,5 +1,7 @@
 using System;
+using System.Data.OleDb;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Norvedex;
 using Xunit;
@@ -59,6 +61,47 @@ namespace Kontroler.Tests
             ParBaza.OdczytUser(ParBaza.UserLogin);
             ParBaza.OdczytRaport();
             return Polaczenie;
+        }
+
+        /// <summary>Runs SQL with "?" parameters on the current database</summary>
+        public static void Sql(string sql, params object[] wartosci)
+        {
+            using (var con = new OleDbConnection(ParBaza.BazaConStr))
+            {
+                con.Open();
+                using (OleDbCommand cmd = Komenda(con, sql, wartosci)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>The first value of a query with "?" parameters on the current database</summary>
+        public static object Wartosc(string sql, params object[] wartosci)
+        {
+            using (var con = new OleDbConnection(ParBaza.BazaConStr))
+            {
+                con.Open();
+                using (OleDbCommand cmd = Komenda(con, sql, wartosci)) return cmd.ExecuteScalar();
+            }
+        }
+
+        static OleDbCommand Komenda(OleDbConnection con, string sql, object[] wartosci)
+        {
+            var cmd = new OleDbCommand(sql, con);
+            foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
+            return cmd;
+        }
+
+        /// <summary>Calls a form's method (handlers are private), passing on its own exception</summary>
+        public static object Wywolaj(object o, string nazwa, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            try { return m.Invoke(o, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        /// <summary>A form's private field (its controls)</summary>
+        public static T Pole<T>(object o, string nazwa)
+        {
+            return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
     }
 }

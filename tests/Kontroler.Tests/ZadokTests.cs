@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Norvedex;
 using Xunit;
+using static Kontroler.Tests.TestBaza;
 
 namespace Kontroler.Tests
 {
@@ -13,44 +14,6 @@ namespace Kontroler.Tests
     [Collection("Baza")]
     public class ZadokTests
     {
-        static void Sql(string sql, params object[] wartosci)
-        {
-            using (var con = new OleDbConnection(ParBaza.BazaConStr))
-            {
-                con.Open();
-                using (var cmd = new OleDbCommand(sql, con))
-                {
-                    foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-        }
-
-        static object Wartosc(string sql, params object[] wartosci)
-        {
-            using (var con = new OleDbConnection(ParBaza.BazaConStr))
-            {
-                con.Open();
-                using (var cmd = new OleDbCommand(sql, con))
-                {
-                    foreach (object w in wartosci) cmd.Parameters.AddWithValue("?", w ?? DBNull.Value);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
-        static object Wywolaj(object o, string nazwa, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethod(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            try { return m.Invoke(o, args); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
-        }
-
-        static T Pole<T>(object o, string nazwa)
-        {
-            return (T)o.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
         // Okna komunikatów zamykane odpowiedzią; zwraca ich tytuły
         static List<string> Komunikaty(DialogResult odpowiedz, Action akcja)
         {
