@@ -585,6 +585,8 @@ namespace Norvedex
             this.gridBan.TabIndex = 5;
             this.gridBan.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridBan_CellDoubleClick);
             this.gridBan.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridBan_CurrentCellDirtyStateChanged);
+            // Mono nie zgłasza CurrentCellDirtyStateChanged: kliknięcie pola wyboru (już przełączonego) zgłasza CellContentClick
+            this.gridBan.CellContentClick += (s, e) => this.gridBan_CurrentCellDirtyStateChanged(s, e);
             this.gridBan.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.gridPrzes_EditingControlShowing);
             // 
             // colBanDodaj

@@ -156,8 +156,8 @@ public class karWIDOK : System.Windows.Forms.Form
         else if (akt_rodzaj ==  "Wpłaty")
         {
             akt_tablica = "zak_dokumenty_wplaty";
-            komSELECT = "SELECT w.zak_id, d.rej_order As rej_order, d.rej_id, r.symbol As r__symbol, d.rej_numer, d.rej_data, u0.symbol As u0__symbol, o.symbol As o__symbol, u1.symbol As u1__symbol, sd.symbol as sd__symbol, sd.nazwa as sd__nazwa, d.dok_numer, d.dok_data, w.lp, f.nazwa as f__nazwa, w.kwota, w.data, w.uwagi, d.kon_nazwa, d.kon_kodpocz, d.kon_miejscowosc, d.kon_ulica FROM zak_dokumenty As d JOIN zak_dokumenty_wplaty As w On d.zak_id = w.zak_id JOIN slo_formy_platnosci As f On w.plat_id = f.plat_id JOIN zak_rejestry As r ON d.rej_id = r.rej_id JOIN zak_rejestry_dokumenty As sd ON d.dok_id = sd.dok_id LEFT JOIN db_users As u0 ON d.wpr_user_id = u0.user_id LEFT JOIN db_users As u1 ON d.prac_user_id = u1.user_id LEFT JOIN slo_dostawcy_dokumentow As o ON d.dos_id = o.dos_id WHERE 1 = 1 ";
-            polaSUMA = "sum(w.kwota) as kwota";
+            komSELECT = "SELECT w.zak_id, d.rej_order As rej_order, d.rej_id, r.symbol As r__symbol, d.rej_numer, d.rej_data, u0.symbol As u0__symbol, o.symbol As o__symbol, u1.symbol As u1__symbol, sd.symbol as sd__symbol, sd.nazwa as sd__nazwa, d.dok_numer, d.dok_data, w.zak_lp As lp, f.nazwa as f__nazwa, w.wpl_brutto As kwota, w.data_zap As data, w.rachunek As uwagi, d.kon_nazwa, d.kon_kodpocz, d.kon_miejscowosc, d.kon_ulica FROM zak_dokumenty As d JOIN zak_dokumenty_wplaty As w On d.zak_id = w.zak_id LEFT JOIN slo_formy_platnosci As f On d.plat_id = f.plat_id JOIN zak_rejestry As r ON d.rej_id = r.rej_id JOIN zak_rejestry_dokumenty As sd ON d.dok_id = sd.dok_id LEFT JOIN db_users As u0 ON d.wpr_user_id = u0.user_id LEFT JOIN db_users As u1 ON d.prac_user_id = u1.user_id LEFT JOIN slo_dostawcy_dokumentow As o ON d.dos_id = o.dos_id WHERE 1 = 1 ";
+            polaSUMA = "sum(w.wpl_brutto) as kwota";
         }
         else if (akt_rodzaj == "Stawki podatku VAT")
         {

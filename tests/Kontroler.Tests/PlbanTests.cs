@@ -225,6 +225,13 @@ namespace Kontroler.Tests
             Assert.Contains("Papier A4", nazwy);
             Assert.Contains("Toner", nazwy);
             Assert.Equal("FV/10/2026", grid.Rows[0].Cells["dok_numer"].Value.ToString());
+
+            // widok wpłat czyta kolumny, które zapisuje karta dokumentu
+            menu.TreeMenuUstawNode("widwpl");
+            Application.DoEvents();
+            grid = Pole<DataGridView>(menu.MdiChildren.OfType<karWIDOK>().Single(), "gridWIDOK");
+            Assert.Equal(new[] { 615.25m, 1230.50m }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToDecimal(r.Cells["kwota"].Value)).OrderBy(x => x));
+            Assert.Equal(RachKontrahenta, grid.Rows[0].Cells["uwagi"].Value.ToString());
             menu.Close();
             menu.Dispose();
         }
