@@ -30,10 +30,10 @@ namespace Norvedex
             // text such as "true" throws.
             UpdateAuto = Convert.ToBoolean(Convert.ToInt16(par_value));
 
-            par_value = FunReg.ProgKeyRead("Update co dni", "0");
+            par_value = FunReg.ProgKeyRead("Update co dni", "");
             int co_dni = 0;
-            // The default "0" fails the length-and-parse test, so UpdateCoDni keeps 365; an
-            // explicitly stored "0" sets it to 0.
+            // With nothing stored the default "" fails the length test, so UpdateCoDni keeps 365;
+            // an explicitly stored "0" sets it to 0.
             if (par_value.Length > 0 && int.TryParse(par_value, out co_dni))
                 UpdateCoDni = co_dni;
 

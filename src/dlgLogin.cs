@@ -81,6 +81,8 @@ namespace Norvedex
                 MessageBox.Show(this, "Błąd odczytu parametrów połączenia z bazą " + cmbBaza.Text + ".", "Logowanie", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            // an unreachable database is told once by the connection test, and the dialog stays open
+            if (!FunBaza.TestujPolaczenie(ParBaza.BazaRodzaj, ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, ParBaza.BazaLogin, ParBaza.BazaHaslo)) return;
             bool byli_uzytkownicy = FunBaza.Exists("SELECT user_id FROM db_users");
             bool blad_haslo = false;
             if (FunBaza.UserLogin(txtLogin.Text, txtHaslo.Text, ref blad_haslo))

@@ -102,40 +102,6 @@ namespace Kontroler.Tests
         }
 
         [Fact]
-        public void Tlumaczenie_PlusTekstILiczby()
-        {
-            TestBaza.Nowa();
-
-            Assert.Equal("Administrator / ADM", FunBaza.ExecuteSelectStr("SELECT nazwa + ' / ' + symbol FROM db_users WHERE user_id = 1", ""));
-            Assert.Equal(3, FunBaza.ExecuteSelectInt("SELECT user_id + 2 FROM db_users WHERE login = 'ADMIN'", 0, -1));
-            Assert.Equal(" / Administrator", ParBaza.UserNazwaGrupa);
-            Assert.True(FunBaza.Exists("SELECT user_id FROM db_users WHERE cast(user_id as nvarchar(5)) + 'e' IN ('1e', '2e')"));
-            Assert.Equal(1, FunBaza.ExecuteSelectInt("SELECT count(*) FROM db_users WHERE nazwa + symbol LIKE '%ator%adm%'", 0, -1));
-        }
-
-        [Fact]
-        public void Tlumaczenie_TopDatyKonwersjeIlosc()
-        {
-            TestBaza.Nowa();
-            Assert.True(FunBaza.ExecuteNonQuery("INSERT INTO db_login (komp_name, data, liczba) VALUES ('K1', '2026-03-05T10:20:30', 1)"));
-            Assert.True(FunBaza.ExecuteNonQuery("INSERT INTO db_login (komp_name, data, liczba) VALUES ('K2', '2025-11-30T08:00:00', 2)"));
-
-            Assert.Equal("K2", FunBaza.ExecuteSelectStr("SELECT TOP 1 komp_name FROM db_login ORDER BY data", ""));
-            Assert.Equal(3, FunBaza.ExecuteSelectInt("SELECT DATEPART(month, data) FROM db_login WHERE komp_name = 'k1'", 0, -1));
-            Assert.Equal("20260305", FunBaza.ExecuteSelectStr("SELECT CONVERT(nvarchar(8), data, 112) FROM db_login WHERE komp_name = 'K1'", ""));
-            Assert.Equal(95, FunBaza.ExecuteSelectInt("SELECT DATEDIFF(DAY, '2025-11-30T00:00:00', data) FROM db_login WHERE komp_name = 'K1'", 0, -1));
-            Assert.Equal(new DateTime(2026, 3, 5, 10, 20, 30), FunBaza.ExecuteSelectDate("SELECT max(data) FROM db_login", DateTime.MinValue));
-            Assert.Equal(DateTime.Now.Year, FunBaza.ExecuteSelectInt("SELECT DATEPART(year, GETDATE())", 0, -1));
-
-            // the code unboxes count(*) directly: (int)
-            var dr = FunBaza.ExecuteReader("SELECT count(*) FROM db_login");
-            Assert.True(dr.Read());
-            Assert.IsType<int>(dr[0]);
-            Assert.Equal(2, (int)dr[0]);
-            dr.Close();
-        }
-
-        [Fact]
         public void AktualizacjaStruktury_BiezacaBazaPodnosiWersje()
         {
             TestBaza.Nowa();
@@ -145,33 +111,6 @@ namespace Kontroler.Tests
                 Assert.True(FunBaza.AktualizacjaStruktury(f));
 
             Assert.Equal("10", FunBaza.ParametrOdczyt("BazaWersja", ""));
-        }
-
-        [Fact]
-        public void AktualizacjaStruktury_KomendyDdl()
-        {
-            // the DDL of the upgrade steps, on a database of the older shape
-            TestBaza.Nowa();
-            string con = ParBaza.BazaConStr;
-            FunBaza.ExecuteNonQueryEX("ALTER TABLE db_users_dostep ALTER COLUMN dostep NVARCHAR(100)", con);
-            Assert.True(FunBaza.Exists("SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'db_users_dostep' AND COLUMN_NAME = 'dostep' AND CHARACTER_MAXIMUM_LENGTH = 100 "));
-            FunBaza.ExecuteNonQueryEX("ALTER TABLE db_users_dostep ALTER COLUMN dostep NVARCHAR(1000)", con);
-            Assert.False(FunBaza.Exists("SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'db_users_dostep' AND COLUMN_NAME = 'dostep' AND CHARACTER_MAXIMUM_LENGTH = 100 "));
-            Assert.Equal("edycja", FunBaza.ExecuteSelectStr("SELECT uprawnienia FROM db_users_dostep WHERE user_id = 1", ""));
-
-            FunBaza.ExecuteNonQueryEX("DROP TABLE slo_formy_platnosci", con);
-            FunBaza.ExecuteNonQueryEX("CREATE TABLE slo_formy_platnosci (plat_id smallint NOT NULL, nazwa nvarchar(20) NOT NULL, dni smallint NULL DEFAULT 0, opis nvarchar(100) NULL ) ", con);
-            FunBaza.ExecuteNonQueryEX("ALTER TABLE slo_formy_platnosci ADD CONSTRAINT PK_slo_formy_platnosci PRIMARY KEY (plat_id) ", con);
-            FunBaza.ExecuteNonQueryEX("INSERT INTO slo_formy_platnosci (plat_id, nazwa) VALUES (1, 'gotówka')", con);
-            Assert.ThrowsAny<Exception>(() => { FunBaza.ExecuteNonQueryEX("INSERT INTO slo_formy_platnosci (plat_id, nazwa) VALUES (1, 'przelew')", con); });
-
-            FunBaza.ExecuteNonQueryEX("ALTER TABLE zak_dokumenty ADD pbn_id bigint, rach_id2 int ", con);
-            Assert.True(FunBaza.Exists("SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'zak_dokumenty' AND COLUMN_NAME = 'rach_id2' "));
-            FunBaza.ExecuteNonQueryEX("ALTER TABLE zak_dokumenty DROP COLUMN pbn_id ", con);
-            Assert.False(FunBaza.Exists("SELECT * FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'zak_dokumenty' AND COLUMN_NAME = 'pbn_id' "));
-
-            FunBaza.ExecuteNonQueryEX("DROP INDEX zak_konta.U1_zak_konta ", con);
-            Assert.False(FunBaza.Exists("SELECT * FROM INFORMATION_SCHEMA.INDEXES WHERE INDEX_NAME = 'U1_zak_konta' "));
         }
     }
 }

@@ -105,6 +105,20 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void UpdateAuto_BezZapisanegoOkresu_DzienPoSprawdzeniuNieSprawdza()
+        {
+            using (Microsoft.Win32.RegistryKey klucz = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(ParProg.KluczProgramu))
+                klucz.DeleteValue("Update co dni", false);
+            FunReg.ProgKeySave("Update auto", "1");
+            FunReg.ProgKeySave("Update data", DateTime.Now.AddDays(-1).ToString());
+            FunUpdate.Odczyt();
+            FunReg.ProgKeySave("Update auto", "0");
+
+            // a due check would go on through the main window (none here)
+            Assert.False((bool)typeof(Program).GetMethod("UpdateAuto", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { null }));
+        }
+
+        [Fact]
         public void NIP_ZnanyNumer_WypelniaDaneKontrahenta()
         {
             string xml;
