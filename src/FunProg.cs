@@ -1496,7 +1496,7 @@ namespace Norvedex
                     DataGridViewColumn newColumn = new DataGridViewColumn(col.CellTemplate);
                     newColumn.Visible = col.Visible;
                     newColumn.DisplayIndex = col.DisplayIndex;
-                    newColumn.Width = col.HeaderCell.Size.Width;
+                    newColumn.Width = col.Width;
                     newColumn.DefaultCellStyle = col.DefaultCellStyle;
                     gridS.Columns.Add(newColumn);
                 }
@@ -1648,7 +1648,7 @@ namespace Norvedex
             {
                 if (col.Visible)
                 {
-                    width = width + col.HeaderCell.Size.Width;
+                    width = width + col.Width;
                 }
             }
             bool vscroll = false;

@@ -947,6 +947,7 @@ public class karWIDOK : System.Windows.Forms.Form
             // 
             this.txtfiltr.Name = "txtfiltr";
             this.txtfiltr.Size = new System.Drawing.Size(120, 24);
+            this.txtfiltr.TextBox.MinimumSize = new System.Drawing.Size(120, 0);
             this.txtfiltr.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtfiltr_KeyDown);
             // 
             // butzastosuj
