@@ -232,6 +232,21 @@ namespace Kontroler.Tests
             grid = Pole<DataGridView>(menu.MdiChildren.OfType<karWIDOK>().Single(), "gridWIDOK");
             Assert.Equal(new[] { 615.25m, 1230.50m }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToDecimal(r.Cells["kwota"].Value)).OrderBy(x => x));
             Assert.Equal(RachKontrahenta, grid.Rows[0].Cells["uwagi"].Value.ToString());
+
+            // filtr wpisany w pole filtra po wyborze kolumny; wiersz sum pod swoimi kolumnami
+            karWIDOK wpl = menu.MdiChildren.OfType<karWIDOK>().Single();
+            ToolStripComboBox kolumna = Pole<ToolStripComboBox>(wpl, "cmbfiltr");
+            kolumna.SelectedIndex = kolumna.FindStringExact("Nr dokumentu");
+            ToolStripTextBox tekst = Pole<ToolStripTextBox>(wpl, "txtfiltr");
+            Assert.True(tekst.Width > 0);
+            tekst.Text = "FV/10";
+            Wywolaj(wpl, "txtfiltr_KeyDown", tekst, new KeyEventArgs(Keys.Return));
+            Assert.Equal(new[] { "FV/10/2026" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["dok_numer"].Value.ToString()));
+            Wywolaj(wpl, "mnuKarSumuj_Click", wpl, EventArgs.Empty);
+            DataGridView suma = Pole<DataGridView>(wpl, "gridSuma");
+            DataGridViewColumn kwota = grid.Columns["kwota"];
+            Assert.Equal(kwota.Width, suma.Columns[kwota.Index].Width);
+            Assert.Equal(1230.50m, suma.Rows[0].Cells[kwota.Index].Value);
             menu.Close();
             menu.Dispose();
         }
