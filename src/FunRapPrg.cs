@@ -138,6 +138,11 @@ namespace Norvedex
             {
                 DodajSzablon(lista, "StatystakaUżyt", "Kartoteka", "L", "Grupa użytkowników, Nazwa użytkownika, liczba dokumentów");
             }
+            // Pliki bankowe
+            else if (maska == "PLBAN")
+            {
+                DodajSzablon(lista, "PlikiBank1", "Kartoteka", "P", "Nr, data pliku, rachunek, nazwa pliku, liczba i suma operacji, opis");
+            }
             else if (maska.Substring(0, 4) == "GRAF")
             {
                 // This branch is reached only when no earlier mask matched; Substring(0, 4)
@@ -408,6 +413,15 @@ namespace Norvedex
                 FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu",
                          "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
             }
+            // Raporty plików bankowych
+            else if (maska == "PLBAN")
+            {
+                //Zakres drukowania Klawa|Zaznaczone
+                FunRapSys.ParamertDodaj(grid, maska, "@p.pbn_id", "Zakres drukowania",
+                    "Lista", "Kartoteka;Zaznaczone wiersze", "", "", parrap.rej_docs);
+                FunRapSys.ParamertDodaj(grid, maska, "podpis", "Linia podpisu",
+                         "Lista", "(brak);Utworzył;Udostępnił, Potwierdzam otrzymanie", "", "", "");
+            }
             else if (maska.Substring(0, 4) == "GRAF")
             {
                 //Parametry raportu dokumentu 
@@ -545,6 +559,10 @@ namespace Norvedex
                 return RaportStatDokum(par_szablon, par_strona, par_dzielwiersz, grid, e, gfx, parrap, par_rd, par_rdsum);
             else if (parrap.maska == "STATUSERS")
                 return RaportStatUsers(par_szablon, par_strona, par_dzielwiersz, grid, e, gfx, parrap, par_rd, par_rdsum);
+            //Raport plików bankowych
+            else if (parrap.maska == "PLBAN")
+                return RaportPlikiBankowe(par_rodzaj, par_szablon, par_strona, par_dzielwiersz, grid, e, gfx, parrap,
+                    par_rd, par_rdsum, par_filtr);
 
             // Raport grafiki przypisanej do dokumentu
             else if (parrap.maska == "GRAFZAK")
@@ -561,6 +579,11 @@ namespace Norvedex
             else if (parrap.maska == "GRAFUSER")
             {
                 return RaportGrafikaUser(par_szablon, par_strona, grid, e, gfx, parrap, par_rd);
+            }
+            // Raport grafiki przypisanej do pliku bankowego
+            else if (parrap.maska == "GRAFPLI")
+            {
+                return RaportGrafikaPli(par_szablon, par_strona, grid, e, gfx, parrap, par_rd);
             }
 
 
@@ -1693,6 +1716,55 @@ namespace Norvedex
         }
 
         /// <summary>
+        /// Drukowanie kartoteki plików bankowych
+        /// </summary>
+        private static Boolean RaportPlikiBankowe(
+            string par_rodzaj,
+            string par_szablon,
+            int par_strona,
+            bool par_dzielwiersz,
+            DataGridView grid,
+            PrintPageEventArgs e,
+            XGraphics gfx,
+            ParametryRaportu parrap,
+            OleDbDataReader rd,
+            OleDbDataReader rdsum,
+            string filtr)
+        {
+            // Deklarajca zmiennych
+            Boolean dalej = true;
+            int lp = 1;
+            List<FunRapSys.Kolumna> kolum = new List<FunRapSys.Kolumna>();
+
+            // Drakowanie elementow raportu
+            //Dane kartoteki
+            if (par_rodzaj == "Kartoteka")
+            {
+                //Definicja naglowka
+                dalej = FunRapSys.DrukujText("Tytul0", 0, 100, 0, parrap.tytul, e, gfx, dalej, 0);
+                dalej = FunRapSys.DrukujOdstep("Odstep", e, dalej, 0);
+                dalej = FunRapSys.DrukujText("Normal", 0, 100, 0, "Filtr: " + filtr, e, gfx, dalej, lp++);
+
+                //Drukowanie danych raportu
+                if (par_szablon == "PlikiBank1")
+                {
+                    //Kol(nag1, nag2, szer, pole1, pole2, jak)
+                    FunRapSys.TabKolAdd(kolum, "Lp. pliku", "0", "pbn_id", "liczba");
+                    FunRapSys.TabKolAdd(kolum, "Nr pliku|Data pliku", "20%", "numer|data", "text|data");
+                    FunRapSys.TabKolAdd(kolum, "Rachunek|Nazwa pliku", "35%", "o__nazwa|plik_nazwa", "text|text");
+                    FunRapSys.TabKolAdd(kolum, "Liczba oper.", "0", "licz_wplat", "liczba");
+                    FunRapSys.TabKolAdd(kolum, "Suma operacji", "90", "razem_kwota", "waluta");
+                    FunRapSys.TabKolAdd(kolum, "Opis pliku, uwagi", "45%", "opis", "text");
+                    FunRapSys.TabKolAdd(kolum, "Wpr.", "0", "u__symbol", "center");
+                    dalej = FunRapSys.DrukujRapTabele(0, 100, 0, par_dzielwiersz, kolum, e, gfx, dalej, rd, rdsum, 0, ref lp);
+                }
+
+                dalej = DrukujElement("podpis", grid, e, gfx, dalej,  ref lp);
+            }
+            return !dalej;
+        }
+
+        /// <summary>
         /// Drukowanie słownika kontrahentów
         /// </summary>
         private static Boolean RaportKontrahenci(
@@ -1757,13 +1829,13 @@ namespace Norvedex
                         "SELECT s.kon_id, s.grupa_id, g.nazwa AS g__nazwa, u.nazwa as wpro_user, u1.nazwa as mod_user, s.nip, s.nazwa AS s__nazwa, s.wpr_data, s.mod_data, " +
                         "s.kodpocz, s.miejscowosc, s.ulica, " +
                         "s.telefon, s.fax, s.email, s.www, s.uwagi " +
-                        "FROM slo_kontrahenci s JOIN slo_kontrahenci_grupy g ON s.grupa_id = g.grupa_id " +
+                        "FROM slo_kontrahenci s LEFT JOIN slo_kontrahenci_grupy g ON s.grupa_id = g.grupa_id " +
                         "LEFT JOIN db_users AS u ON s.wpr_user_id = u.user_id " +
                         "LEFT JOIN db_users AS u1 ON s.mod_user_id = u1.user_id " +
                         "WHERE s.kon_id = " + parrap.dok_id.ToString();
 
-                    // The contractor is reloaded by parrap.dok_id; group uses JOIN, so a
-                    // contractor without a group prints no sheet.
+                    // The contractor is reloaded by parrap.dok_id; group uses LEFT JOIN, so a
+                    // contractor without a group still prints its sheet.
                     rd = FunBaza.ExecuteReader(parrap.komenda);
                     if (rd.Read())
                     {
@@ -1923,7 +1995,7 @@ namespace Norvedex
                     dalej = FunRapSys.DrukujText("Tytul0", 0, 100, 0, "Informacja o pracowniku", e, gfx, dalej, 0);
                     parrap.komenda =
                         "SELECT g.nazwa as grupa, p.* " +
-                        "FROM db_users As p JOIN db_users_grupy as g ON p.grupa_id = g.grupa_id " +
+                        "FROM db_users As p LEFT JOIN db_users_grupy as g ON p.grupa_id = g.grupa_id " +
                         "WHERE p.user_id = " + parrap.dok_id.ToString();
                     // p.* supplies the user columns and g.nazwa is aliased "grupa" so it does not
                     // clash with the user's own nazwa.
@@ -2035,11 +2107,13 @@ namespace Norvedex
                 long numerok = Convert.ToInt64(parrap.rej_nrod);
                 if (numerok > 0)
                 {
-                    // Image.FromFile keeps the file open until the image is disposed, which
-                    // happens right after printing.
-                    Image grafika = Image.FromFile(parrap.rej_nrdo);
+                    // The image is read through a stream (Mono's GDI+ does not map backslash
+                    // paths); it needs its stream while it lives, so it is disposed first.
+                    Stream rstream = File.OpenRead(parrap.rej_nrdo);
+                    Image grafika = Image.FromStream(rstream);
                     dalej = FunRapSys.DrukujGrafike("Normal", wartopis, 0, 100, skala, grafika, e, gfx, dalej, ref lp);
                     grafika.Dispose();
+                    rstream.Close();
                 }
             }
             return !dalej;
@@ -2162,6 +2236,76 @@ namespace Norvedex
                     grafika.Dispose();
                 }
             }
+            return !dalej;
+        }
+
+        /// <summary>
+        /// Drukowanie grafiki załączonej do pliku bankowego
+        /// </summary>
+        private static bool RaportGrafikaPli(
+            string par_szablon,
+            int par_strona,
+            DataGridView grid,
+            PrintPageEventArgs e,
+            XGraphics gfx,
+            ParametryRaportu parrap,
+            OleDbDataReader rd)
+        {
+            // Deklaracja zmiennych
+            bool dalej = true;
+            int lp = 1;
+
+            // wybranarekord z dokumentu
+            if (!rd.Read()) // brak rekordu
+            {
+                dalej = FunRapSys.DrukujText("Text", 0, 100, 0, "Brak danych. Raport nie może zostać utworzony.", e, gfx, dalej, lp++);
+                return false;
+            }
+
+            // Zapytanie o wartość kolumn
+            OleDbConnection con = new OleDbConnection(ParBaza.BazaConStr);
+            con.Open();
+            OleDbCommand cmd = new OleDbCommand(
+                "SELECT o.nazwa As rach_nazwa, p.* " +
+                "FROM zak_pliki_bankowe p JOIN slo_rachunki_bankowe o ON p.rach_id = o.rach_id " +
+                "WHERE p.pbn_id = ?", con);
+            cmd.Parameters.AddWithValue("?", parrap.dok_id);
+            rd = cmd.ExecuteReader();
+            if (rd.Read())
+            {
+                //Drukowanie sygnatury pliku bankowego
+                if (FunRapSys.ParametrOdczyt("rejestr", grid) == "Tak")
+                {
+                    //Rachunek: Rachunek firmy, Nr pliku: 2026-12-13/1, Data pliku: 13-12-2026
+                    DateTime wartdata = (DateTime)rd["data"];
+                    string rej = "Rachunek: " + rd["rach_nazwa"].ToString() + ", Nr pliku: " + rd["numer"].ToString() + ", Data pliku: " + wartdata.ToShortDateString();
+                    dalej = FunRapSys.DrukujText("Normal", 0, 100, 0, rej, e, gfx, dalej, lp++);
+                }
+                //Tytuł
+                string wartopis = "";
+                if (FunRapSys.ParametrOdczyt("nazwa", grid) == "Tak")
+                {
+                    dalej = FunRapSys.DrukujText("Tytul0", 0, 100, 0, parrap.tytul, e, gfx, dalej, 0);
+                    wartopis = "Załącznik pliku bankowego: Nr " + rd["numer"].ToString();
+                }
+                //Wstawienie grafiki
+                int skala = 0;
+                if (FunRapSys.ParametrOdczyt("skala", grid) == "Tak")
+                    skala = -1;
+                //Numer obrazu
+                long numerok = Convert.ToInt64(parrap.rej_nrod);
+                if (numerok > 0)
+                {
+                    // Read through a stream, as for a document's image.
+                    Stream rstream = File.OpenRead(parrap.rej_nrdo);
+                    Image grafika = Image.FromStream(rstream);
+                    dalej = FunRapSys.DrukujGrafike("Normal", wartopis, 0, 100, skala, grafika, e, gfx, dalej, ref lp);
+                    grafika.Dispose();
+                    rstream.Close();
+                }
+            }
+            rd.Close();
+            con.Close();
             return !dalej;
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Data.OleDb;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -134,6 +136,65 @@ namespace Kontroler.Tests
             Assert.Contains("Pozycje dokumentu", s);
             Assert.Contains("Materiały", s);
             Assert.Contains((10.50m).ToString("N2"), s);
+        }
+
+        [Fact]
+        public void InformacjaOKontrahencieIPracownikuBezGrupy()
+        {
+            TestBaza.Nowa();
+            Sql("INSERT INTO slo_kontrahenci (kon_id, grupa_id, nazwa, nip, kodpocz, miejscowosc, ulica, wpr_user_id, wpr_data) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                1, 0, "Hurtownia Papieru", "5260250274", "00-950", "Warszawa", "ul. Prosta 1", ParBaza.UserID, DateTime.Now);
+            Sql("UPDATE db_users SET stanowisko = ? WHERE user_id = ?", "Księgowa", ParBaza.UserID);
+
+            // kontrahent wybrany w karSWKON i zalogowany (grupa "(brak)") z menu Raporty - Pracownicy
+            var par = new ParametryRaportu { maska = "SWKON", tytul = "Słownik kontrahentów", dok_id = 1, komenda = "SELECT s.kon_id FROM slo_kontrahenci s", rej_docs = "" };
+            string s = Tekst(Pdf(par, "Dokument1", null), 1);
+            Assert.Contains("Informacja o kontrahencie", s);
+            Assert.Contains("Hurtownia Papieru", s);
+            Assert.Contains("00-950 Warszawa ul. Prosta 1", s);
+            Assert.Contains("5260250274", s);
+
+            par = new ParametryRaportu { maska = "SWPRA", tytul = "Pracownicy", dok_id = ParBaza.UserID, komenda = "SELECT s.user_id FROM db_users AS s", rej_docs = "" };
+            s = Tekst(Pdf(par, "Dokument1", null), 1);
+            Assert.Contains("Informacja o pracowniku", s);
+            Assert.Contains("Administrator", s);
+            Assert.Contains("Księgowa", s);
+        }
+
+        [Fact]
+        public void KartotekaPlikowBankowychIGrafikaZalacznika()
+        {
+            TestBaza.Nowa();
+            Sql("INSERT INTO slo_rachunki_bankowe (rach_id, nazwa, bank, rachunek, plik_format) VALUES (?, ?, ?, ?, ?)", 1, "Rachunek firmy", "Bank", "PL27114020040000300201355387", "PKO BP ELIXIR-O");
+            for (int i = 1; i <= 2; i++)
+                Sql("INSERT INTO zak_pliki_bankowe (pbn_id, rach_id, numer, data, opis, plik_nazwa, wpr_user_id, wpr_data, licz_wplat, razem_kwota) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    i, 1, "2026-12-13/" + i, DateTime.Today, "Przelewy " + i, "elixir" + i + ".txt", ParBaza.UserID, DateTime.Now, i, 1000m * i + 0.5m);
+
+            // jak karPLBAN.mnuSloDrukuj_Click: komenda kartoteki, zaznaczony drugi plik
+            Func<string, string> kom = n => (string)typeof(karPLBAN).GetField(n, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var par = new ParametryRaportu { maska = "PLBAN", tytul = "Pliki bankowe", dok_id = 2, rej_docs = "2", filtr = "", komenda = kom("komSELECT") + kom("komORDER") };
+            string s = Tekst(Pdf(par, "PlikiBank1", null), 1);
+            Assert.Contains("2026-12-13/1", s);
+            Assert.Contains("Rachunek firmy", s);
+            Assert.Contains("elixir2.txt", s);
+            Assert.Contains((2000.50m).ToString("N2"), s);
+            s = Tekst(Pdf(par, "PlikiBank1", g => Ustaw(g, "@p.pbn_id", "Zaznaczone wiersze")), 1);
+            Assert.Contains("2026-12-13/2", s);
+            Assert.DoesNotContain("2026-12-13/1", s);
+
+            // jak menuObrazDrukuj_Click: załącznik w folderze tymczasowym programu (ścieżka z '\')
+            string folder = Path.GetTempPath() + "Kontroler-raport\\";
+            Directory.CreateDirectory(folder);
+            using (var bmp = new Bitmap(40, 30))
+            using (var ms = new MemoryStream()) { bmp.Save(ms, ImageFormat.Png); File.WriteAllBytes(folder + "skan.png", ms.ToArray()); }
+            par.maska = "GRAFPLI";
+            par.tytul = "Załączony plik pliku bankowego";
+            par.rej_nrod = "1";
+            par.rej_nrdo = folder + "skan.png";
+            s = Tekst(Pdf(par, "Plik1", null), 1);
+            Assert.Contains("Załączony plik pliku bankowego", s);
+            Assert.Contains("Rachunek: Rachunek firmy, Nr pliku: 2026-12-13/2", s);
+            Assert.Contains("Załącznik pliku bankowego: Nr 2026-12-13/2", s);
         }
 
         [Fact]
