@@ -80,6 +80,7 @@ namespace Norvedex
             string zapytanie = "";
             string str_dokids = "";
             string str_wplids = "";
+            string str_wolne = "";
 
             // zbierz ids wpł.
             str_wplids = "";
@@ -177,7 +178,10 @@ namespace Norvedex
                             FunBaza.ExecuteNonQueryInTrans(zapytanie, TransConn, TransConAccess);
                         }
                     }
+                    // An unticked payment is freed: a paid date written by this file's bank file is cleared.
+                    if (row.Cells["colBanDodaj"].Value == null || !(bool)row.Cells["colBanDodaj"].Value) { str_wolne += row.Cells["colBanWplID"].Value.ToString() + ","; }
                 }
+                FunProg.DokPlatnosciWpiszDaty(str_wolne.TrimEnd(','), false, TransConn, TransConAccess, ref zapytanie);
 
                 // Recalculates document totals for both the old and the new id lists inside the
                 // transaction, so totals and links commit or roll back together.
@@ -719,6 +723,18 @@ namespace Norvedex
             mod_zrodla = true;
         }
 
+        private void menuPlikiWklejPlik_Click(System.Object sender, System.EventArgs e)
+        {
+            FunSkaner.ListaWklejPlik(lstPliki, lista16, lista32);
+            mod_zrodla = true;
+        }
+
+        private void menuPlikiWklejLacze_Click(System.Object sender, System.EventArgs e)
+        {
+            FunSkaner.ListaWklejLacze(lstPliki, lista16, lista32);
+            mod_zrodla = true;
+        }
+
         private void menuPlikiZapisz_Click(System.Object sender, System.EventArgs e)
         {
             FunSkaner.ListaPlikiZapisz(lstPliki, this.tablica.TableName);
@@ -980,6 +996,8 @@ namespace Norvedex
 
             menuZrodloSep5.Visible = true;
             menuPlikiDodajPlik.Visible = upr_edycja;
+            menuPlikiWklejPlik.Visible = upr_edycja;
+            menuPlikiWklejLacze.Visible = upr_edycja;
             menuZrodloSep6.Visible = true;
 
             if (lstPliki.SelectedItems.Count > 0)

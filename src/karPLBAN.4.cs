@@ -218,8 +218,9 @@ namespace Norvedex
             }
             else
             {
-                // For a short name this branch adds "||", and the "|" below is appended after it.
-                odb_adres = ParBaza.RaportNaglowek1 + "||";
+                // For a short name this branch adds "|", and the "|" below is appended after it, so
+                // the second name line is empty and the field keeps its four parts.
+                odb_adres = ParBaza.RaportNaglowek1 + "|";
             }
             odb_adres += "|";
 
@@ -497,7 +498,7 @@ namespace Norvedex
             }
             else
             {
-                odb_adres = ParBaza.RaportNaglowek1 + "||";
+                odb_adres = ParBaza.RaportNaglowek1 + "|";
             }
             odb_adres += "|";
 
@@ -667,13 +668,13 @@ namespace Norvedex
                         v_dak = "/VAT/" + v_vat + "/IDC/" + v_idc + "/INV/" + v_fak1;
 
 
-                        // Unlike the Alior line, the type code is quoted ("53"), and the last
-                        // field is txtidnad.Text without an opening quote.
+                        // Unlike the Alior line, the type code is quoted ("53"); the last field,
+                        // txtidnad.Text, is quoted like Alior's.
                         linia = "110," + xi_data_platnosci + "," + wartosc + "," + rachunek_nadawcy.Substring(2, 8) + ",0,\"" + rachunek_nadawcy + "\",\""
                             + rachunek_odbiorcy + "\",\"" + odb_adres + "\",\""
                             + xi_Kontrahent + "\",0,"
                             + rachunek_odbiorcy.Substring(2, 8) + ",\""
-                            + v_dak + "\",\"\",\"\",\"53\"," + txtidnad.Text;
+                            + v_dak + "\",\"\",\"\",\"53\",\"" + txtidnad.Text;
 
                         linia_sp += linia + "\"\r\n";
                         dane_sp = true;
@@ -687,7 +688,7 @@ namespace Norvedex
                             + rachunek_odbiorcy + "\",\"" + odb_adres + "\",\""
                             + xi_Kontrahent + "\",0,"
                             + rachunek_odbiorcy.Substring(2, 8) + ",\""
-                            + v_dak + "\",\"\",\"\",\"51\"," + txtidnad.Text;
+                            + v_dak + "\",\"\",\"\",\"51\",\"" + txtidnad.Text;
 
                         linia_std += linia + "\"\r\n";
                         dane_std = true;
@@ -769,7 +770,7 @@ namespace Norvedex
             }
             else
             {
-                odb_adres = ParBaza.RaportNaglowek1 + "||";
+                odb_adres = ParBaza.RaportNaglowek1 + "|";
             }
             odb_adres += "|";
 
@@ -937,7 +938,7 @@ namespace Norvedex
                             + rachunek_odbiorcy + "\",\"" + odb_adres + "\",\""
                             + xi_Kontrahent + "\",0,"
                             + rachunek_odbiorcy.Substring(2, 8) + ",\""
-                            + v_dak + "\",\"\",\"\",\"53\"," + txtidnad.Text;
+                            + v_dak + "\",\"\",\"\",\"53\",\"" + txtidnad.Text;
 
                         linia_sp += linia + "\"\r\n";
                         dane_sp = true;
@@ -952,7 +953,7 @@ namespace Norvedex
                             + rachunek_odbiorcy + "\",\"" + odb_adres + "\",\""
                             + xi_Kontrahent + "\",0,"
                             + rachunek_odbiorcy.Substring(2, 8) + ",\""
-                            + v_dak + "\",\"\",\"\",\"51\"," + txtidnad.Text;
+                            + v_dak + "\",\"\",\"\",\"51\",\"" + txtidnad.Text;
 
                         linia_std += linia + "\"\r\n";
                         dane_std = true;

@@ -264,7 +264,7 @@ namespace Norvedex
                     bufTXT += ParBaza.RaportNaglowek1.Substring(34);
             }
             else
-                bufTXT = ParBaza.RaportNaglowek1 + "||";
+                bufTXT = ParBaza.RaportNaglowek1 + "|";
             bufTXT += "|";
             string line2 = ParBaza.RaportNaglowek2;
             if (line2.Length > 34)

@@ -136,6 +136,8 @@ namespace Norvedex
             this.menuPlikiOdswiez = new System.Windows.Forms.ToolStripMenuItem();
             this.menuZrodloSep5 = new System.Windows.Forms.ToolStripSeparator();
             this.menuPlikiDodajPlik = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPlikiWklejPlik = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPlikiWklejLacze = new System.Windows.Forms.ToolStripMenuItem();
             this.menuZrodloSep6 = new System.Windows.Forms.ToolStripSeparator();
             this.menuPlikiZapamietaj = new System.Windows.Forms.ToolStripMenuItem();
             this.pboxPodglad = new System.Windows.Forms.PictureBox();
@@ -1024,6 +1026,8 @@ namespace Norvedex
             this.menuPlikiOdswiez,
             this.menuZrodloSep5,
             this.menuPlikiDodajPlik,
+            this.menuPlikiWklejPlik,
+            this.menuPlikiWklejLacze,
             this.menuZrodloSep6,
             this.menuPlikiZapamietaj});
             this.menuPliki.Name = "menuPliki";
@@ -1149,6 +1153,21 @@ namespace Norvedex
             this.menuPlikiDodajPlik.Size = new System.Drawing.Size(229, 22);
             this.menuPlikiDodajPlik.Text = "Dodaj plik...";
             this.menuPlikiDodajPlik.Click += new System.EventHandler(this.menuPlikiDodajPlik_Click);
+            // 
+            // menuPlikiWklejPlik
+            // 
+            this.menuPlikiWklejPlik.Image = global::Norvedex.Properties.Resources.wklej;
+            this.menuPlikiWklejPlik.Name = "menuPlikiWklejPlik";
+            this.menuPlikiWklejPlik.Size = new System.Drawing.Size(229, 22);
+            this.menuPlikiWklejPlik.Text = "Wklej plik";
+            this.menuPlikiWklejPlik.Click += new System.EventHandler(this.menuPlikiWklejPlik_Click);
+            // 
+            // menuPlikiWklejLacze
+            // 
+            this.menuPlikiWklejLacze.Name = "menuPlikiWklejLacze";
+            this.menuPlikiWklejLacze.Size = new System.Drawing.Size(229, 22);
+            this.menuPlikiWklejLacze.Text = "Wklej łącze";
+            this.menuPlikiWklejLacze.Click += new System.EventHandler(this.menuPlikiWklejLacze_Click);
             // 
             // menuZrodloSep6
             // 
@@ -1628,6 +1647,8 @@ namespace Norvedex
         private System.Windows.Forms.ToolStripMenuItem menuPlikiOdswiez;
         private System.Windows.Forms.ToolStripSeparator menuZrodloSep5;
         private System.Windows.Forms.ToolStripMenuItem menuPlikiDodajPlik;
+        private System.Windows.Forms.ToolStripMenuItem menuPlikiWklejPlik;
+        private System.Windows.Forms.ToolStripMenuItem menuPlikiWklejLacze;
         private System.Windows.Forms.ToolStripSeparator menuZrodloSep6;
         private System.Windows.Forms.ToolStripMenuItem menuPlikiZapamietaj;
         private System.Windows.Forms.PictureBox pboxPodglad;

@@ -580,7 +580,10 @@ namespace Norvedex
                     txtuwagi.Text = read["opis"].ToString();
                     txtrazem.Value = FunBaza.ToDecimalNull(read["razem_kwota"]);
                     ParDok.rach_id = (int)read["rach_id"];
+                    // The guard keeps cmbrachunek_SelectedIndexChanged from numbering the saved file anew.
+                    blok_odswiez = true;
                     FunBaza.ComboBoxSetValue(this.cmbrachunek, read["rach_id"].ToString());
+                    blok_odswiez = false;
                     int rachid = Convert.ToInt32(read["rach_id"]);
                     string plik_nazwa = read["plik_nazwa"].ToString();
                     string plik_nazwa_sp = read["plik_nazwa_sp"].ToString();
@@ -736,14 +739,21 @@ namespace Norvedex
                 // below clears the pbn_id link that ties them to this file. They are needed
                 // afterwards to recalculate the payment sums.
                 string zak_ids = FunProg.DokPatnosciGetZakIds(par_pbnid.ToString());
+                string wpl_ids = "";
                 OleDbConnection conn = null;
                 OleDbTransaction trans = null;
                 try
                 {
-                    // Order inside the transaction: attachments first, then unlink the payments,
-                    // then delete the file row, then recalculate the document sums. Everything
-                    // commits or rolls back together.
+                    // Order inside the transaction: attachments first, then free the payments
+                    // (their paid dates cleared, their link removed), then delete the file row,
+                    // then recalculate the document sums. Everything commits or rolls back together.
                     FunBaza.TransBegin(ref conn, ref trans);
+                    OleDbCommand cmd = new OleDbCommand("SELECT wpl_id FROM zak_dokumenty_wplaty WHERE pbn_id = ?", conn, trans);
+                    cmd.Parameters.AddWithValue("?", par_pbnid);
+                    OleDbDataReader dr = cmd.ExecuteReader();
+                    while (dr.Read()) { wpl_ids += dr["wpl_id"].ToString() + ","; }
+                    dr.Close();
+                    FunProg.DokPlatnosciWpiszDaty(wpl_ids.TrimEnd(','), false, conn, trans, ref zapytanie);
                     zapytanie = "DELETE FROM zak_pliki_bankowe_pliki WHERE pbn_id = " + par_pbnid.ToString();
                     FunBaza.ExecuteNonQueryInTrans(zapytanie, conn, trans);
                     zapytanie = "UPDATE zak_dokumenty_wplaty SET pbn_id = null WHERE pbn_id = " + par_pbnid.ToString();

@@ -119,6 +119,9 @@ namespace Kontroler.Tests
             Assert.Equal(1230.50m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 1)));
             Assert.Equal(615.25m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 2)));
             Assert.Equal(1, Pole<DataGridView>(kar, "gridPLINAD").Rows.Count);
+            // otwarty zapisany plik ma swój numer
+            Klik(kar, "butedycja");
+            Assert.Equal(Wartosc("SELECT numer FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id), Pole<TextBox>(kar, "txtnumer").Text);
             menu.Close();
             menu.Dispose();
         }
@@ -148,6 +151,7 @@ namespace Kontroler.Tests
             Assert.Single(linie);
             Assert.StartsWith("110," + DateTime.Today.ToString("yyyyMMdd") + ",123050,", linie[0]);
             Assert.Contains("\"51\"", linie[0]);
+            Assert.Equal(0, linie[0].Count(c => c == '"') % 2);
             string[] linie_sp = plik_sp.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Single(linie_sp);
             Assert.Contains(",61525,", linie_sp[0]);
@@ -194,7 +198,8 @@ namespace Kontroler.Tests
             Dane("PKO BP ELIXIR-O", false);
             mdiMenu menu = Okno();
             karPLBAN kar = NowyPlik(menu);
-            Klik(kar, "butZapisz");
+            string plik_sp;
+            PlikBanku(kar, out plik_sp);
             Assert.Equal(1, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_pliki_bankowe")));
 
             DataGridView lista = Pole<DataGridView>(kar, "gridPLINAD");
@@ -202,7 +207,8 @@ namespace Kontroler.Tests
             OdpowiedzTak(() => Klik(kar, "butusun"));
 
             Assert.Equal(0, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_pliki_bankowe")));
-            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id IS NULL")));
+            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id IS NULL AND data_zap IS NULL")));
+            Assert.Equal(1845.75m, Convert.ToDecimal(Wartosc("SELECT sum(dok_dozaplaty) FROM zak_dokumenty")));
             Assert.Equal(0, lista.Rows.Count);
             menu.Close();
             menu.Dispose();
