@@ -578,16 +578,20 @@ namespace Norvedex
                 }
                 else
                 {
-                    if (lstPliki.SelectedItems.Count > 0)
+                    // The edited item is e.Item: under Mono the click that ends the edit may already
+                    // have moved the selection.
+                    if (e.Item >= 0)
                     {
-                        if (e.Label != lstPliki.SelectedItems[0].Text)
+                        if (e.Label.TrimEnd('\r', '\n') != lstPliki.Items[e.Item].Text)
                         {
-                            if (lstPliki.SelectedItems[0].Tag.ToString() != "N")
+                            if (lstPliki.Items[e.Item].Tag.ToString() != "N")
                             {
-                                lstPliki.SelectedItems[0].Tag = "E";
+                                lstPliki.Items[e.Item].Tag = "E";
                                 mod_zrodla = true;
                             }
                         }
+                        // Mono's label box keeps the Enter that ends the edit as a line break.
+                        if (e.Label.TrimEnd('\r', '\n') != e.Label) { e.CancelEdit = true; lstPliki.Items[e.Item].Text = e.Label.TrimEnd('\r', '\n'); }
                     }
                 }
             }
@@ -749,7 +753,8 @@ namespace Norvedex
         {
             if (lstPliki.SelectedItems.Count == 1)
             {
-                lstPliki.SelectedItems[0].BeginEdit();
+                // Started once the menu has closed: under Mono the closing menu ends an edit begun here.
+                lstPliki.BeginInvoke(new MethodInvoker(lstPliki.SelectedItems[0].BeginEdit));
             }
         }
 
