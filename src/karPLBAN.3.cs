@@ -167,6 +167,7 @@ namespace Norvedex
         }
 
         private void txtdata_ValueChanged(object sender, EventArgs e) {
+            if (blok_odswiez) { return; }
             UstawNumer();
         }
 
@@ -339,7 +340,10 @@ namespace Norvedex
                 if (tmprow.Cells["colBanDodaj"].Value == null) { tmprow.Cells["colBanDodaj"].Value = false; }
                 if ((Boolean)tmprow.Cells["colBanDodaj"].Value == true) { ilezaznaczonych++; }
             }
+            // A saved file keeps its number: the guard stops txtdata_ValueChanged numbering it anew.
+            blok_odswiez = txtidnad.Text != "(nowy)";
             txtdata.Value = DateTime.Now;
+            blok_odswiez = false;
             if (DokumentZapisz()) {
                 Cursor.Current = Cursors.WaitCursor;
                 if (PlikBankUtworz(ParDok.rach_id, gridBan, txtnumer.Text + "-" + cmbrachunek.Text, txtdata.Value, txtuwagi.Text, ilezaznaczonych, out plik_zawartosc, out plik_zawartosc_sp, out opis_bledu)) {

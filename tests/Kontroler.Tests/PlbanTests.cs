@@ -121,7 +121,11 @@ namespace Kontroler.Tests
             Assert.Equal(1, Pole<DataGridView>(kar, "gridPLINAD").Rows.Count);
             // otwarty zapisany plik ma swój numer
             Klik(kar, "butedycja");
-            Assert.Equal(Wartosc("SELECT numer FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id), Pole<TextBox>(kar, "txtnumer").Text);
+            object numer = Wartosc("SELECT numer FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id);
+            Assert.Equal(numer, Pole<TextBox>(kar, "txtnumer").Text);
+            // i zachowuje go, gdy tworzy się z niego plik bankowy
+            Klik(kar, "butUtworz");
+            Assert.Equal(numer, Wartosc("SELECT numer FROM zak_pliki_bankowe WHERE pbn_id = ?", pbn_id));
             menu.Close();
             menu.Dispose();
         }
