@@ -748,14 +748,14 @@ namespace Norvedex
                     // (their paid dates cleared, their link removed), then delete the file row,
                     // then recalculate the document sums. Everything commits or rolls back together.
                     FunBaza.TransBegin(ref conn, ref trans);
+                    zapytanie = "DELETE FROM zak_pliki_bankowe_pliki WHERE pbn_id = " + par_pbnid.ToString();
+                    FunBaza.ExecuteNonQueryInTrans(zapytanie, conn, trans);
                     OleDbCommand cmd = new OleDbCommand("SELECT wpl_id FROM zak_dokumenty_wplaty WHERE pbn_id = ?", conn, trans);
                     cmd.Parameters.AddWithValue("?", par_pbnid);
                     OleDbDataReader dr = cmd.ExecuteReader();
                     while (dr.Read()) { wpl_ids += dr["wpl_id"].ToString() + ","; }
                     dr.Close();
                     FunProg.DokPlatnosciWpiszDaty(wpl_ids.TrimEnd(','), false, conn, trans, ref zapytanie);
-                    zapytanie = "DELETE FROM zak_pliki_bankowe_pliki WHERE pbn_id = " + par_pbnid.ToString();
-                    FunBaza.ExecuteNonQueryInTrans(zapytanie, conn, trans);
                     zapytanie = "UPDATE zak_dokumenty_wplaty SET pbn_id = null WHERE pbn_id = " + par_pbnid.ToString();
                     FunBaza.ExecuteNonQueryInTrans(zapytanie, conn, trans);
                     zapytanie = "DELETE FROM zak_pliki_bankowe WHERE pbn_id = " + par_pbnid.ToString();
