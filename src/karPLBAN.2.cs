@@ -80,6 +80,7 @@ namespace Norvedex
             string zapytanie = "";
             string str_dokids = "";
             string str_wplids = "";
+            string str_wolne = "";
 
             // zbierz ids wpł.
             str_wplids = "";
@@ -177,7 +178,10 @@ namespace Norvedex
                             FunBaza.ExecuteNonQueryInTrans(zapytanie, TransConn, TransConAccess);
                         }
                     }
+                    // An unticked payment is freed: a paid date written by this file's bank file is cleared.
+                    if (row.Cells["colBanDodaj"].Value == null || !(bool)row.Cells["colBanDodaj"].Value) { str_wolne += row.Cells["colBanWplID"].Value.ToString() + ","; }
                 }
+                FunProg.DokPlatnosciWpiszDaty(str_wolne.TrimEnd(','), false, TransConn, TransConAccess, ref zapytanie);
 
                 // Recalculates document totals for both the old and the new id lists inside the
                 // transaction, so totals and links commit or roll back together.
@@ -574,16 +578,20 @@ namespace Norvedex
                 }
                 else
                 {
-                    if (lstPliki.SelectedItems.Count > 0)
+                    // The edited item is e.Item: under Mono the click that ends the edit may already
+                    // have moved the selection.
+                    if (e.Item >= 0)
                     {
-                        if (e.Label != lstPliki.SelectedItems[0].Text)
+                        if (e.Label.TrimEnd('\r', '\n') != lstPliki.Items[e.Item].Text)
                         {
-                            if (lstPliki.SelectedItems[0].Tag.ToString() != "N")
+                            if (lstPliki.Items[e.Item].Tag.ToString() != "N")
                             {
-                                lstPliki.SelectedItems[0].Tag = "E";
+                                lstPliki.Items[e.Item].Tag = "E";
                                 mod_zrodla = true;
                             }
                         }
+                        // Mono's label box keeps the Enter that ends the edit as a line break.
+                        if (e.Label.TrimEnd('\r', '\n') != e.Label) { e.CancelEdit = true; lstPliki.Items[e.Item].Text = e.Label.TrimEnd('\r', '\n'); }
                     }
                 }
             }
@@ -719,6 +727,18 @@ namespace Norvedex
             mod_zrodla = true;
         }
 
+        private void menuPlikiWklejPlik_Click(System.Object sender, System.EventArgs e)
+        {
+            FunSkaner.ListaWklejPlik(lstPliki, lista16, lista32);
+            mod_zrodla = true;
+        }
+
+        private void menuPlikiWklejLacze_Click(System.Object sender, System.EventArgs e)
+        {
+            FunSkaner.ListaWklejLacze(lstPliki, lista16, lista32);
+            mod_zrodla = true;
+        }
+
         private void menuPlikiZapisz_Click(System.Object sender, System.EventArgs e)
         {
             FunSkaner.ListaPlikiZapisz(lstPliki, this.tablica.TableName);
@@ -733,7 +753,8 @@ namespace Norvedex
         {
             if (lstPliki.SelectedItems.Count == 1)
             {
-                lstPliki.SelectedItems[0].BeginEdit();
+                // Started once the menu has closed: under Mono the closing menu ends an edit begun here.
+                lstPliki.BeginInvoke(new MethodInvoker(lstPliki.SelectedItems[0].BeginEdit));
             }
         }
 
@@ -980,6 +1001,8 @@ namespace Norvedex
 
             menuZrodloSep5.Visible = true;
             menuPlikiDodajPlik.Visible = upr_edycja;
+            menuPlikiWklejPlik.Visible = upr_edycja;
+            menuPlikiWklejLacze.Visible = upr_edycja;
             menuZrodloSep6.Visible = true;
 
             if (lstPliki.SelectedItems.Count > 0)
