@@ -68,7 +68,7 @@ namespace Norvedex
                 if (symbol.IndexOf("Dni") < 0 && symbol.IndexOf("Size") < 0 && symbol.IndexOf("Type") < 0 && symbol != "RaportLogoFormat")
                 {
                     DataGridViewCheckBoxCell cb = new DataGridViewCheckBoxCell();
-                    row.Cells[2] = cb;
+                    row.KomorkaZastap(2, cb);
                     cb.Value = (wartosc == "1");
                     return;
                 }
@@ -94,7 +94,7 @@ namespace Norvedex
                 cmb.Items.AddRange(lista);
                 if (Array.IndexOf(lista, wartosc) < 0) cmb.Items.Add(wartosc);
                 cmb.Style.BackColor = row.Cells[2].Style.BackColor;
-                row.Cells[2] = cmb;
+                row.KomorkaZastap(2, cmb);
                 cmb.Value = wartosc;
             }
             if (symbol == akt_symbol) gridPar.CurrentCell = row.Cells[2];

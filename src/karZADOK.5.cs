@@ -500,6 +500,7 @@ namespace Norvedex
                 }
 
                 // przelicz wartość pozycji
+                this.txtdok_koszty.Value = DokPozycjeSuma();
                 if (ParBaza.KosztyNetto)
                 {
                     // a) dane topowe - brak VAT do podzielenia, brak kwoty do podzielenia - podaj sumę pozycji

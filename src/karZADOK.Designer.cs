@@ -520,6 +520,8 @@ namespace Norvedex
             this.gridPozycje.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.gridPozycje_CellFormatting);
             this.gridPozycje.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridPozycje_CellValidated);
             this.gridPozycje.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridPozycje_CurrentCellDirtyStateChanged);
+            // Mono nie zgłasza CurrentCellDirtyStateChanged: zmianę wartości wpisanej przez użytkownika zgłasza CellValueChanged
+            this.gridPozycje.CellValueChanged += (s, e) => { if (this.gridPozycje.IsCurrentCellInEditMode) this.gridPozycje_CurrentCellDirtyStateChanged(s, e); };
             this.gridPozycje.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.gridPozycje_DataError);
             //
             // colPozLp

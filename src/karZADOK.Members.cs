@@ -74,6 +74,8 @@ namespace Norvedex
         {
             if (e.RowIndex < 0 || gridPozycje.Columns[e.ColumnIndex].Name != "colPozKonto") return;
             DataGridViewCell cell = gridPozycje.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            // Mono: komórka wiersza dodawanego czyta się jako pusta do końca edycji, więc wybór jest podstawiany po niej
+            if (gridPozycje.Rows[e.RowIndex].IsNewRow && gridPozycje.IsCurrentCellInEditMode) { this.BeginInvoke(new MethodInvoker(() => gridPozycje_CellValueChanged(sender, e))); return; }
             System.Collections.IList konta = colPozKonto.DataSource as System.Collections.IList;
             if (!(cell.Value is string) || konta == null) return;
             foreach (CmbItmNumVal itm in konta)

@@ -52,7 +52,7 @@ namespace Norvedex
 					if (ParProg.Windows7) cCell.FlatStyle = FlatStyle.Flat;
 					cCell.Items.AddRange(lista);
 					cCell.MaxDropDownItems = 12;
-					grid.Rows[par_lp-1].Cells[ 2 ] = cCell; 
+					grid.Rows[par_lp-1].KomorkaZastap( 2, cCell ); 
 				}
 			
 				if ( par_korid > 0 ) 
@@ -89,7 +89,7 @@ namespace Norvedex
 					if (ParProg.Windows7) cCell.FlatStyle = FlatStyle.Flat;
 					cCell.Items.AddRange(lista);
 					cCell.MaxDropDownItems = 12;
-					grid.Rows[par_lp-1].Cells[ 2 ] = cCell; 
+					grid.Rows[par_lp-1].KomorkaZastap( 2, cCell ); 
 				}
 			
 				if ( par_korid > 0 ) 
@@ -104,7 +104,7 @@ namespace Norvedex
 				if ( par_edycja ) { 
 					CalendarCell cCell = new CalendarCell();
 					if (par_wartosc == "@AktualnaData" )  cCell.Value = DateTime.Now; 
-					grid.Rows[par_lp-1].Cells[ 2 ] = cCell; 
+					grid.Rows[par_lp-1].KomorkaZastap( 2, cCell ); 
 					grid.AutoResizeRow(par_lp-1, DataGridViewAutoSizeRowMode.AllCellsExceptHeader ); 
 					grid.Rows[par_lp-1].Height += 4;
 				}
@@ -115,7 +115,7 @@ namespace Norvedex
 			else if (par_typ == "Tak/Nie" )  // Tak / Nie
 			{
 				DataGridViewCheckBoxCell cCell = new DataGridViewCheckBoxCell();
-				grid.Rows[par_lp-1].Cells[ 2 ] = cCell; 
+				grid.Rows[par_lp-1].KomorkaZastap( 2, cCell ); 
 				grid.Rows[par_lp-1].Cells[ 2 ].Value = false;
 				if (par_lista == "Tak" | par_wartosc == "Tak")
 					grid.Rows[par_lp-1].Cells[ 2 ].Value = true;
