@@ -30,6 +30,8 @@ namespace Norvedex
         private void dlgParBaza_Load(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
+            // Mono: BindingContext okna tworzony przy pierwszej edycji komórki listy wiązałby siatkę od nowa i kończył edycję pustą wartością
+            this.BindingContext = new BindingContext();
             bool koszty = (akt_opcja == "koszty");
             this.Text = koszty ? "Parametry kosztów" : "Parametry bazy danych - " + ParBaza.BazaPolaczenie;
             labLogo.Visible = !koszty;

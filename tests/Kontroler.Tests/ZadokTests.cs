@@ -231,5 +231,26 @@ namespace Kontroler.Tests
             }
             finally { ParProg.ProgramRodzaj = "Standard"; }
         }
+    
+        [Fact]
+        public void ParametryBazyZapisujaRodzajKosztowWybranyZListy()
+        {
+            TestBaza.Nowa();
+            using (dlgParBaza dlg = new dlgParBaza("koszty", ""))
+            {
+                dlg.Show();
+                Application.DoEvents();
+                DataGridView grid = Pole<DataGridView>(dlg, "gridPar");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Tag == "KosztyRodzaj");
+                Assert.Equal(grid.Columns.Count, row.Cells.Count);
+                // wybór z listy jak użytkownik: edycja komórki, pozycja listy, koniec edycji
+                grid.CurrentCell = row.Cells[2];
+                grid.BeginEdit(true);
+                ((ComboBox)grid.EditingControl).SelectedItem = "Brutto";
+                grid.EndEdit();
+                Wywolaj(dlg, "butOK_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal("Brutto", Wartosc("SELECT wartosc FROM db_param WHERE par_id = ?", "KosztyRodzaj"));
+        }
     }
 }
