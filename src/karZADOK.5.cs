@@ -247,6 +247,16 @@ namespace Norvedex
             FunSkaner.ListaDodajPlik(lstPliki, lista16, lista32);
         }
 
+        private void menuPlikiWklejPlik_Click(object sender, EventArgs e)
+        {
+            FunSkaner.ListaWklejPlik(lstPliki, lista16, lista32);
+        }
+
+        private void menuPlikiWklejLacze_Click(object sender, EventArgs e)
+        {
+            FunSkaner.ListaWklejLacze(lstPliki, lista16, lista32);
+        }
+
         private void butzalusun_Click(object sender, EventArgs e)
         {
             this.menuPlikiUsun_Click((object)sender, e);

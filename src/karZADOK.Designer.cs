@@ -1295,7 +1295,6 @@ namespace Norvedex
             this.lstPliki.ContextMenuStrip = this.menuPliki;
             this.lstPliki.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lstPliki.HideSelection = false;
-            this.lstPliki.LabelEdit = true;
             this.lstPliki.Name = "lstPliki";
             this.lstPliki.TabIndex = 1;
             this.lstPliki.UseCompatibleStateImageBehavior = false;
@@ -1306,6 +1305,8 @@ namespace Norvedex
             //
             this.menuPliki.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuPlikiUsun});
+            this.menuPliki.Items.Add("Wklej plik", null, this.menuPlikiWklejPlik_Click);
+            this.menuPliki.Items.Add("Wklej łącze", null, this.menuPlikiWklejLacze_Click);
             this.menuPliki.Name = "menuPliki";
             //
             // menuPlikiUsun
