@@ -85,6 +85,35 @@ namespace Kontroler.Tests
             return wynik;
         }
 
+        // Komórka wypełniona jak przez użytkownika: edycja, pole edycji, koniec edycji; pod Mono wiersz
+        // dodawany wchodzi do Rows dopiero po niej, a podstawienia odłożone (BeginInvoke) biegną w pętli komunikatów
+        static void Edytuj(DataGridView grid, int wiersz, string kolumna, Action<Control> wpisz)
+        {
+            grid.CurrentCell = grid.Rows[wiersz].Cells[kolumna];
+            grid.BeginEdit(true);
+            wpisz(grid.EditingControl);
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        // Nowy dokument bez pozycji: numer, dotyczy, wymagane pole dodatkowe
+        static void Nowy(karZADOK k, string numer)
+        {
+            Wywolaj(k, "butKarNowy_Click", null, EventArgs.Empty);
+            Pole<TextBox>(k, "txtdok_numer").Text = numer;
+            Pole<ComboBox>(k, "cmbdok_dotyczy").Text = "Materiały";
+            Pole<DataGridView>(k, "gridPola").Rows[0].Cells["colParWartosc"].Value = "ZAM";
+        }
+
+        // Konto wybrane z listy pozycji (ComboBox z listą kont) w wierszu dodawanym, wartość wpisana po nim
+        static void Pozycja(karZADOK k, string konto, decimal wartosc)
+        {
+            DataGridView poz = Pole<DataGridView>(k, "gridPozycje");
+            int i = poz.NewRowIndex;
+            Edytuj(poz, i, "colPozKonto", c => ((ComboBox)c).SelectedIndex = ((ComboBox)c).FindStringExact(konto));
+            Edytuj(poz, i, "colPozWartosc", c => c.Text = wartosc.ToString("N2"));
+        }
+
         static long Ostatni()
         {
             return Convert.ToInt64(Wartosc("SELECT max(zak_id) FROM zak_dokumenty"));
@@ -232,6 +261,43 @@ namespace Kontroler.Tests
             finally { ParProg.ProgramRodzaj = "Standard"; }
         }
     
+        [Fact]
+        public void KontoWybraneZListyWNowymWierszuTrafiaDoZapisu()
+        {
+            karZADOK k = Karta("Standard");
+            Nowy(k, "FV/10");
+            Pozycja(k, "Materiały", 60m);
+            Assert.True(Zapisz(k));
+            Assert.Equal(7, Convert.ToInt32(Wartosc("SELECT konto_id FROM zak_dokumenty_pozycje WHERE zak_id = ?", Ostatni())));
+        }
+
+        [Fact]
+        public void PoleListaZapisujeWybranaPozycje()
+        {
+            karZADOK k = Karta("Standard");
+            Sql("INSERT INTO zak_rejestry_dokumenty_pola (dok_id, lp, nazwa, typ, lista, wymagane) VALUES (?, ?, ?, ?, ?, ?)", 1, 2, "Dział", "Lista", "Biuro;IT;Transport", false);
+            Wypelnij(k, "FV/11", "Sprzęt", 30m, "ZAM-11");
+            DataGridView pola = Pole<DataGridView>(k, "gridPola");
+            Assert.Equal(pola.Columns.Count, pola.Rows[1].Cells.Count);
+            Edytuj(pola, 1, "colParWartosc", c => ((ComboBox)c).SelectedItem = "IT");
+            Assert.True(Zapisz(k));
+            Assert.Equal("IT", Wartosc("SELECT wartosc FROM zak_dokumenty_pola WHERE zak_id = ? And lp = 2", Ostatni()));
+        }
+
+        [Fact]
+        public void KosztyIdaZaPozycjamiWpisanymiPoKwotach()
+        {
+            karZADOK k = Karta("Standard");
+            Nowy(k, "FV/12");
+            Pole<DecimalTextBox>(k, "txtdok_netto").Value = 100m;
+            Pole<DecimalTextBox>(k, "txtdok_vat").Value = 23m;
+            Pozycja(k, "Materiały", 60m);
+            Assert.Equal(60m, Pole<DecimalTextBox>(k, "txtdok_koszty").Value);
+            Assert.Equal(40m, Pole<DecimalTextBox>(k, "txtdok_nieujete").Value);
+            Assert.True(Zapisz(k));
+            Assert.Equal(60m, Convert.ToDecimal(Wartosc("SELECT dok_koszty FROM zak_dokumenty WHERE zak_id = ?", Ostatni())));
+        }
+
         [Fact]
         public void ParametryBazyZapisujaRodzajKosztowWybranyZListy()
         {
