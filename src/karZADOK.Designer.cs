@@ -520,6 +520,8 @@ namespace Norvedex
             this.gridPozycje.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.gridPozycje_CellFormatting);
             this.gridPozycje.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridPozycje_CellValidated);
             this.gridPozycje.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridPozycje_CurrentCellDirtyStateChanged);
+            // Mono nie zgłasza CurrentCellDirtyStateChanged: zmianę wartości wpisanej przez użytkownika zgłasza CellValueChanged
+            this.gridPozycje.CellValueChanged += (s, e) => { if (this.gridPozycje.IsCurrentCellInEditMode) this.gridPozycje_CurrentCellDirtyStateChanged(s, e); };
             this.gridPozycje.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.gridPozycje_DataError);
             //
             // colPozLp
@@ -1293,7 +1295,6 @@ namespace Norvedex
             this.lstPliki.ContextMenuStrip = this.menuPliki;
             this.lstPliki.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lstPliki.HideSelection = false;
-            this.lstPliki.LabelEdit = true;
             this.lstPliki.Name = "lstPliki";
             this.lstPliki.TabIndex = 1;
             this.lstPliki.UseCompatibleStateImageBehavior = false;
@@ -1304,6 +1305,8 @@ namespace Norvedex
             //
             this.menuPliki.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuPlikiUsun});
+            this.menuPliki.Items.Add("Wklej plik", null, this.menuPlikiWklejPlik_Click);
+            this.menuPliki.Items.Add("Wklej łącze", null, this.menuPlikiWklejLacze_Click);
             this.menuPliki.Name = "menuPliki";
             //
             // menuPlikiUsun
