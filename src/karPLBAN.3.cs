@@ -90,7 +90,7 @@ namespace Norvedex
 
         private void cmbfiltr_SelectedIndexChanged(object sender, EventArgs e) {
             if (cmbfiltr.Text.Length > 0) {
-                if (cmbfiltr.Text.Substring(0, 1) == "#" | cmbfiltr.Text == "(brak)") {
+                if (cmbfiltr.Text.Substring(0, 1) == "#" | cmbfiltr.SelectedIndex == 0) {
                     cmbznak.Visible = false; txtfiltr.Visible = false; txtfiltr.Clear(); butzastosuj.Text = "Definiuj...";
                 } else {
                     cmbznak.Visible = true; txtfiltr.Visible = true; butzastosuj.Visible = true; butzastosuj.Text = "Zastosuj";

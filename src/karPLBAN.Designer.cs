@@ -332,6 +332,7 @@ namespace Norvedex
             // 
             this.txtfiltr.Name = "txtfiltr";
             this.txtfiltr.Size = new System.Drawing.Size(120, 24);
+            this.txtfiltr.TextBox.MinimumSize = new System.Drawing.Size(120, 0);
             this.txtfiltr.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtfiltr_KeyDown);
             // 
             // butzastosuj

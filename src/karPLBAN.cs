@@ -304,7 +304,7 @@ namespace Norvedex
             }
             if (this.cmbfiltr.SelectedIndex >= 0) //wpisany jest tekst filtra //edCtrl
             {
-                if (this.cmbfiltr.Text == "(brak)")
+                if (this.cmbfiltr.SelectedIndex == 0)    // "... (filtr)", the "(brak)" item
                  {
                     filtr_kom = "";
                 }

@@ -437,7 +437,7 @@ public class karWIDOK : System.Windows.Forms.Form
 
         if (cmbfiltr.SelectedIndex >= 0)
         {
-            if (cmbfiltr.Text == "(brak)")
+            if (cmbfiltr.SelectedIndex == 0)    // "... (filtr)", the "(brak)" item
             {
                 cmwhere = "";
             }
@@ -545,7 +545,7 @@ public class karWIDOK : System.Windows.Forms.Form
     {
         if (cmbfiltr.Text.Length > 0)
         {
-            if (cmbfiltr.Text.Substring(0, 1) == "#" | cmbfiltr.Text == "(brak)")
+            if (cmbfiltr.Text.Substring(0, 1) == "#" | cmbfiltr.SelectedIndex == 0)
             {
                 cmbznak.Visible = false;
                 txtfiltr.Visible = false;

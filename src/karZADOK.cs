@@ -385,7 +385,7 @@ namespace Norvedex
 
             if (cmbfiltr.SelectedIndex >= 0)
             {
-                if (cmbfiltr.Text == "(brak)")
+                if (cmbfiltr.SelectedIndex == 0)    // "... (filtr)", the "(brak)" item
                 { filtr = ""; }
                 else if (cmbfiltr.Text.Substring(0, 1) == "#")
                 {

@@ -257,6 +257,10 @@ namespace Kontroler.Tests
             DataGridViewColumn kwota = grid.Columns["kwota"];
             Assert.Equal(kwota.Width, suma.Columns[kwota.Index].Width);
             Assert.Equal(1230.50m, suma.Rows[0].Cells[kwota.Index].Value);
+            // "... (filtr)" (pozycja "(brak)") chowa pole filtra
+            tekst.Text = "";
+            kolumna.SelectedIndex = 0;
+            Assert.False(tekst.Visible);
             menu.Close();
             menu.Dispose();
         }
