@@ -459,7 +459,8 @@ namespace Norvedex
         // zdarzenie zaistniałe podczas rozpoczęcia edycji komurki gridu
         private void gridSlo_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            e.Control.KeyPress += Control_KeyPress;
+            // Mono zgłasza zdarzenie także bez kontrolki edycji (np. dla komórki listy)
+            if (e.Control != null) e.Control.KeyPress += Control_KeyPress;
         }
 
         // zdarzenie wchwycenia naciśnięcia przycisku z klawuatury

@@ -111,6 +111,8 @@ namespace Kontroler.Tests
                 DataGridViewRow row = grid.Rows[grid.Rows.Count - 1];
                 Wpisz(grid, row.Cells["nazwa"], "Rachunek główny");
                 Wpisz(grid, row.Cells["rachunek"], "12 1020 0000 0000 0000 0000 0000");
+                // wejście w komórkę "Format pliku" (Mono zgłasza EditingControlShowing bez kontrolki edycji)
+                grid.CurrentCell = row.Cells["plik_format"];
                 row.Cells["plik_format"].Value = "PKO BP ELIXIR-O";
                 Kliknij(f, "butOK_Click");
             }
