@@ -192,6 +192,9 @@ namespace Norvedex
                 cmbsklad1.Text = "Numer"; // Składniki numeru rejestru
                 cmbsklad2.Text = "Miesiąc[2]";
                 cmbsklad3.Text = "Rok[4]";
+                // Under Mono Text = "" keeps a combo's selected item, so setting the same text again
+                // raises no change: the preview and the stored template are computed here, as in RejestrOdczyt.
+                txtnumery.Text = PrzykladoweNumery();
 
                 treeMenu.EndUpdate();
                 blok_zapis = false;
@@ -283,6 +286,10 @@ namespace Norvedex
                     {
                         tblRejestr.TabPages.Add(tabDokument);
                     }
+                    // Mono leaves a page hidden when it becomes selected by removing the page before it:
+                    // it is selected anew.
+                    tblRejestr.SelectedIndex = -1;
+                    tblRejestr.SelectedTab = tabDokument;
 
                     butPolaGora.Visible = true;
                     butPolaDol.Visible = true;

@@ -190,7 +190,29 @@ namespace Kontroler.Tests
                 Kliknij(f, "mnuKopiuj_Click");
                 tree.SelectedNode = tree.Nodes[0];
                 Kliknij(f, "mnuWklej_Click");
+
+                // po obejrzeniu rejestru dwa nowe po kolei: każdy zapisany z szablonem, który pokazuje
+                tree.SelectedNode = Wezel(tree.Nodes, "zakrej1");
+                foreach (string symbol in new[] { "R1", "R2" })
+                {
+                    Kliknij(f, "butDodajRejestr_Click");
+                    Pole<TextBox>(f, "txtsymbol").Text = symbol;
+                    Assert.DoesNotContain("Błąd", Pole<TextBox>(f, "txtnumery").Text);
+                    Kliknij(f, "butZapisz_Click");
+                    Assert.Equal("Numer/Miesiąc[2]/Rok[4]", FunBaza.ExecuteSelectStr("SELECT numer_szablon FROM zak_rejestry WHERE symbol = '" + symbol + "'", ""));
+                }
             }
+            // istniejący rodzaj dokumentu po ponownym otwarciu: jego parametry widać, a zmiana zostaje zapisana
+            using (dlgRejestryZak f = Otworz(new dlgRejestryZak()))
+            {
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                tree.SelectedNode = Wezel(tree.Nodes, "zakdok1");
+                CheckBox opcja = Pole<CheckBox>(f, "cbkonslo");
+                Assert.True(opcja.Visible);
+                opcja.Checked = true;
+                Kliknij(f, "butZapisz_Click");
+            }
+            Assert.Contains("konslo|", FunBaza.ExecuteSelectStr("SELECT sekcje FROM zak_rejestry_dokumenty WHERE dok_id = 1", ""));
             Assert.Equal("Kopia Faktury zakupu", FunBaza.ExecuteSelectStr("SELECT nazwa FROM zak_rejestry WHERE rej_id = 2", ""));
             Assert.Equal("pardok|", FunBaza.ExecuteSelectStr("SELECT sekcje FROM zak_rejestry_dokumenty WHERE rej_id = 2", "").Replace("dosodb|", ""));
             Assert.Equal(2, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_rejestry_dokumenty_pola WHERE nazwa = 'Nr zamówienia' AND typ = 'Tekst 100' AND lista = 'ZAM/'", 0, -1));
