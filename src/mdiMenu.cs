@@ -20,6 +20,10 @@ namespace Norvedex
         private ToolStripMenuItem mnuWidokPasek;
         private ToolStripMenuItem mnuWidokStatus;
         private ToolStripMenuItem mnuTrybAdmin;
+        private ToolStripMenuItem mnuParBaza;
+        // okna, w których tylko użytkownik z uprawnieniami administratora definiuje rejestry, dokumenty,
+        // użytkowników i koszty (dlgUsers, uwaga 2); parametry bazy - w trybie administratora (ParBaza.OdczytRaport)
+        private List<ToolStripItem> mnuAdmin = new List<ToolStripItem>();
 
         public mdiMenu()
         {
@@ -36,11 +40,12 @@ namespace Norvedex
             return item;
         }
 
-        private void Przycisk(string tekst, Image obraz, EventHandler akcja)
+        private ToolStripButton Przycisk(string tekst, Image obraz, EventHandler akcja)
         {
             ToolStripButton but = new ToolStripButton(tekst, obraz, akcja);
             but.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
             toolGlowny.Items.Add(but);
+            return but;
         }
 
         private void Slownik(ToolStripMenuItem par_menu, string tekst, string tablica, string opcja)
@@ -97,11 +102,11 @@ namespace Norvedex
             }
 
             ToolStripMenuItem mnuNarzedzia = new ToolStripMenuItem("&Narzędzia");
-            Poz(mnuNarzedzia, "&Użytkownicy i uprawnienia...", Properties.Resources.users, delegate { OtworzUzytkownicy(); });
-            Poz(mnuNarzedzia, "&Rejestry i rodzaje dokumentów...", Properties.Resources.rejestry, delegate { OtworzRejestry(); });
-            Poz(mnuNarzedzia, "&Struktura kosztów i limity...", Properties.Resources.suma, delegate { OtworzKoszty(); });
+            mnuAdmin.Add(Poz(mnuNarzedzia, "&Użytkownicy i uprawnienia...", Properties.Resources.users, delegate { OtworzUzytkownicy(); }));
+            mnuAdmin.Add(Poz(mnuNarzedzia, "&Rejestry i rodzaje dokumentów...", Properties.Resources.rejestry, delegate { OtworzRejestry(); }));
+            mnuAdmin.Add(Poz(mnuNarzedzia, "&Struktura kosztów i limity...", Properties.Resources.suma, delegate { OtworzKoszty(); }));
             mnuNarzedzia.DropDownItems.Add(new ToolStripSeparator());
-            Poz(mnuNarzedzia, "Parametry &bazy...", Properties.Resources.parbazy, delegate { OtworzParBaza(); });
+            mnuParBaza = Poz(mnuNarzedzia, "Parametry &bazy...", Properties.Resources.parbazy, delegate { OtworzParBaza(); });
             Poz(mnuNarzedzia, "Parametry &programu...", Properties.Resources.parprog, delegate { OtworzParProg(0); });
             Poz(mnuNarzedzia, "Ustawienia s&kanera...", Properties.Resources.parskan, delegate { OtworzParProg(2); });
             mnuNarzedzia.DropDownItems.Add(new ToolStripSeparator());
@@ -124,9 +129,9 @@ namespace Norvedex
             Przycisk("Pliki bankowe", Properties.Resources.wyslij, delegate { TreeMenuUstawNode("banpli0"); });
             Przycisk("Widoki", Properties.Resources.widoki, delegate { TreeMenuUstawNode("widpar"); });
             toolGlowny.Items.Add(new ToolStripSeparator());
-            Przycisk("Użytkownicy", Properties.Resources.users, delegate { OtworzUzytkownicy(); });
-            Przycisk("Rejestry", Properties.Resources.rejestry, delegate { OtworzRejestry(); });
-            Przycisk("Koszty", Properties.Resources.suma, delegate { OtworzKoszty(); });
+            mnuAdmin.Add(Przycisk("Użytkownicy", Properties.Resources.users, delegate { OtworzUzytkownicy(); }));
+            mnuAdmin.Add(Przycisk("Rejestry", Properties.Resources.rejestry, delegate { OtworzRejestry(); }));
+            mnuAdmin.Add(Przycisk("Koszty", Properties.Resources.suma, delegate { OtworzKoszty(); }));
             toolGlowny.Items.Add(new ToolStripSeparator());
             toolGlowny.Items.Add(labOkres);
             toolGlowny.Items.Add(cmbOkres);
@@ -197,6 +202,7 @@ namespace Norvedex
         {
             ParProg.TrybAdmin = tryb && ParBaza.UserAdmin;
             mnuTrybAdmin.Checked = ParProg.TrybAdmin;
+            mnuParBaza.Enabled = ParProg.TrybAdmin;
             FunReg.ProgKeySave("Ostatni tryb admin", ParProg.TrybAdmin ? "1" : "0");
             TreeMenuPopulate("");
         }
@@ -222,6 +228,8 @@ namespace Norvedex
             if (!ParBaza.UserAdmin) ParProg.TrybAdmin = false;
             mnuTrybAdmin.Enabled = ParBaza.UserAdmin;
             mnuTrybAdmin.Checked = ParProg.TrybAdmin;
+            mnuParBaza.Enabled = ParProg.TrybAdmin;
+            foreach (ToolStripItem item in mnuAdmin) item.Enabled = ParBaza.UserAdmin;
 
             if (ParProg.OknoProgramu == "maksymalny")
             {

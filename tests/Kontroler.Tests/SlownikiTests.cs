@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Norvedex;
@@ -152,6 +153,16 @@ namespace Kontroler.Tests
             Assert.True(blad_haslo);
             Assert.True(FunBaza.UserLogin("ewa", "tajne#1", ref blad_haslo));
             Assert.Equal("ewa", ParBaza.UserLogin);
+
+            // bez uprawnień administratora (dlgUsers, uwaga 2) okno główne nie otwiera okien administratora
+            using (mdiMenu menu = Program.OknoGlowne())
+            {
+                menu.Show();
+                ToolStripItemCollection narzedzia = Pole<MenuStrip>(menu, "menuGlowne").Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Narzędzia").DropDownItems;
+                foreach (int i in new[] { 0, 1, 2, 4 }) Assert.False(narzedzia[i].Enabled, narzedzia[i].Text);     // Użytkownicy, Rejestry, Koszty, Parametry bazy
+                foreach (ToolStripItem item in Pole<ToolStrip>(menu, "toolGlowny").Items)
+                    if (item.Text == "Użytkownicy" || item.Text == "Rejestry" || item.Text == "Koszty") Assert.False(item.Enabled, item.Text);
+            }
         }
 
         [Fact]

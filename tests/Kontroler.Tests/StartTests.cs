@@ -84,6 +84,9 @@ namespace Kontroler.Tests
                 Assert.DoesNotContain("zakpla0", kody);     // payments: Premium only
                 Assert.Equal("banpli0", menu.TreeMenuNodeTag().Tag);
                 Assert.Single(menu.MdiChildren.OfType<karPLBAN>());
+                // the administrator's dialogs are offered; database parameters wait for the administrator mode
+                ToolStripItemCollection narzedzia = ((MenuStrip)menu.Controls["menuGlowne"]).Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Narzędzia").DropDownItems;
+                Assert.True(narzedzia[0].Enabled && narzedzia[1].Enabled && narzedzia[2].Enabled && !narzedzia[4].Enabled);
 
                 // a user with access to register 2 only sees that register
                 ParBaza.UserDosRejestryZak = "2";
