@@ -21,8 +21,8 @@ namespace Norvedex
         private ToolStripMenuItem mnuWidokStatus;
         private ToolStripMenuItem mnuTrybAdmin;
         private ToolStripMenuItem mnuParBaza;
-        // okna, w których tylko użytkownik z uprawnieniami administratora definiuje rejestry, dokumenty,
-        // użytkowników i koszty (dlgUsers, uwaga 2); parametry bazy - w trybie administratora (ParBaza.OdczytRaport)
+        // okna administratora: rejestry, dokumenty i użytkowników definiuje tylko użytkownik z uprawnieniami
+        // administratora (dlgUsers, uwaga 2), tak też strukturę kosztów; parametry bazy - w trybie administratora (ParBaza.OdczytRaport)
         private List<ToolStripItem> mnuAdmin = new List<ToolStripItem>();
 
         public mdiMenu()
