@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Norvedex;
@@ -111,6 +112,8 @@ namespace Kontroler.Tests
                 DataGridViewRow row = grid.Rows[grid.Rows.Count - 1];
                 Wpisz(grid, row.Cells["nazwa"], "Rachunek główny");
                 Wpisz(grid, row.Cells["rachunek"], "12 1020 0000 0000 0000 0000 0000");
+                // wejście w komórkę "Format pliku" (Mono zgłasza EditingControlShowing bez kontrolki edycji)
+                grid.CurrentCell = row.Cells["plik_format"];
                 row.Cells["plik_format"].Value = "PKO BP ELIXIR-O";
                 Kliknij(f, "butOK_Click");
             }
@@ -150,6 +153,16 @@ namespace Kontroler.Tests
             Assert.True(blad_haslo);
             Assert.True(FunBaza.UserLogin("ewa", "tajne#1", ref blad_haslo));
             Assert.Equal("ewa", ParBaza.UserLogin);
+
+            // bez uprawnień administratora (dlgUsers, uwaga 2) okno główne nie otwiera okien administratora
+            using (mdiMenu menu = Program.OknoGlowne())
+            {
+                menu.Show();
+                ToolStripItemCollection narzedzia = Pole<MenuStrip>(menu, "menuGlowne").Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Narzędzia").DropDownItems;
+                foreach (int i in new[] { 0, 1, 2, 4 }) Assert.False(narzedzia[i].Enabled, narzedzia[i].Text);     // Użytkownicy, Rejestry, Koszty, Parametry bazy
+                foreach (ToolStripItem item in Pole<ToolStrip>(menu, "toolGlowny").Items)
+                    if (item.Text == "Użytkownicy" || item.Text == "Rejestry" || item.Text == "Koszty") Assert.False(item.Enabled, item.Text);
+            }
         }
 
         [Fact]
@@ -188,7 +201,29 @@ namespace Kontroler.Tests
                 Kliknij(f, "mnuKopiuj_Click");
                 tree.SelectedNode = tree.Nodes[0];
                 Kliknij(f, "mnuWklej_Click");
+
+                // po obejrzeniu rejestru dwa nowe po kolei: każdy zapisany z szablonem, który pokazuje
+                tree.SelectedNode = Wezel(tree.Nodes, "zakrej1");
+                foreach (string symbol in new[] { "R1", "R2" })
+                {
+                    Kliknij(f, "butDodajRejestr_Click");
+                    Pole<TextBox>(f, "txtsymbol").Text = symbol;
+                    Assert.DoesNotContain("Błąd", Pole<TextBox>(f, "txtnumery").Text);
+                    Kliknij(f, "butZapisz_Click");
+                    Assert.Equal("Numer/Miesiąc[2]/Rok[4]", FunBaza.ExecuteSelectStr("SELECT numer_szablon FROM zak_rejestry WHERE symbol = '" + symbol + "'", ""));
+                }
             }
+            // istniejący rodzaj dokumentu po ponownym otwarciu: jego parametry widać, a zmiana zostaje zapisana
+            using (dlgRejestryZak f = Otworz(new dlgRejestryZak()))
+            {
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                tree.SelectedNode = Wezel(tree.Nodes, "zakdok1");
+                CheckBox opcja = Pole<CheckBox>(f, "cbkonslo");
+                Assert.True(opcja.Visible);
+                opcja.Checked = true;
+                Kliknij(f, "butZapisz_Click");
+            }
+            Assert.Contains("konslo|", FunBaza.ExecuteSelectStr("SELECT sekcje FROM zak_rejestry_dokumenty WHERE dok_id = 1", ""));
             Assert.Equal("Kopia Faktury zakupu", FunBaza.ExecuteSelectStr("SELECT nazwa FROM zak_rejestry WHERE rej_id = 2", ""));
             Assert.Equal("pardok|", FunBaza.ExecuteSelectStr("SELECT sekcje FROM zak_rejestry_dokumenty WHERE rej_id = 2", "").Replace("dosodb|", ""));
             Assert.Equal(2, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_rejestry_dokumenty_pola WHERE nazwa = 'Nr zamówienia' AND typ = 'Tekst 100' AND lista = 'ZAM/'", 0, -1));
