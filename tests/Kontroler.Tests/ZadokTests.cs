@@ -260,7 +260,7 @@ namespace Kontroler.Tests
             }
             finally { ParProg.ProgramRodzaj = "Standard"; }
         }
-    
+
         [Fact]
         public void KontoWybraneZListyWNowymWierszuTrafiaDoZapisu()
         {
