@@ -415,6 +415,11 @@ namespace Norvedex
             tabDokOgolne.Text = "Nowy plik bankowy";
             tabDokZalaczniki.Text = "Załączniki, skany";
             lstplik.Items.Clear();
+            pboxPodglad.Image = null;
+            pboxPodglad.Tag = "";
+            txtSkanNazwa.Text = "";
+            lstPliki.Items.Clear();
+            txtrazem.Value = null;
             ParDok.pbn_id = 0;
             tblDokument.SelectedIndex = 0;
 

@@ -86,7 +86,7 @@ namespace Norvedex
                 this.gridPLINAD.Columns["u__symbol"].HeaderCell.Value = "Wprowadził";
                 this.gridPLINAD.Columns["u1__symbol"].HeaderCell.Value = "Modyfikował";
                 this.gridPLINAD.Columns["wpr_data"].HeaderCell.Value = "Data utworzenia";
-                this.gridPLINAD.Columns["wpr_data"].HeaderCell.Value = "Data modyfikacji";
+                this.gridPLINAD.Columns["mod_data"].HeaderCell.Value = "Data modyfikacji";
 
                 this.gridPLINAD.ReadOnly = true;
                 this.gridPLINAD.RowHeadersWidth = 25;

@@ -822,9 +822,10 @@ namespace Norvedex
                 }
 
                 // The stored totals are assigned after the positions and payments are read, so
-                // these are the values shown in the end.
-                txtdok_netto.Value = FunBaza.ToDecimalNull(dok_reader["dok_netto"]);
+                // these are the values shown in the end; VAT goes first, so that in gross mode its
+                // handler's netto is overwritten by the stored one.
                 txtdok_vat.Value = FunBaza.ToDecimalNull(dok_reader["dok_vat"]);
+                txtdok_netto.Value = FunBaza.ToDecimalNull(dok_reader["dok_netto"]);
                 txtdok_brutto.Value = FunBaza.ToDecimalNull(dok_reader["dok_brutto"]);
 
                 dok_command.Cancel();

@@ -283,8 +283,8 @@ namespace Norvedex
     private void txtdok_netto_TextChanged(object sender, System.EventArgs e)
     {
       // Net drives gross, the positions total and the unposted cost; e.g. net 100, VAT 23,
-      // positions 80 give gross 123 and unposted 20.
-      txtdok_brutto.Value = txtdok_netto.Value + txtdok_vat.Value;
+      // positions 80 give gross 123 and unposted 20. Gross being typed in is left as it is.
+      if (!txtdok_brutto.Focused) { txtdok_brutto.Value = txtdok_netto.Value + txtdok_vat.Value; }
       txtdok_koszty.Value = DokPozycjeSuma();
       txtdok_nieujete.Value = txtdok_netto.Value - txtdok_koszty.Value;
     }

@@ -427,8 +427,8 @@ namespace Norvedex
                         DokumentPolaOdczyt(kop_zakid, ParDok.dok_id, true);
                     }
 
-                    txtdok_netto.Value = FunBaza.ToDecimalNull(rd["dok_netto"]);
                     txtdok_vat.Value = FunBaza.ToDecimalNull(rd["dok_vat"]);
+                    txtdok_netto.Value = FunBaza.ToDecimalNull(rd["dok_netto"]);
                     txtdok_brutto.Value = FunBaza.ToDecimalNull(rd["dok_brutto"]);
 
                     // zamknij czytnik

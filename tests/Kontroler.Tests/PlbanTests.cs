@@ -130,6 +130,26 @@ namespace Kontroler.Tests
             menu.Dispose();
         }
 
+        [Fact]
+        public void NowyPoPlikuZZalacznikiemZaczynaBezZalacznikow()
+        {
+            Dane("PKO BP ELIXIR-O", false);
+            mdiMenu menu = Okno();
+            karPLBAN kar = NowyPlik(menu);
+            Klik(kar, "butZapisz");
+            long pbn_id = Convert.ToInt64(Wartosc("SELECT max(pbn_id) FROM zak_pliki_bankowe"));
+            Sql("INSERT INTO zak_pliki_bankowe_pliki (plik_id, pbn_id, lp, user_id, nazwa, typ, rozmiar, data, obraz) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                1, pbn_id, 1, 1, "skan.txt", ".txt", 4, DateTime.Today, new byte[] { 1, 2, 3, 4 });
+            Klik(kar, "butedycja");
+            Assert.Single(Pole<ListView>(kar, "lstPliki").Items);
+
+            Klik(kar, "butnowy");
+            Assert.Empty(Pole<ListView>(kar, "lstPliki").Items);
+            Assert.Null(Pole<DecimalTextBox>(kar, "txtrazem").Value);
+            menu.Close();
+            menu.Dispose();
+        }
+
         static string PlikBanku(karPLBAN kar, out string plik_sp)
         {
             Klik(kar, "butUtworz");

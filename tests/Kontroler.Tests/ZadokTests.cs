@@ -299,6 +299,32 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void DokumentWKosztachBruttoZachowujeNettoPoOtwarciu()
+        {
+            karZADOK k = Karta("Standard");
+            ParBaza.KosztyNetto = false;
+            try
+            {
+                Nowy(k, "FV/13");
+                // w kosztach brutto pozycja daje brutto, a netto to brutto bez VAT
+                Pole<DecimalTextBox>(k, "txtdok_vat").Value = 23m;
+                Pozycja(k, "Materiały", 123m);
+                Assert.True(Zapisz(k));
+                long zak = Ostatni();
+
+                // otwarty po "Nowy", z pustymi kwotami
+                Wywolaj(k, "butKarNowy_Click", null, EventArgs.Empty);
+                Wywolaj(k, "DokumentOtworz");
+                Assert.True((bool)Wywolaj(k, "DokumentAllWczytaj", zak));
+                Assert.Equal(100m, Pole<DecimalTextBox>(k, "txtdok_netto").Value);
+                Assert.Equal(123m, Pole<DecimalTextBox>(k, "txtdok_brutto").Value);
+                Assert.True(Zapisz(k));
+                Assert.Equal(100m, Convert.ToDecimal(Wartosc("SELECT dok_netto FROM zak_dokumenty WHERE zak_id = ?", zak)));
+            }
+            finally { ParBaza.KosztyNetto = true; }
+        }
+
+        [Fact]
         public void ParametryBazyZapisujaRodzajKosztowWybranyZListy()
         {
             TestBaza.Nowa();
