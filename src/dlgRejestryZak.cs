@@ -736,7 +736,7 @@ namespace Norvedex
                     gridPola.Rows[wier].Cells["colPolaNazwa"].Value = dr["nazwa"].ToString();
                     gridPola.Rows[wier].Cells["colPolaTyp"].Value = dr["typ"].ToString();
                     gridPola.Rows[wier].Cells["colPolaWartosc"].Value = dr["lista"].ToString();
-                    gridPola.Rows[wier].Cells["colPolaWymagany"].Value = dr["wymagane"].ToString();
+                    gridPola.Rows[wier].Cells["colPolaWymagany"].Value = FunBaza.ToBoolean(dr["wymagane"]);
                     gridPola.AutoResizeRow(wier, DataGridViewAutoSizeRowMode.AllCellsExceptHeader);
                     wier++;
                 }

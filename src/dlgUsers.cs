@@ -981,6 +981,8 @@ namespace Norvedex
 				dbRdrOpe.Close();
 			}
 			lstRachunki.EndUpdate();
+			cbRachWszyscy.Checked = par_dososo == ",wszystkie,";
+			cbRachEdycja.Checked = par_uproso == ",edycja,";
 		}
 
 		private void butDodajRejestr_Click(System.Object sender, System.EventArgs e)
@@ -1481,10 +1483,8 @@ namespace Norvedex
 				dbRdrOpe.Close();
 			}
 
-			if (par_dosrej == ",wszystkie,")
-			{
-				cbRejWszystkie.Checked = true;
-			}
+			cbRejWszystkie.Checked = par_dosrej == ",wszystkie,";
+			cbRejEdycja.Checked = par_uprrej == ",edycja,";
 
 		}
 
@@ -1547,10 +1547,7 @@ namespace Norvedex
 			}
 
 			
-			if (par_dososo == ",wszystkie,")
-			{
-				cbUzytWszyscy.Checked = true;
-			}
+			cbUzytWszyscy.Checked = par_dososo == ",wszystkie,";
 		}
 
 		private bool UserZapisz(bool komunikat)

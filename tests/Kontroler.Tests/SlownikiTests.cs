@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -163,6 +164,42 @@ namespace Kontroler.Tests
                 foreach (ToolStripItem item in Pole<ToolStrip>(menu, "toolGlowny").Items)
                     if (item.Text == "Użytkownicy" || item.Text == "Rejestry" || item.Text == "Koszty") Assert.False(item.Enabled, item.Text);
             }
+        }
+
+        [Fact]
+        public void Uzytkownik_ZaznaczeniaWszystkieOdczytaneZZapisu()
+        {
+            TestBaza.Nowa();
+            FunBaza.ExecuteNonQuery("INSERT INTO zak_rejestry (rej_id, nazwa, symbol, grupa_id) VALUES (1, 'Faktury', 'FZ', 0)");
+            object grupa = TestBaza.Wartosc("SELECT grupa_id FROM db_users WHERE user_id = 1");
+            TestBaza.Sql("INSERT INTO db_users (user_id, login, nazwa, symbol, grupa_id) VALUES (?, ?, ?, ?, ?)", 2, "ewa", "Ewa Mazur", "EM", grupa);
+            TestBaza.Sql("INSERT INTO db_users (user_id, login, nazwa, symbol, grupa_id) VALUES (?, ?, ?, ?, ?)", 3, "jan", "Jan Nowak", "JN", grupa);
+            TestBaza.Sql("INSERT INTO db_users_dostep (user_id, tablica, dostep, uprawnienia) VALUES (?, ?, ?, ?)", 2, "zak_rejestry", "1", "1p,");
+            TestBaza.Sql("INSERT INTO db_users_dostep (user_id, tablica, dostep, uprawnienia) VALUES (?, ?, ?, ?)", 3, "zak_pliki_bankowe", "wszystkie", "edycja");
+            using (dlgUsers f = Otworz(new dlgUsers("zak")))
+            {
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                Func<TreeNodeCollection, IEnumerable<TreeNode>> wszystkie = null;
+                wszystkie = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(wszystkie(n.Nodes)));
+                Func<string, TreeNode> wezel = klucz => wszystkie(tree.Nodes).First(n => n.ToolTipText == klucz);
+                tree.SelectedNode = wezel("userej1");
+                Assert.True(Pole<CheckBox>(f, "cbRejWszystkie").Checked);
+                // po administratorze użytkownik z jednym rejestrem
+                tree.SelectedNode = wezel("userej2");
+                Assert.False(Pole<CheckBox>(f, "cbRejWszystkie").Checked);
+                Assert.False(Pole<CheckBox>(f, "cbRejEdycja").Checked);
+                Pole<TextBox>(f, "txtsymbol").Text = "EM2";
+                Kliknij(f, "butZapisz_Click");
+
+                tree.SelectedNode = wezel("userej3");
+                Assert.True(Pole<CheckBox>(f, "cbRachWszyscy").Checked);
+                Assert.True(Pole<CheckBox>(f, "cbRachEdycja").Checked);
+                Pole<TextBox>(f, "txtsymbol").Text = "JN2";
+                Kliknij(f, "butZapisz_Click");
+            }
+            Assert.Equal("1", FunBaza.ExecuteSelectStr("SELECT dostep FROM db_users_dostep WHERE tablica = 'zak_rejestry' AND user_id = 2", ""));
+            Assert.Equal("wszystkie", FunBaza.ExecuteSelectStr("SELECT dostep FROM db_users_dostep WHERE tablica = 'zak_pliki_bankowe' AND user_id = 3", ""));
+            Assert.Equal("edycja", FunBaza.ExecuteSelectStr("SELECT uprawnienia FROM db_users_dostep WHERE tablica = 'zak_pliki_bankowe' AND user_id = 3", ""));
         }
 
         [Fact]
