@@ -29,6 +29,9 @@ namespace Norvedex
         private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes,
             ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         // Some constants we need
         private const uint SHGFI_ICON = 0x000000100;
         /// <summary>
@@ -75,11 +78,17 @@ namespace Norvedex
             // null.
             try
             {
-                return System.Drawing.Icon.FromHandle(shinfo.hIcon);
+                using (Icon icon = System.Drawing.Icon.FromHandle(shinfo.hIcon))
+                    return (Icon)icon.Clone();
             }
             catch
             {
                 return null;
+            }
+            finally
+            {
+                if (shinfo.hIcon != IntPtr.Zero)
+                    DestroyIcon(shinfo.hIcon);
             }
 
         }
