@@ -889,6 +889,7 @@ namespace Norvedex
             foreach (TreeNode node in par_node.Nodes)
             {
                 decimal wynik = 0;
+                tags = node.Tag != null ? node.Tag as string[] : new string[] { "", "", "", "", "" };
                 if (node.ToolTipText.Substring(0, 6) == "zakgrp")
                 {
                     wynik = KosztyRejestrySub(node, poz);
@@ -1042,8 +1043,11 @@ namespace Norvedex
                 KosztyStruktura itm = par_lista[i];
                 if (itm.parent_id == par_itm.konto_id)
                 {
-                    par_itm.limit = par_itm.limit + itm.limit;
-                    par_itm.koszty = par_itm.koszty + itm.koszty;
+                    if (!itm.wynikowe)
+                    {
+                        par_itm.limit = par_itm.limit + itm.limit;
+                        par_itm.koszty = par_itm.koszty + itm.koszty;
+                    }
                     if (itm.wynikowe)
                     {
                         itm = StrukturaBazaWynikoweSum(itm, par_lista);
