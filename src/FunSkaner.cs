@@ -669,7 +669,7 @@ namespace Norvedex
                         }
                         else
                         {
-                            File.Copy(str, fileName);
+                            File.Copy(str, fileName, true);
                         }
                         Cursor.Current = Cursors.Default;
                     }
@@ -733,7 +733,7 @@ namespace Norvedex
             {
                 for (int i = 0; i < par_lacza.Length; i++)
                 {
-                    strArray[i] = Path.GetFileNameWithoutExtension(par_lacza[i]) + ".pdf";
+                    strArray[i] = Path.GetDirectoryName(par_lacza[i]) + @"\" + Path.GetFileNameWithoutExtension(par_lacza[i]) + ".pdf";
                     par_plik = par_plik + Path.GetFileName(strArray[i]);
                     if (FunSys.PlikGrafToPdf(par_lacza[i], strArray[i]))
                     {
