@@ -1794,8 +1794,9 @@ namespace Norvedex {
                 else szBuffer = (szBuffer + szBuffer.Substring(0, 4)).Remove(0, 4);
 
                 // Only the letters P and L are converted (P=25, L=21), so a 28-character IBAN with
-                // any other country code leaves letters in the buffer and Convert.ToInt32 throws.
+                // any other country code leaves letters in the buffer and is rejected.
                 szBuffer = szBuffer.Replace("P", "25").Replace("L", "21");
+                if (!Regex.IsMatch(szBuffer, "^[0-9]+$")) return false;
                 // The digits are reduced in 6-digit chunks so every intermediate value fits in an
                 // int; with the letters expanded the buffer is 30 digits, so C5 holds the last 6.
                 string C1 = szBuffer.Substring(0, 6), C2 = szBuffer.Substring(6, 6), C3 = szBuffer.Substring(12, 6), C4 = szBuffer.Substring(18, 6), C5 = szBuffer.Substring(24);
@@ -1984,16 +1985,17 @@ namespace Norvedex {
 
                 linia = linia.Trim();
                 // Stops early once the text is used up; any text left after licz_lini passes is
-                // put in front of the joined pieces.
+                // dropped.
                 if (linia.Length == 0) break;
             }
 
             if (li.Count > 0)
             {
+                linia = "";
                 for (int i = 0; i < li.Count; i++)
                 {
-                    // linia still holds any unconsumed remainder here, so that remainder comes
-                    // first, followed by the pieces in order.
+                    // Any unconsumed remainder has been cleared, so only the pieces are joined, in
+                    // order.
                     linia = linia + li[i] + " ";
                 }
                 linia = linia.Trim();
