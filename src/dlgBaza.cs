@@ -169,12 +169,15 @@ namespace Norvedex
                         {
                         rezultat = MessageBox.Show(this,"Program nie może nawiązać połączenia z baza danych. Zapisać parametry połaczenia?",
                         "Parametry łącza",MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question,MessageBoxDefaultButton.Button3);
-                        // Cancel keeps the user on the data page. Yes and No both continue to the
-                        // save below with the dialog result set.
+                        // Cancel keeps the user on the data page. No closes the dialog without
+                        // saving, and Yes continues to the save below with the dialog result set.
                         if (rezultat == DialogResult.Cancel)
                             return;
                         if (rezultat == DialogResult.No)
+                            {
                             this.DialogResult = DialogResult.Cancel;
+                            return;
+                            }
                         if (rezultat == DialogResult.Yes)
                             this.DialogResult = DialogResult.OK;
                         }
