@@ -969,8 +969,7 @@ namespace Norvedex
             }
             // jezeli utworzenie rekordu (update lub insert) sie powiodlo, to "node_tag" bedzie zawierac wpis typu >>kos1234<<
 
-            zapytanie = "DELETE FROM zak_konta_limity WHERE konto_id = " + node_tag.ToString().Substring(3);
-            if(FunBaza.ExecuteNonQuery(zapytanie))
+            if(node_tag.Length > 0 && FunBaza.ExecuteNonQuery("DELETE FROM zak_konta_limity WHERE konto_id = " + node_tag.Substring(3)))
             {
                 if (gridLimit.Enabled)
                 {
@@ -979,9 +978,8 @@ namespace Norvedex
                     {
                         if (row.Cells["colWartosc"].Value != null)
                         {
-                            if (Convert.ToDecimal(row.Cells["colWartosc"].Value) > 0)
+                            if (decimal.TryParse(row.Cells["colWartosc"].Value.ToString(), out wartosc) && wartosc > 0)
                             {
-                                wartosc = Convert.ToDecimal(row.Cells["colWartosc"].Value.ToString());
                                 zapytanie = "INSERT INTO zak_konta_limity (konto_id, okres_id, limit) VALUES (@konto_id, @okres_id, @limit)";
                                 zapytanie = zapytanie.Replace("@konto_id", node_tag.ToString().Substring(3));
                                 zapytanie = zapytanie.Replace("@okres_id", row.Cells["colID"].Value.ToString());
@@ -1069,7 +1067,7 @@ namespace Norvedex
         private void cblimstaly_CheckedChanged(object sender, EventArgs e)
         {
             butZapisz.Enabled = true;
-            GridLimitEnable(cblimstaly.Checked);
+            GridLimitEnable(cblimstaly.Checked || !cbwynikowe.Checked);
         }
 
         private void GridLimitEnable(bool par_enable)
