@@ -630,6 +630,11 @@ namespace Norvedex
             // placed in the next box when no separator is left.
             int i = par_szablon.IndexOf(par_separator);
 
+            if (i < 0 & par_szablon.Length > 0)
+            {
+                cmbsklad1.Text = par_szablon;
+            }
+
             // An index of 0, meaning an empty first piece, stops parsing, so templates are
             // expected to have no empty components.
             if (i > 0)
