@@ -1651,27 +1651,35 @@ namespace Norvedex
 				}
 				
                 
+				if (zmiana_hasla && txthaslo.Text != txthaslo2.Text)
+				{
+					System.Windows.Forms.MessageBox.Show(this, "Błędne hasło. Wprowadź dwukrotnie takie samo hasło.", "Błąd wprowadzania hasła", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+					txthaslo.Focus();
+					return false;
+				}
+
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                if (treeMenu.SelectedNode.ToolTipText.Substring(6, 1) == "0")
+                bool nowy = treeMenu.SelectedNode.ToolTipText.Substring(6, 1) == "0";
+                // sprawdzenie czy uzytkownik istnieje juz w bazie danych
+                id_user = (Convert.ToInt32((nowy ? treeMenu.SelectedNode.Parent : treeMenu.SelectedNode).ToolTipText.ToString().Substring(6)));
+                sql = "SELECT * FROM db_users WHERE login = '" + FunSys.SqlText(txtlogin.Text) + "' And user_id != " + id_user.ToString();
+                if (FunBaza.Exists(sql))
                 {
-                    // sprawdzenie czy uzytkownik istnieje juz w bazie danych
-                    id_user = (Convert.ToInt32(treeMenu.SelectedNode.Parent.ToolTipText.ToString().Substring(6)));
-                    sql = "SELECT * FROM db_users WHERE login = '" + FunSys.SqlText(txtlogin.Text) + "' And user_id != " + id_user.ToString();
-                    if (FunBaza.Exists(sql))
-                    {
-                        System.Windows.Forms.MessageBox.Show(this, "Użytkownik o loginie: " + txtlogin.Text + " istnieje już w bazie danych. Zmień login i spróbuj ponownie.", "Błąd danych użytkownika", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                        txtlogin.Focus();
-                        return false;
-                    }
+                    System.Windows.Forms.MessageBox.Show(this, "Użytkownik o loginie: " + txtlogin.Text + " istnieje już w bazie danych. Zmień login i spróbuj ponownie.", "Błąd danych użytkownika", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    txtlogin.Focus();
+                    return false;
+                }
 
-                    sql = "SELECT * FROM db_users WHERE symbol = '" + FunSys.SqlText(txtsymbol.Text) + "' And user_id != " + id_user.ToString();
-                    if (FunBaza.Exists(sql))
-                    {
-                        System.Windows.Forms.MessageBox.Show(this, "Użytkownik o symbolu: " + txtsymbol.Text + " istnieje już w bazie danych. Zmień symbol i spróbuj ponownie.", "Błąd danych użytkownika", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                        txtsymbol.Focus();
-                        return false;
-                    }
+                sql = "SELECT * FROM db_users WHERE symbol = '" + FunSys.SqlText(txtsymbol.Text) + "' And user_id != " + id_user.ToString();
+                if (FunBaza.Exists(sql))
+                {
+                    System.Windows.Forms.MessageBox.Show(this, "Użytkownik o symbolu: " + txtsymbol.Text + " istnieje już w bazie danych. Zmień symbol i spróbuj ponownie.", "Błąd danych użytkownika", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    txtsymbol.Focus();
+                    return false;
+                }
 
+                if (nowy)
+                {
                     sql = "INSERT INTO db_users (user_id, nazwa, symbol, login, grupa_id) " +
 						"VALUES (@nowe_id, '" + FunSys.SqlText(txtnazwa.Text) + "', '" + FunSys.SqlText(txtsymbol.Text) + "', '" + FunSys.SqlText(txtlogin.Text) + "', " + id_user.ToString() + ")";
 					id_user = FunBaza.ExecuteInsertAutoId(sql, "SELECT max(user_id) FROM db_users");
@@ -1682,7 +1690,6 @@ namespace Norvedex
 				}
 				else
 				{
-					id_user = (Convert.ToInt32(treeMenu.SelectedNode.ToolTipText.Substring(6)));
 					retstr = "userej" + id_user.ToString();
 				}
 
@@ -1704,13 +1711,6 @@ namespace Norvedex
 					
 					//Haslo
 					if (zmiana_hasla) {
-						if (txthaslo.Text != txthaslo2.Text) {
-							System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-							System.Windows.Forms.MessageBox.Show(this, "Błędne hasło. Wprowadź dwukrotnie takie samo hasło.", "Błąd wprowadzania hasła", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-							txthaslo.Focus();
-							return false;
-						}
-
 						if (txthaslo.Text.Length == 0)	{
 							System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 							if (System.Windows.Forms.MessageBox.Show(this, "Nie wprowadzono hasła użytkownika. Usunięcie hasła da możliwość logowania wszystkim użytkownikom mającym dostęp do programu oraz uniemożliwi identyfikację użytkownika wprowadzającego dane. Chcesz usunąć hasło użytkownika (operacja niezalecana)?", "Usunięcie hasła", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.No) {
