@@ -197,6 +197,7 @@ namespace Norvedex
                 else
                 {
                     TransConAccess.Rollback();
+                    OperacjaOK = false;
                 }
             }
             catch (Exception err)
@@ -423,8 +424,11 @@ namespace Norvedex
             ParDok.pbn_id = 0;
             tblDokument.SelectedIndex = 0;
 
-            // Setting index 0 throws if the account list came back empty.
-            cmbrachunek.SelectedIndex = 0;
+            // Index 0 is set only when the account list is not empty.
+            if (cmbrachunek.Items.Count > 0)
+            {
+                cmbrachunek.SelectedIndex = 0;
+            }
             // Zero loads payments not yet linked to a file; true is passed for a new document.
             DokumentPrzesylkiWczytaj(0, true);
             txtnumer.Focus();
@@ -443,7 +447,8 @@ namespace Norvedex
 
         private void butedycja_Click(object sender, System.EventArgs e)
         {
-            // Assumes at least one row is selected and that column 0 holds an Int64 id.
+            // Column 0 holds an Int64 id.
+            if (gridPLINAD.SelectedRows.Count == 0) return;
             System.Int64 _id = (System.Int64)gridPLINAD.SelectedRows[0].Cells[0].Value;
             DokumentOtworz();
             tblDokument.SelectedIndex = 0;
@@ -794,9 +799,8 @@ namespace Norvedex
             int _id = 0;
             if (int.TryParse(this.txtidnad.Text, out _id))
             {
-                // Reads attachments from the contractor table keyed by kon_id, not from the bank
-                // file table used when saving.
-                FunSkaner.DokumentPlikiOdczyt("slo_kontrahenci_pliki", "kon_id", _id, lstPliki, lista16, lista32);
+                // Reads attachments from the bank file table keyed by pbn_id, as used when saving.
+                FunSkaner.DokumentPlikiOdczyt("zak_pliki_bankowe_pliki", "pbn_id", _id, lstPliki, lista16, lista32);
             }
         }
 
