@@ -209,7 +209,7 @@ namespace Norvedex
             }
             strsql = strsql + " ORDER BY w.data_zle, rej_order DESC";
             OleDbDataReader dr = FunBaza.ExecuteReader(strsql);
-            if (dr != null) {
+            if (dr != null) using (dr) {
                 int nri = 0; DateTime tmpdat;
                 while (dr.Read()) {
                     nri = gridBan.Rows.Add();
