@@ -328,7 +328,7 @@ namespace Norvedex
                         {
                             this.cmbfiltr.Items.Remove(new CmbItmStr("#tymczasowy", "#tymczasowy"));
                         }
-                    }
+                    } else {
                     CmbItmStr fitem = (CmbItmStr)this.cmbfiltr.SelectedItem;  //edCtrl
                     // In the user's filter text, "*" becomes the SQL wildcard "%" and single
                     // quotes are doubled so the text stays inside the literal.
@@ -340,6 +340,7 @@ namespace Norvedex
                     // Grid column names use "__" where the query uses ".", so "o__nazwa" becomes
                     // "o.nazwa" in the WHERE clause. A trailing "%" is always appended.
                     filtr_kom = filtr_kom + " and " + fitem.Value.ToString().Replace("__",".") + " LIKE '" + tekst + "%' ";
+                    }
                 }
             }
 
@@ -422,7 +423,7 @@ namespace Norvedex
         {
             if (gridPLINAD.SelectedRows.Count > 0)
             {
-                int tekkonid = (int)this.gridPLINAD.SelectedRows[0].Cells[0].Value;
+                int tekkonid = Convert.ToInt32(this.gridPLINAD.SelectedRows[0].Cells[0].Value);
                 DokumentWpisz(tekkonid);
             }
             this.butzamknij_Click(sender, e);
@@ -485,6 +486,7 @@ namespace Norvedex
         private void toolKarEdycja_Click(object sender, EventArgs e)
         {
             long par_id;
+            if (gridPLINAD.SelectedRows.Count == 0) return;
             par_id = (long)gridPLINAD.SelectedRows[0].Cells[0].Value;
             DokumentOtworz();
             DokumentWczytaj(par_id);
@@ -653,14 +655,14 @@ namespace Norvedex
                     }
                     else
                     {
-                        ParDok.edycja = true;
-                        this.txtdata.Enabled = true;
-                        this.txtnumer.Enabled = true;
-                        this.txtuwagi.Enabled = true;
-                        this.gridBan.Columns["colBanDodaj"].Visible = true;
-                        this.butZapisz.Enabled = true;                        
-                        this.DokumentPrzesylkiWczytaj(par_idekn, true);
-                        butUtworz.Enabled = true;  
+                        ParDok.edycja = par_idekn == maxid && upr_edycja;
+                        this.txtdata.Enabled = ParDok.edycja;
+                        this.txtnumer.Enabled = ParDok.edycja;
+                        this.txtuwagi.Enabled = ParDok.edycja;
+                        this.gridBan.Columns["colBanDodaj"].Visible = ParDok.edycja;
+                        this.butZapisz.Enabled = ParDok.edycja;
+                        this.DokumentPrzesylkiWczytaj(par_idekn, ParDok.edycja);
+                        butUtworz.Enabled = upr_edycja;  
                     }
                     this.toolBanFiltr.Enabled = butZapisz.Enabled;
                     // blok_podglad is held true while the attachment list is reloaded and cleared
