@@ -718,7 +718,7 @@ public class karWIDOK : System.Windows.Forms.Form
     {
         cmbwidok.Text = mnudanepar.Text;
         cmbwidok.Image = mnudanepar.Image;
-        akt_widok = "widpar";
+        UstawWidok("widpar");
         KartotekaOdswiez(0, "widpar");
     }
 
@@ -726,7 +726,7 @@ public class karWIDOK : System.Windows.Forms.Form
     {
         cmbwidok.Text = mnupliki.Text;
         cmbwidok.Image = mnupliki.Image;
-        akt_widok = "widplk";
+        UstawWidok("widplk");
         KartotekaOdswiez(0, "widplk");
     }
 
