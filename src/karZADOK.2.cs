@@ -448,7 +448,7 @@ namespace Norvedex
                             CmbItmStr rejestr = (CmbItmStr)toolrejestr.SelectedItem;
                             // A leading comma is added so that an id matches only whole entries.
                             // For example, ",13e," does not contain ",3e,". The last entry needs
-                            // its own trailing comma, which this test does not add.
+                            // its own trailing comma, which dlgUsers stores with every entry.
                             if (("," + ParBaza.UserUprRejestryZak).IndexOf("," + rejestr.Value.ToString() + "e,") >= 0)
                             {
                                 butKarNowy.Enabled = true;
@@ -853,16 +853,16 @@ namespace Norvedex
 
                 tabDokument.Text = "Dokument [" + txtrej_numer.Text + "]";
 
+                // Runs before the "wymodp" adjustment below, which then unlocks txtdok_uwagi and
+                // butZapisz for the assigned worker.
+                DokUstawEdycja(butKarEdycja.Text == "Edycja");
+                if (butKarEdycja.Text == "Edycja") DokLockKontrahenta(txtkon_id.Text.Length > 0);
+
                 if (ParDok.dok_sekcje.IndexOf("wymodp|") >= 0 & ParDok.prac_user_id == ParBaza.UserID)
                 {
                     txtdok_uwagi.ReadOnly = false;
                     butZapisz.Enabled = true;
                 }
-
-                // Runs after the "wymodp" adjustment above and sets txtdok_uwagi and butZapisz
-                // again from the edit flag.
-                DokUstawEdycja(butKarEdycja.Text == "Edycja");
-                if (butKarEdycja.Text == "Edycja") DokLockKontrahenta(txtkon_id.Text.Length > 0);
 
                 Cursor.Current = Cursors.Default;
                 return true;
