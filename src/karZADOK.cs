@@ -296,6 +296,7 @@ namespace Norvedex
             if (par_okresid != akt_okresid | akt_warokres == "")
             {
                 akt_okresid = par_okresid;
+                akt_warokres = "";
 
                 String adodsql = "SELECT data_od, data_do FROM slo_okresy_obliczeniowe WHERE okres_id = " + akt_okresid.ToString();
                 OleDbCommand cmd0 = null;
