@@ -117,7 +117,7 @@ namespace Norvedex
 				DataGridViewCheckBoxCell cCell = new DataGridViewCheckBoxCell();
 				grid.Rows[par_lp-1].KomorkaZastap( 2, cCell ); 
 				grid.Rows[par_lp-1].Cells[ 2 ].Value = false;
-				if (par_lista == "Tak" | par_wartosc == "Tak")
+				if ( par_korid > 0 ? par_wartosc == "Tak" : (par_lista == "Tak" | par_wartosc == "Tak"))
 					grid.Rows[par_lp-1].Cells[ 2 ].Value = true;
 			}	// Tak/Nie
 			else if ( par_typ == "Liczba") // Liczba
@@ -424,7 +424,7 @@ namespace Norvedex
 					if ( row.Cells["colPozKonto"].Value == null )
 					{
 						DataGridViewComboBoxCell cCell = (DataGridViewComboBoxCell)row.Cells["colPozKonto"];
-						if ( cCell.Value == null ) break;	// koniec pozycji
+						if ( cCell.Value == null ) continue;	// pusta pozycja
 						konto = cCell.Value.ToString();
 					}
 					else if ( row.Cells["colPozKonto"].Value.ToString() == "(brak)" )
