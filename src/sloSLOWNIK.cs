@@ -408,11 +408,12 @@ namespace Norvedex
                     }
                 }
             }
-            catch
+            catch (Exception err)
             {
                 // przywrócenie kursora myszy
                 Cursor.Current = Cursors.Default;
                 status = false;
+                FunError.ErrorHandler(err, "Błąd zapisu danych", "Tablica: " + (string)tablica.TableName);
             }
 
             // odświeżenie wierszy w gridzie
@@ -422,7 +423,7 @@ namespace Norvedex
             }
 
             Thread.Sleep(200);
-            butOK.Enabled = false;
+            butOK.Enabled = !status;
 
             // przywrócenie kursora myszy
             Cursor.Current = Cursors.Default;
