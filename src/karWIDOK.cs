@@ -462,7 +462,7 @@ public class karWIDOK : System.Windows.Forms.Form
                     {
                         cmbfiltr.Items.Remove(new CmbItmStr("#tymczasowy", "#tymczasowy"));
                     }
-                }
+                } else {
                 CmbItmStr ci = (CmbItmStr)cmbfiltr.SelectedItem;
                 string filtrs = txtfiltr.Text.Replace("*", "%");
                 if (cmbznak.Text == "~" && filtrs.Substring(0, 1) != "%")
@@ -471,6 +471,7 @@ public class karWIDOK : System.Windows.Forms.Form
                 }
 
                 filtrr += " and " + ci.Value.ToString().Replace("__", ".") + " LIKE '" + filtrs.Replace("'", "''") + "%' ";
+                }
             }
         }
 

@@ -405,12 +405,13 @@ namespace Norvedex
                         filtr = "";
                         if (cmbfiltr.Items[1].ToString() == "#tymczasowy")
                             cmbfiltr.Items.Remove(new CmbItmStr("#tymczasowy", "#tymczasowy"));
-                    }
+                    } else {
                     CmbItmStr cmb = (CmbItmStr)cmbfiltr.SelectedItem;
                     string znak = txtfiltr.Text.Replace("*", "%");
                     if (cmbznak.Text == "~" & znak.Substring(0, 1) != "%") znak = "%" + znak;
                     znak = znak.Replace("'", "''");
                     warunek_sql += " and " + cmb.Value.ToString().Replace("__", ".") + " LIKE '" + znak + "%' ";
+                    }
                 }
             }
 
