@@ -142,12 +142,23 @@ namespace Kontroler.Tests
                 1, pbn_id, 1, 1, "skan.txt", ".txt", 4, DateTime.Today, new byte[] { 1, 2, 3, 4 });
             Klik(kar, "butedycja");
             Assert.Single(Pole<ListView>(kar, "lstPliki").Items);
+            Klik(kar, "menuPlikiOdswiez");
+            Assert.Single(Pole<ListView>(kar, "lstPliki").Items);
 
             Klik(kar, "butnowy");
             Assert.Empty(Pole<ListView>(kar, "lstPliki").Items);
             Assert.Null(Pole<DecimalTextBox>(kar, "txtrazem").Value);
             menu.Close();
             menu.Dispose();
+        }
+
+        [Fact]
+        public void TytulUcietyDoLiniiRachunekZaKrajemOdrzucony()
+        {
+            // tekst dłuższy niż linie pliku jest ucięty, nie przestawiony
+            Assert.Equal("Faktura 1 Faktura 2", FunSys.ValidateStringLinie("Faktura 1 Faktura 2 Faktura 3", 2, 10));
+            string rachunek = "DE" + RachKontrahenta;
+            Assert.False(FunSys.ValidateIBAN_NRB(ref rachunek, false));
         }
 
         static string PlikBanku(karPLBAN kar, out string plik_sp)
@@ -234,6 +245,8 @@ namespace Kontroler.Tests
             Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id IS NULL AND data_zap IS NULL")));
             Assert.Equal(1845.75m, Convert.ToDecimal(Wartosc("SELECT sum(dok_dozaplaty) FROM zak_dokumenty")));
             Assert.Equal(0, lista.Rows.Count);
+            // "Otwórz" przy pustej liście nie otwiera niczego
+            Klik(kar, "butedycja");
             menu.Close();
             menu.Dispose();
         }
@@ -277,10 +290,18 @@ namespace Kontroler.Tests
             DataGridViewColumn kwota = grid.Columns["kwota"];
             Assert.Equal(kwota.Width, suma.Columns[kwota.Index].Width);
             Assert.Equal(1230.50m, suma.Rows[0].Cells[kwota.Index].Value);
+            // wpisane "(brak)" zdejmuje filtr
+            tekst.Text = "(brak)";
+            Wywolaj(wpl, "txtfiltr_KeyDown", tekst, new KeyEventArgs(Keys.Return));
+            Assert.Equal(2, grid.Rows.Count);
             // "... (filtr)" (pozycja "(brak)") chowa pole filtra
             tekst.Text = "";
             kolumna.SelectedIndex = 0;
             Assert.False(tekst.Visible);
+            // widok danych parametrycznych wybrany z menu po innym widoku
+            Wywolaj(wpl, "mnudanepar_Click", null, EventArgs.Empty);
+            Assert.Equal("Widok - Dane parametryczne", wpl.Text);
+            Assert.True(grid.Columns.Contains("wartosc"));
             menu.Close();
             menu.Dispose();
         }

@@ -145,7 +145,24 @@ namespace Kontroler.Tests
                 Pole<TextBox>(f, "txthaslo2").Text = "tajne#1";
                 Pole<ListView>(f, "lstRejestry").Items[0].Checked = true;
                 Kliknij(f, "butZapisz_Click");
+
+                // login innego użytkownika nie jest zapisany przy poprawie, nowy użytkownik z różnymi hasłami wcale
+                Pole<TextBox>(f, "txtlogin").Text = "admin";
+                Assert.Equal(new[] { "Błąd danych użytkownika" }, ZadokTests.Komunikaty(DialogResult.OK, () => Kliknij(f, "butZapisz_Click")));
+                Pole<TextBox>(f, "txtlogin").Text = "ewa";
+                Pole<TextBox>(f, "txthaslo").Text = "tajne#1";
+                Pole<TextBox>(f, "txthaslo2").Text = "tajne#1";
+                Kliknij(f, "butZapisz_Click");
+                tree.SelectedNode = Wezel(tree.Nodes, "usegrp" + grupa);
+                Kliknij(f, "butDodajRejestr_Click");
+                Pole<TextBox>(f, "txtnazwa").Text = "Jan Nowak";
+                Pole<TextBox>(f, "txtsymbol").Text = "JN";
+                Pole<TextBox>(f, "txtlogin").Text = "jan";
+                Pole<TextBox>(f, "txthaslo").Text = "tajne#1";
+                Pole<TextBox>(f, "txthaslo2").Text = "tajne#2";
+                Assert.Equal(new[] { "Błąd wprowadzania hasła" }, ZadokTests.Komunikaty(DialogResult.OK, () => Kliknij(f, "butZapisz_Click")));
             }
+            Assert.Equal(0, FunBaza.ExecuteSelectInt("SELECT count(*) FROM db_users WHERE login = 'jan'", 0, -1));
             string user = "(SELECT user_id FROM db_users WHERE login = 'ewa')";
             Assert.Equal("1", FunBaza.ExecuteSelectStr("SELECT dostep FROM db_users_dostep WHERE tablica = 'zak_rejestry' AND user_id = " + user, ""));
             Assert.Equal("1p,", FunBaza.ExecuteSelectStr("SELECT uprawnienia FROM db_users_dostep WHERE tablica = 'zak_rejestry' AND user_id = " + user, ""));
@@ -309,6 +326,15 @@ namespace Kontroler.Tests
                 Kliknij(f, "butZapisz_Click");
                 tree.SelectedNode = Wezel(tree.Nodes, konto);
                 Assert.Equal(1100.5m.ToString("N2"), limity.Rows[0].Cells["colWartosc"].Value);
+
+                // subkonto odznaczone jako wynikowe, z limitem stałym, znów ma limity do wpisania
+                tree.SelectedNode = Wezel(tree.Nodes, konto).Nodes[0];
+                Pole<CheckBox>(f, "cbwynikowe").Checked = true;
+                Pole<CheckBox>(f, "cblimstaly").Checked = true;
+                Pole<CheckBox>(f, "cbwynikowe").Checked = false;
+                Assert.True(limity.Enabled);
+                Kliknij(f, "butZapisz_Click");
+                tree.SelectedNode = Wezel(tree.Nodes, konto);
 
                 // kopia gałęzi (konto z subkontami) wklejona do korzenia
                 Kliknij(f, "mnuKopiuj_Click");

@@ -15,7 +15,7 @@ namespace Kontroler.Tests
     public class ZadokTests
     {
         // Okna komunikatów zamykane odpowiedzią; zwraca ich tytuły
-        static List<string> Komunikaty(DialogResult odpowiedz, Action akcja)
+        internal static List<string> Komunikaty(DialogResult odpowiedz, Action akcja)
         {
             var tytuly = new List<string>();
             var t = new Timer { Interval = 150 };
@@ -276,12 +276,18 @@ namespace Kontroler.Tests
         {
             karZADOK k = Karta("Standard");
             Sql("INSERT INTO zak_rejestry_dokumenty_pola (dok_id, lp, nazwa, typ, lista, wymagane) VALUES (?, ?, ?, ?, ?, ?)", 1, 2, "Dział", "Lista", "Biuro;IT;Transport", false);
+            Sql("INSERT INTO zak_rejestry_dokumenty_pola (dok_id, lp, nazwa, typ, lista, wymagane) VALUES (?, ?, ?, ?, ?, ?)", 1, 3, "Pilne", "Tak/Nie", "Tak", false);
             Wypelnij(k, "FV/11", "Sprzęt", 30m, "ZAM-11");
             DataGridView pola = Pole<DataGridView>(k, "gridPola");
             Assert.Equal(pola.Columns.Count, pola.Rows[1].Cells.Count);
             Edytuj(pola, 1, "colParWartosc", c => ((ComboBox)c).SelectedItem = "IT");
+            pola.Rows[2].Cells["colParWartosc"].Value = false;
             Assert.True(Zapisz(k));
             Assert.Equal("IT", Wartosc("SELECT wartosc FROM zak_dokumenty_pola WHERE zak_id = ? And lp = 2", Ostatni()));
+            // pole Tak/Nie zapisane jako "Nie" przy domyślnym "Tak" otwiera się odznaczone
+            Wywolaj(k, "DokumentOtworz");
+            Assert.True((bool)Wywolaj(k, "DokumentAllWczytaj", Ostatni()));
+            Assert.Equal(false, pola.Rows[2].Cells["colParWartosc"].Value);
         }
 
         [Fact]
@@ -296,6 +302,18 @@ namespace Kontroler.Tests
             Assert.Equal(40m, Pole<DecimalTextBox>(k, "txtdok_nieujete").Value);
             Assert.True(Zapisz(k));
             Assert.Equal(60m, Convert.ToDecimal(Wartosc("SELECT dok_koszty FROM zak_dokumenty WHERE zak_id = ?", Ostatni())));
+        }
+
+        [Fact]
+        public void PozycjaBezKontaNieGubiNastepnychPozycji()
+        {
+            karZADOK k = Karta("Standard");
+            Nowy(k, "FV/14");
+            DataGridView poz = Pole<DataGridView>(k, "gridPozycje");
+            poz.Rows[poz.Rows.Add()].Cells["colPozWartosc"].Value = 10m.ToString("N2");
+            Pozycja(k, "Materiały", 50m);
+            Assert.True(Zapisz(k));
+            Assert.Equal(50m, Convert.ToDecimal(Wartosc("SELECT sum(wartosc) FROM zak_dokumenty_pozycje WHERE zak_id = ? And konto_id = 7", Ostatni())));
         }
 
         [Fact]
