@@ -83,7 +83,7 @@ namespace Norvedex
             {
                 butDodaj.Enabled = false;
                 butUsun.Enabled = false;
-                FunError.ErrorHandler(err, "Błąd dostępu do danych", "Tablica: " + (string)tablica.TableName);
+                FunError.ErrorHandler(err, "Błąd dostępu do danych", "Tablica: " + tablica.TableName);
             }
         }
 
@@ -413,7 +413,7 @@ namespace Norvedex
                 // przywrócenie kursora myszy
                 Cursor.Current = Cursors.Default;
                 status = false;
-                FunError.ErrorHandler(err, "Błąd zapisu danych", "Tablica: " + (string)tablica.TableName);
+                FunError.ErrorHandler(err, "Błąd zapisu danych", "Tablica: " + tablica.TableName);
             }
 
             // odświeżenie wierszy w gridzie

@@ -9,7 +9,7 @@ using Xunit;
 namespace Kontroler.Tests
 {
     /// <summary>
-    /// Słowniki, użytkownicy, rejestry i konta kosztów: przez kod samych okien (issue 7), z oknem
+    /// Słowniki, użytkownicy, rejestry i konta kosztów: przez kod samych okien, z oknem
     /// głównym jako właścicielem, jak otwiera je mdiMenu
     /// </summary>
     public class SlownikiTests
