@@ -630,14 +630,14 @@ namespace Norvedex
             splitKar.Enabled = true;
             // Restores the list panel's width, leaving szer_dokument pixels for the document
             // panel.
-            if (this.Width - szer_dokument > 0) { splitKar.SplitterDistance = this.Width - szer_dokument; }
+            DokumentUstawSzer();
             this.Update();
         }
 
         public void ZamknijPanel()
         {
             splitKar.Panel1Collapsed = false;
-            if (this.Width - szer_dokument > 0) { splitKar.SplitterDistance = this.Width - szer_dokument; }
+            DokumentUstawSzer();
             this.Update();
         }
 

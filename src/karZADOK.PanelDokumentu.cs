@@ -225,7 +225,7 @@ namespace Norvedex
         long kon_id;
         // A non-numeric id is rejected before being put into the SQL text.
         if (!long.TryParse(par_idkon, NumberStyles.Integer, CultureInfo.InvariantCulture, out kon_id)) { return false; }
-        if (this.Width - szer_dokument > 0) { splitKar.SplitterDistance = this.Width - szer_dokument; }         //wydłużenie karty 
+        DokumentUstawSzer();         //wydłużenie karty 
         string sql = "SELECT * FROM slo_kontrahenci WHERE kon_id = " + kon_id.ToString(CultureInfo.InvariantCulture);
         OleDbCommand cmd = null;
         OleDbDataReader odr = FunBaza.ExecuteReader(sql, out cmd);
