@@ -655,12 +655,7 @@ namespace Norvedex
                     }
                     else
                     {
-                        ParDok.edycja = par_idekn == maxid && upr_edycja;
-                        this.txtdata.Enabled = ParDok.edycja;
-                        this.txtnumer.Enabled = ParDok.edycja;
-                        this.txtuwagi.Enabled = ParDok.edycja;
-                        this.gridBan.Columns["colBanDodaj"].Visible = ParDok.edycja;
-                        this.butZapisz.Enabled = ParDok.edycja;
+                        // Editing stays as the newest-file and rights check above set it.
                         this.DokumentPrzesylkiWczytaj(par_idekn, ParDok.edycja);
                         butUtworz.Enabled = upr_edycja;  
                     }
