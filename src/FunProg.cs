@@ -878,14 +878,6 @@ namespace Norvedex
         public static void KosztyRejestry(TreeNode par_node, int poz)
         {
             string[] tags;
-            if (par_node.Tag != null)
-            {
-                tags = par_node.Tag as string[];
-            }
-            else
-            {
-                tags = new string[] { "", "", "", "", "" };
-            }
             foreach (TreeNode node in par_node.Nodes)
             {
                 decimal wynik = 0;
@@ -1043,17 +1035,12 @@ namespace Norvedex
                 KosztyStruktura itm = par_lista[i];
                 if (itm.parent_id == par_itm.konto_id)
                 {
-                    if (!itm.wynikowe)
-                    {
-                        par_itm.limit = par_itm.limit + itm.limit;
-                        par_itm.koszty = par_itm.koszty + itm.koszty;
-                    }
                     if (itm.wynikowe)
                     {
                         itm = StrukturaBazaWynikoweSum(itm, par_lista);
-                        par_itm.limit = par_itm.limit + itm.limit;
-                        par_itm.koszty = par_itm.koszty + itm.koszty;
                     }
+                    par_itm.limit = par_itm.limit + itm.limit;
+                    par_itm.koszty = par_itm.koszty + itm.koszty;
                 }
             }
             return par_itm;
