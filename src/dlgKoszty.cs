@@ -764,6 +764,7 @@ namespace Norvedex
 
         private void KontoClear()
         {
+            txtidrej.Clear();
             txtsymbol.Clear();
             txtnazwa.Clear();
             cbwynikowe.Checked = false;
@@ -848,6 +849,8 @@ namespace Norvedex
             {
                 int konto_id = Convert.ToInt32(txtidrej.Text);
                 string zapytanie;
+                if (cbwynikowe.Checked)
+                    cblimstaly.Checked = false;
                 foreach (DataGridViewRow row in gridLimit.Rows)
                 {
                     zapytanie = "SELECT " + "limit" + " FROM zak_konta_limity WHERE konto_id = @konto_id And okres_id = @okres_id ";
@@ -869,7 +872,6 @@ namespace Norvedex
                                 row.Cells["colWartosc"].Value = wart_wynik;
                             else
                                 row.Cells["colWartosc"].Value = null;
-                            cblimstaly.Checked = false;
                         }
                         else
                             row.Cells["colWartosc"].Value = null;

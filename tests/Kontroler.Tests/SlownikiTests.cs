@@ -344,5 +344,34 @@ namespace Kontroler.Tests
             Assert.Equal(6, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_konta", 0, -1));
             Assert.Equal(2, FunBaza.ExecuteSelectInt("SELECT count(*) FROM zak_konta WHERE symbol = '01' AND parent_id = 0", 0, -1));
         }
+
+        [Fact]
+        public void Koszty_LimitStalyJednegoOkresuZostajePoOdczycieIZapisie()
+        {
+            TestBaza.Nowa();
+            FunBaza.ExecuteNonQuery("INSERT INTO slo_okresy_obliczeniowe (okres_id, nazwa, data_od, data_do) VALUES (1, 'Rok 2025', '2025-01-01', '2025-12-31')");
+            FunBaza.ExecuteNonQuery("INSERT INTO slo_okresy_obliczeniowe (okres_id, nazwa, data_od, data_do) VALUES (2, 'Rok 2026', '2026-01-01', '2026-12-31')");
+            using (dlgKoszty f = Otworz(new dlgKoszty()))
+            {
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                DataGridView limity = Pole<DataGridView>(f, "gridLimit");
+                Kliknij(f, "butDodajKonto_Click");
+                Pole<TextBox>(f, "txtsymbol").Text = "02";
+                Pole<TextBox>(f, "txtnazwa").Text = "Koszty floty";
+                Pole<CheckBox>(f, "cbwynikowe").Checked = true;
+                Pole<CheckBox>(f, "cblimstaly").Checked = true;
+                Wpisz(limity, Wiersz(limity, "colNazwa", "Rok 2026").Cells["colWartosc"], "5000");
+                Kliknij(f, "butZapisz_Click");
+                string konto = tree.SelectedNode.ToolTipText;
+
+                // ponowny odczyt konta: limit stały zaznaczony, a kolejny zapis go nie usuwa
+                tree.SelectedNode = tree.Nodes[0];
+                tree.SelectedNode = Wezel(tree.Nodes, konto);
+                Assert.True(Pole<CheckBox>(f, "cblimstaly").Checked);
+                Pole<TextBox>(f, "txtnazwa").Text = "Koszty floty aut";
+                Kliknij(f, "butZapisz_Click");
+            }
+            Assert.Equal(5000m, Convert.ToDecimal(TestBaza.Wartosc("SELECT limit FROM zak_konta_limity WHERE okres_id = 2")));
+        }
     }
 }
