@@ -1098,7 +1098,8 @@ namespace Norvedex
         {
             if (blok_zapis)
                 return;
-            if (!KontoZapisz(true))
+            // zapis po pytaniu odczytuje drzewo na nowo: wybrany zostaje zapisany węzeł, nie węzeł spoza nowego drzewa
+            if (!KontoZapisz(true) || e.Node.TreeView == null)
                 e.Cancel = true;
         }
 

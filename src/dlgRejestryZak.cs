@@ -497,13 +497,15 @@ namespace Norvedex
         /// <summary>
         /// blok_zapis skips the save prompt when a selection is changed by code. Without it,
         /// selecting a freshly added unsaved node would prompt for the node being left and could
-        /// remove the new one.
+        /// remove the new one. A save confirmed here rebuilds the tree, so the node being selected
+        /// is no longer in it: the selection is cancelled and the saved node, selected by the
+        /// rebuild, stays selected.
         /// </summary>
         private void treeMenu_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
             if (blok_zapis) { return; }
 
-            if (!RejestrZapisz(true))
+            if (!RejestrZapisz(true) || e.Node.TreeView == null)
             {
                 e.Cancel = true;
             }
@@ -1038,9 +1040,8 @@ namespace Norvedex
             }
             if (nowytag.Length > 0)
             {
-                // After a save confirmed from a prompt, or after a direct save of a new record,
-                // the tree is rebuilt so the node tag carries the real id. A direct save of an
-                // existing record leaves the tree as it is.
+                // Every save (confirmed from a prompt or direct, of a new or an existing record)
+                // rebuilds the tree, so the node tag carries the real id and the saved name shows.
                 if (!zapisany_rekord | komunikat)
                 {
                     RejestryOdczyt(nowytag);
