@@ -300,6 +300,10 @@ namespace Norvedex
                                         atrybut = atrybut.Replace("'@" + col.Name + "'", "null");
                                     }
                                 }
+                                else if (col.Tag.ToString() == "Decimal" && row.Cells[col.Name].EditedFormattedValue.ToString().Length == 0)
+                                {
+                                    atrybut = atrybut.Replace("@" + col.Name, "null");
+                                }
                                 else
                                 {
                                     atrybut = atrybut.Replace("@" + col.Name, row.Cells[col.Name].EditedFormattedValue.ToString().Replace("'", "''"));
@@ -315,6 +319,10 @@ namespace Norvedex
                                     gridSlo.Rows[row.Index].Tag = "";
                                     zmiana = true;
                                 }
+                                else
+                                {
+                                    status = false;
+                                }
                             }
                             else
                             {
@@ -323,6 +331,10 @@ namespace Norvedex
                                     // oflagowanie wiersza jako przekazanego do bazy danych
                                     gridSlo.Rows[row.Index].Tag = "";
                                     zmiana = true;
+                                }
+                                else
+                                {
+                                    status = false;
                                 }
                             }
                         }
@@ -358,6 +370,10 @@ namespace Norvedex
                                         atrybut = atrybut.Replace("'@" + col.Name + "'", "null");
                                     }
                                 }
+                                else if (col.Tag.ToString() == "Decimal" && row.Cells[col.Name].EditedFormattedValue.ToString().Length == 0)
+                                {
+                                    atrybut = atrybut.Replace("@" + col.Name, "null");
+                                }
                                 else
                                 {
                                     atrybut = atrybut.Replace("@" + col.Name, row.Cells[col.Name].EditedFormattedValue.ToString().Replace("'", "''"));
@@ -370,6 +386,10 @@ namespace Norvedex
                                 // oflagowanie wiersza jako przekazanego do bazy danych
                                 gridSlo.Rows[row.Index].Tag = "";
                                 zmiana = true;
+                            }
+                            else
+                            {
+                                status = false;
                             }
                         }
 
