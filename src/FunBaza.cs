@@ -152,7 +152,7 @@ namespace Norvedex
 				try
 				{
 					// An existing file needs two confirmations before it is deleted. "No" on the
-					// first dialog keeps the file, and CreateDatabase below then runs against it.
+					// first dialog keeps the file, which then only gets the structure.
 					if (System.IO.File.Exists(par_lokalizacja + "\\" + par_nazwa))
 					{
 						DialogResult ret = MessageBox.Show("Plik: " + par_lokalizacja + "\\" + par_nazwa + " istnieje we wskazanej lokalizacji.\r\nUsunąć plik i utworzyć nową bazę danych?\r\n\r\n[Tak] - istniejąca baza zostanie usunięta, a w jej miejsce zostanie utworzona nowa\r\n[Nie] - do istniejącej bazy danych zostanie dodana struktura tablic programu\r\n[Anuluj] - anulowanie operacji", "Plik bazy danych", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
@@ -172,9 +172,12 @@ namespace Norvedex
 					}
 					// CreateDatabase makes an empty file. The tables come from BazaStruktura
 					// afterwards.
-					SqlCeEngine engine = new SqlCeEngine(conStr);
-					engine.CreateDatabase();
-					engine.Dispose();
+					if (!System.IO.File.Exists(par_lokalizacja + "\\" + par_nazwa))
+					{
+						SqlCeEngine engine = new SqlCeEngine(conStr);
+						engine.CreateDatabase();
+						engine.Dispose();
+					}
 
 					if (!FunBaza.BazaStruktura(par_format, par_lokalizacja, par_nazwa, par_user, par_haslo, pbar, out opis_blad))
 					{
@@ -229,15 +232,23 @@ namespace Norvedex
 								query = "DROP DATABASE " + FunBaza.NazwaSql(par_nazwa);
 								cmd = new System.Data.OleDb.OleDbCommand(query, conn);
 								cmd.ExecuteNonQuery();
+								ile = 0;
+							}
+							else
+							{
+								return false;
 							}
 						}
 					}
 
-					// Polish_CI_AS gives case-insensitive, accent-sensitive Polish sorting and
-					// comparison.
-					query = "CREATE DATABASE " + FunBaza.NazwaSql(par_nazwa) + " COLLATE Polish_CI_AS";
-					cmd = new System.Data.OleDb.OleDbCommand(query, conn);
-					cmd.ExecuteNonQuery();
+					// A kept database ("Nie") only gets the structure. Polish_CI_AS gives
+					// case-insensitive, accent-sensitive Polish sorting and comparison.
+					if (ile == 0)
+					{
+						query = "CREATE DATABASE " + FunBaza.NazwaSql(par_nazwa) + " COLLATE Polish_CI_AS";
+						cmd = new System.Data.OleDb.OleDbCommand(query, conn);
+						cmd.ExecuteNonQuery();
+					}
 					conn.Close();
 
 					if (!FunBaza.BazaStruktura(par_format, par_lokalizacja, par_nazwa, par_user, par_haslo, pbar, out opis_blad))
@@ -477,7 +488,6 @@ namespace Norvedex
 						System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(con_str);
 						System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("SELECT @@VERSION", conn);
 						// Any failure here is swallowed and "???" is returned.
-						cmd.CommandType = CommandType.StoredProcedure;
 						conn.Open();
 						System.Data.OleDb.OleDbDataReader dr = cmd.ExecuteReader();
 						
@@ -1726,7 +1736,7 @@ namespace Norvedex
 			System.Data.OleDb.OleDbDataReader dr = ExecuteReader(komenda, out cm1);
 			try
 			{
-				int selind = cmb.SelectedIndex;   //zachowanie aktualnie wybranego elementu
+				object selval = cmb.SelectedValue;   //zachowanie aktualnie wybranego elementu
 
 				cmb.DataSource = null;    //rczniejsze wczytanie do combo-box, szczegolnie new-row i tak zostaje nieedytowalny..
 				cmb.Items.Clear();
@@ -1802,9 +1812,16 @@ namespace Norvedex
 					cmb.ValueMember = "Value";
 				}
 
-				// The previous index is restored by position, not by value, so it points to
-				// another item if rows were added or removed.
-				cmb.SelectedIndex = selind;    //przwrócenie aktualnie wybranego elementu
+				// The previous item is found again by its value; a removed value leaves no
+				// selection.
+				if (selval != null)
+				{
+					cmb.SelectedValue = selval;    //przwrócenie aktualnie wybranego elementu
+				}
+				else
+				{
+					cmb.SelectedIndex = -1;
+				}
 			}
 			catch (Exception ex)
 			{

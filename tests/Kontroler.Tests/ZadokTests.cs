@@ -262,6 +262,33 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void FormaPlatnosciZostajePoZapisieSlownikaZNowaPozycjaPrzedNia()
+        {
+            karZADOK k = Karta("Premium");
+            try
+            {
+                Wypelnij(k, "FV/8", "Materiały", 100m, "Z");
+                ComboBox forma = Pole<ComboBox>(k, "cmbforma");
+                FunBaza.ComboBoxSetValue(forma, "2");
+                Pole<DataPustaPicker>(k, "txtplat_termin").Value = DateTime.Today.AddDays(14);
+                // "Czek" dopisany w słowniku przy otwartej karcie staje na liście przed "przelew 14 dni"
+                using (sloSLOWNIK s = new sloSLOWNIK("slo_formy_platnosci", ""))
+                {
+                    s.Owner = menu;
+                    s.Show();
+                    Wywolaj(s, "butDodaj_Click", null, EventArgs.Empty);
+                    DataGridView grid = Pole<DataGridView>(s, "gridSlo");
+                    Edytuj(grid, grid.Rows.Count - 1, "nazwa", c => c.Text = "Czek");
+                    Wywolaj(s, "butOK_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal("przelew 14 dni", forma.Text);
+                Assert.True(Zapisz(k));
+                Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT plat_id FROM zak_dokumenty WHERE zak_id = ?", Ostatni())));
+            }
+            finally { ParProg.ProgramRodzaj = "Standard"; }
+        }
+
+        [Fact]
         public void KontoWybraneZListyWNowymWierszuTrafiaDoZapisu()
         {
             karZADOK k = Karta("Standard");
