@@ -416,16 +416,6 @@ namespace Norvedex {
                     cmb = (DataGridViewComboBoxColumn)mgrid.Columns["colWplaForma"];
                     FunBaza.ComboBoxRefresh(cmb);
                 }
-                if (par_slownik == "slo_jednostki_miary" & mcontrol.Name == "gridPozycje")
-                {
-                    Cursor.Current = System.Windows.Forms.Cursors.Default;
-                    DataGridView mgrid = new DataGridView();
-                    mgrid = (DataGridView)mcontrol;
-                    mgrid.CurrentCell = mgrid.Rows[mgrid.Rows.Count - 1].Cells[0];
-                    DataGridViewComboBoxColumn cmb = new DataGridViewComboBoxColumn();
-                    cmb = (DataGridViewComboBoxColumn)mgrid.Columns["colPozJm"];
-                    FunBaza.ComboBoxRefresh(cmb);
-                }
 
                 if (mcontrol.GetType() == typeof(ComboBox))
                 {
