@@ -2606,6 +2606,7 @@ namespace Norvedex
             FunRapSys.TabKolAdd(kolum, "Obecny miesiąc|Poprz. miesiąc", "23%", "#strej_m|#strej_m1", "center|center");
             FunRapSys.TabKolAdd(kolum, "Obecny rok|Poprzedni rok", "20%", "#strej_r|#strej_r1", "center|center");
             dalej = FunRapSys.DrukujRapTabele(0, 100, 0, par_dzielwiersz, kolum, e, gfx, dalej, rd, rdsum, wartliczba, ref lp);
+            dalej = DrukujElement("podpis", grid, e, gfx, dalej,  ref lp);
             return !dalej;
         }
         /// <summary>
