@@ -667,6 +667,8 @@ namespace Norvedex
             this.gridPlat.RowHeadersWidth = 25;
             this.gridPlat.TabIndex = 1;
             this.gridPlat.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridPlat_CurrentCellDirtyStateChanged);
+            // Mono nie zgłasza CurrentCellDirtyStateChanged: zmianę wartości wpisanej przez użytkownika zgłasza CellValueChanged
+            this.gridPlat.CellValueChanged += (s, e) => { if (this.gridPlat.IsCurrentCellInEditMode) this.gridPlat_CurrentCellDirtyStateChanged(s, e); };
             //
             // colPlatID
             //

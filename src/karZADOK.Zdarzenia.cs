@@ -809,12 +809,13 @@ namespace Norvedex
 
         private void gridPlat_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
-            // Any change in the payment grid marks the whole list as edited.
+            // Any change in the payment grid marks the whole list and the changed row as edited;
+            // a new or removed row keeps its own tag.
             gridPlat.Tag = "edycja";
             if (gridPlat.CurrentCell != null)
             {
                 int wiersz = gridPlat.CurrentCell.RowIndex;
-                if (gridPlat.Rows[wiersz] == null)
+                if (gridPlat.Rows[wiersz].Tag != null && gridPlat.Rows[wiersz].Tag.ToString() == "odczyt")
                 {
                     gridPlat.Rows[wiersz].Tag = "edycja";
                 }

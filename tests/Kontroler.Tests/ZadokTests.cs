@@ -262,6 +262,31 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void ZmianaWplatyOtwartegoDokumentuJestZapisana()
+        {
+            karZADOK k = Karta("Premium");
+            try
+            {
+                Wypelnij(k, "FV/15", "Materiały", 100m, "Z");
+                FunBaza.ComboBoxSetValue(Pole<ComboBox>(k, "cmbforma"), "1");
+                Pole<DecimalTextBox>(k, "txtdok_vat").Value = 23m;
+                Wywolaj(k, "butWplateDodaj_Click", null, EventArgs.Empty);
+                Assert.True(Zapisz(k));
+                long zak = Ostatni();
+                Assert.Equal(123m, Convert.ToDecimal(Wartosc("SELECT wpl_brutto FROM zak_dokumenty_wplaty WHERE zak_id = ?", zak)));
+
+                // otwarty zapisany dokument: kwota wpłaty wpisana w komórkę
+                Wywolaj(k, "DokumentOtworz");
+                Assert.True((bool)Wywolaj(k, "DokumentAllWczytaj", zak));
+                DataGridView plat = Pole<DataGridView>(k, "gridPlat");
+                Edytuj(plat, 0, "colPlatBrutto", c => c.Text = 80m.ToString("N2"));
+                Assert.True(Zapisz(k));
+                Assert.Equal(80m, Convert.ToDecimal(Wartosc("SELECT wpl_brutto FROM zak_dokumenty_wplaty WHERE zak_id = ?", zak)));
+            }
+            finally { ParProg.ProgramRodzaj = "Standard"; }
+        }
+
+        [Fact]
         public void KontoWybraneZListyWNowymWierszuTrafiaDoZapisu()
         {
             karZADOK k = Karta("Standard");
