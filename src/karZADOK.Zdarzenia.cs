@@ -415,6 +415,8 @@ namespace Norvedex
                     txtkon_kodpocz.Text = rd["kon_kodpocz"].ToString();
                     txtkon_miejscowosc.Text = rd["kon_miejscowosc"].ToString();
                     txtkon_ulica.Text = rd["kon_ulica"].ToString();
+                    txtkon_rachunek.Text = rd["kon_rachunek"].ToString();
+                    cbsplit_payment.Checked = FunBaza.ToBoolean(rd["split_payment"]);
                     // Jeżeli dane nie pochodzą z bazy - otwórz pola adresowe
                     DokLockKontrahenta(txtkon_id.Text.Length > 0);
 
@@ -434,8 +436,18 @@ namespace Norvedex
                     // zamknij czytnik
                     rd.Close();
 
-                    // pliki
+                    // pliki - załączniki kopiowanego dokumentu stają się nowymi plikami kopii: ich treść z bazy
+                    // trafia do plików tymczasowych, zapis dołącza je do kopii, a dokument źródłowy zostaje bez zmian
                     FunSkaner.DokumentPlikiOdczyt("zak_dokumenty_pliki", "zak_id", kop_zakid, lstPliki, lista16, lista32);
+                    foreach (ListViewItem plik in lstPliki.Items)
+                    {
+                        string sciezka = ParProg.FolderTemp + plik.SubItems[4].Text + " " + FunSys.PlikNazwaValid(plik.SubItems[5].Text);
+                        System.IO.Stream blob = FunBaza.PlikFromDatabase(Convert.ToInt64(plik.SubItems[4].Text), tablica.TableName);
+                        if (blob != null) { FunBaza.StreamToFile(sciezka, blob); blob.Close(); }
+                        plik.SubItems[4].Text = (-(plik.Index + 1)).ToString();
+                        plik.SubItems[5].Text = sciezka;
+                        plik.Tag = "N";
+                    }
                     // Shows the count of copied attachments, for example "Załączniki, skany [3] ".
                     tabPliki.Text = "Załączniki, skany [" + lstPliki.Items.Count.ToString() + "] ";
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -284,6 +285,45 @@ namespace Kontroler.Tests
                 Assert.Equal(80m, Convert.ToDecimal(Wartosc("SELECT wpl_brutto FROM zak_dokumenty_wplaty WHERE zak_id = ?", zak)));
             }
             finally { ParProg.ProgramRodzaj = "Standard"; }
+        }
+
+        [Fact]
+        public void WklejonyDokumentZapisujeKopieZalacznikowIRachunekKontrahenta()
+        {
+            karZADOK k = Karta("Standard");
+            if (ParProg.FolderTemp.Length == 0) ParProg.FolderTemp = TestBaza.Folder + Path.DirectorySeparatorChar;
+            Wypelnij(k, "FV/16", "Materiały", 100m, "Z");
+            Pole<TextBox>(k, "txtkon_nazwa").Text = "Alfa";
+            Pole<TextBox>(k, "txtkon_rachunek").Text = "12 1020 1026 0000 0102 0000 1234";
+            Pole<CheckBox>(k, "cbsplit_payment").Checked = true;
+            // dwa załączniki wklejone ze schowka ("Wklej plik")
+            string[] pliki = { Path.Combine(TestBaza.Folder, "faktura.png"), Path.Combine(TestBaza.Folder, "umowa.txt") };
+            File.WriteAllBytes(pliki[0], new byte[] { 1, 2, 3 });
+            File.WriteAllBytes(pliki[1], new byte[] { 4, 5 });
+            Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, pliki), true);
+            Wywolaj(k, "menuPlikiWklejPlik_Click", null, EventArgs.Empty);
+            Assert.True(Zapisz(k));
+            long zrodlo = Ostatni();
+
+            // "Kopiuj dokument", "Nowy", "Wklej dokument"; wklejony załącznik "umowa" usunięty przed zapisem
+            Wywolaj(k, "mnuKarKopiujDok_Click", null, EventArgs.Empty);
+            Wywolaj(k, "butKarNowy_Click", null, EventArgs.Empty);
+            Wywolaj(k, "mnuKarWklej_Click", null, EventArgs.Empty);
+            ListView lista = Pole<ListView>(k, "lstPliki");
+            Assert.NotEqual(IntPtr.Zero, lista.Handle);
+            lista.Items[1].Selected = true;
+            Wywolaj(k, "menuPlikiUsun_Click", null, EventArgs.Empty);
+            Pole<TextBox>(k, "txtdok_numer").Text = "FV/17";
+            Pozycja(k, "Materiały", 100m);
+            Assert.True(Zapisz(k));
+            long kopia = Ostatni();
+
+            Assert.NotEqual(zrodlo, kopia);
+            Assert.Equal(new byte[] { 1, 2, 3 }, (byte[])Wartosc("SELECT obraz FROM zak_dokumenty_pliki WHERE zak_id = ?", kopia));
+            Assert.Equal(1, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_pliki WHERE zak_id = ?", kopia)));
+            Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_pliki WHERE zak_id = ?", zrodlo)));
+            Assert.Equal("12 1020 1026 0000 0102 0000 1234", Wartosc("SELECT kon_rachunek FROM zak_dokumenty WHERE zak_id = ?", kopia));
+            Assert.True(Convert.ToBoolean(Wartosc("SELECT split_payment FROM zak_dokumenty WHERE zak_id = ?", kopia)));
         }
 
         [Fact]
