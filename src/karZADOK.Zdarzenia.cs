@@ -543,9 +543,10 @@ namespace Norvedex
                 else
                 {
                     // In gross-amount mode, gross is the item sum and net is gross minus VAT. An
-                    // empty VAT converts to 0, so net equals gross.
+                    // empty VAT converts to 0, so net equals gross. Net goes first: its change
+                    // sets gross to net + VAT, which the item sum then replaces.
+                    this.txtdok_netto.Value = DokPozycjeSuma() - Convert.ToDecimal(this.txtdok_vat.Value);
                     this.txtdok_brutto.Value = DokPozycjeSuma();
-                    this.txtdok_netto.Value = this.txtdok_brutto.Value - Convert.ToDecimal(this.txtdok_vat.Value);
                 }
             }
         }
