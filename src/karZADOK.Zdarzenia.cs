@@ -415,6 +415,8 @@ namespace Norvedex
                     txtkon_kodpocz.Text = rd["kon_kodpocz"].ToString();
                     txtkon_miejscowosc.Text = rd["kon_miejscowosc"].ToString();
                     txtkon_ulica.Text = rd["kon_ulica"].ToString();
+                    txtkon_rachunek.Text = rd["kon_rachunek"].ToString();
+                    cbsplit_payment.Checked = FunBaza.ToBoolean(rd["split_payment"]);
                     // Jeżeli dane nie pochodzą z bazy - otwórz pola adresowe
                     DokLockKontrahenta(txtkon_id.Text.Length > 0);
 
@@ -434,8 +436,18 @@ namespace Norvedex
                     // zamknij czytnik
                     rd.Close();
 
-                    // pliki
+                    // pliki - załączniki kopiowanego dokumentu stają się nowymi plikami kopii: ich treść z bazy
+                    // trafia do plików tymczasowych, zapis dołącza je do kopii, a dokument źródłowy zostaje bez zmian
                     FunSkaner.DokumentPlikiOdczyt("zak_dokumenty_pliki", "zak_id", kop_zakid, lstPliki, lista16, lista32);
+                    foreach (ListViewItem plik in lstPliki.Items)
+                    {
+                        string sciezka = ParProg.FolderTemp + plik.SubItems[4].Text + " " + FunSys.PlikNazwaValid(plik.SubItems[5].Text);
+                        System.IO.Stream blob = FunBaza.PlikFromDatabase(Convert.ToInt64(plik.SubItems[4].Text), tablica.TableName);
+                        if (blob != null) { FunBaza.StreamToFile(sciezka, blob); blob.Close(); }
+                        plik.SubItems[4].Text = (-(plik.Index + 1)).ToString();
+                        plik.SubItems[5].Text = sciezka;
+                        plik.Tag = "N";
+                    }
                     // Shows the count of copied attachments, for example "Załączniki, skany [3] ".
                     tabPliki.Text = "Załączniki, skany [" + lstPliki.Items.Count.ToString() + "] ";
 
@@ -531,9 +543,10 @@ namespace Norvedex
                 else
                 {
                     // In gross-amount mode, gross is the item sum and net is gross minus VAT. An
-                    // empty VAT converts to 0, so net equals gross.
+                    // empty VAT converts to 0, so net equals gross. Net goes first: its change
+                    // sets gross to net + VAT, which the item sum then replaces.
+                    this.txtdok_netto.Value = DokPozycjeSuma() - Convert.ToDecimal(this.txtdok_vat.Value);
                     this.txtdok_brutto.Value = DokPozycjeSuma();
-                    this.txtdok_netto.Value = this.txtdok_brutto.Value - Convert.ToDecimal(this.txtdok_vat.Value);
                 }
             }
         }
@@ -809,12 +822,13 @@ namespace Norvedex
 
         private void gridPlat_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
-            // Any change in the payment grid marks the whole list as edited.
+            // Any change in the payment grid marks the whole list and the changed row as edited;
+            // a new or removed row keeps its own tag.
             gridPlat.Tag = "edycja";
             if (gridPlat.CurrentCell != null)
             {
                 int wiersz = gridPlat.CurrentCell.RowIndex;
-                if (gridPlat.Rows[wiersz] == null)
+                if (gridPlat.Rows[wiersz].Tag != null && gridPlat.Rows[wiersz].Tag.ToString() == "odczyt")
                 {
                     gridPlat.Rows[wiersz].Tag = "edycja";
                 }
