@@ -53,9 +53,7 @@ namespace Norvedex
             {
                 if (toolrejestr.Visible)
                 {
-                    // The test is "> 0", not ">= 0", so "wszystkie" matches only when it does not
-                    // start the combo text.
-                    if (toolrejestr.Text.IndexOf("wszystkie") > 0)
+                    if (toolrejestr.Text.IndexOf("rejestr") > 0)
                     {
                         if (dos_rejestry == "")
                         {
@@ -426,7 +424,7 @@ namespace Norvedex
 
                 if (toolrejestr.Visible)
                 {
-                    if (toolrejestr.Text.IndexOf("wszystkie") > 0)
+                    if (toolrejestr.Text.IndexOf("rejestr") > 0)
                     {
                         if (ParBaza.UserUprRejestryZak == "edycja")
                         {
@@ -549,7 +547,7 @@ namespace Norvedex
                     else
                     {
                         butKarUsun.Enabled = false;
-                        butKarEdycja.Enabled = false;
+                        butKarEdycja.Text = "Podgląd";
                     }
 
                     if (butKarEdycja.Text == "Edycja" && ParBaza.DokEdycjaBlok)
@@ -956,7 +954,7 @@ namespace Norvedex
                     
                     string kol_wymagane = pola_reader["wymagane"].ToString();
 
-                    WierszPola(gridPola, par_korid, lp_nr, kol_nazwa, pole_typ, pole_lista, pole_wartosc, kol_wymagane, par_edycja);
+                    WierszPola(gridPola, dok_odczyt.IndexOf("wartosc") > 0 ? par_korid : 0, lp_nr, kol_nazwa, pole_typ, pole_lista, pole_wartosc, kol_wymagane, par_edycja);
                 }
                 pola_command.Cancel();
                 pola_command.Dispose();
