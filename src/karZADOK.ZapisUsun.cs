@@ -496,7 +496,7 @@ WHERE zak_id = " + ParDok.zak_id.ToString();
                 return false;
             }
 
-            ParDok.rej_id = (int)myDataReader["rej_id"];
+            int usun_rejid = (int)myDataReader["rej_id"];
             string vNrDok = myDataReader["dok_numer"].ToString();
             string lastOrder = myDataReader["rej_order"].ToString();
             string lastNumer = myDataReader["rej_numer"].ToString();
@@ -507,7 +507,7 @@ WHERE zak_id = " + ParDok.zak_id.ToString();
             myDataReader.Close();
             myDataReader.Dispose();
 
-            string lastNumerNowy = FunProg.DokNumerRejOstatni(akt_karsym, ParDok.rej_id, lastData, ParDok.num_zerowanie);
+            string lastNumerNowy = FunProg.DokNumerRejOstatni(akt_karsym, usun_rejid, lastData, ParDok.num_zerowanie);
             if (lastOrder != lastNumerNowy && tylko_ostatni)
             {
                 MessageBox.Show(this, "Usunięty może zostać tylko ostatni dokument rejestru. Wskazany dokument nie jest ostatnim dokumentem.", "Błąd usuwania dokumentu", MessageBoxButtons.OK, MessageBoxIcon.Error);
