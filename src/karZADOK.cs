@@ -331,7 +331,7 @@ namespace Norvedex
 
             if (akt_filtr.odswiez)
             {
-                FunSys.ComboFiltrPopulate(cmbfiltr, gridKar, "zak_id,rej_id,rej_order,dok_id,uwpr_ser_id,od_user_id,do_user_id");
+                FunSys.ComboFiltrPopulate(cmbfiltr, gridKar, "zak_id,rej_id,rej_order,dok_id,wpr_user_id,do_user_id,mod_user_id,prac_user_id,plat_id,wal_id");
                 FunBaza.ComboFiltrPopulate(cmbfiltr, this.Name);
             }
 
