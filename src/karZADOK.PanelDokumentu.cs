@@ -332,8 +332,8 @@ namespace Norvedex
 
     private void butDokZastosuj_Click(object sender, System.EventArgs e) // zapisanie danych bez anulowanie
     {
-      DokumentAllZapisz(false);
-      butDokZastosuj.Enabled = false;
+      if (DokumentAllZapisz(false))
+        butDokZastosuj.Enabled = false;
     }
 
   }
