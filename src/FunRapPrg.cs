@@ -1224,7 +1224,7 @@ namespace Norvedex
                     FunRapSys.TabKolWart(kolum, 2, rd.GetDecimal(rd.GetOrdinal("dok_netto")).ToString("N2"));
                     dalej = FunRapSys.TabWiersz("", 0, 100, 0, true, false, kolum, e, gfx, dalej, lp++);
                     FunRapSys.TabKolWart(kolum, 1, "Kwota VAT:");
-                    FunRapSys.TabKolWart(kolum, 2, rd.GetDecimal(rd.GetOrdinal("dok_vat")).ToString("N2"));
+                    FunRapSys.TabKolWart(kolum, 2, FunBaza.ToDecimal(rd["dok_vat"]).ToString("N2"));
                     dalej = FunRapSys.TabWiersz("", 0, 100, 0, true, false, kolum, e, gfx, dalej, lp++);
                 }
                 // Costs are shown only inside the brutto block, so a NULL brutto hides them as
@@ -2819,11 +2819,8 @@ namespace Norvedex
             else if (par_pole == "#rozmiar_pliku")
             {
                 long rozmiar = Convert.ToInt64(rdpar["rozmiar"]);
-                // The stored size is treated as kilobytes and converted to bytes, matching the
-                // "Rozmiar[kB]" header.
-                rozmiar *= 1024;
-                // Thresholds are strict, e.g. 2048 stored gives 2097152 B and prints "2 MB", while
-                // exactly 1024 B prints "1024 B".
+                // Thresholds are strict, e.g. 2097152 B prints "2 MB", while exactly 1024 B prints
+                // "1024 B".
                 if (rozmiar > 1073741824)
                 {
                     double size = Math.Round((double)(rozmiar / 1024f / 1024f / 1024f), 2);
