@@ -1662,7 +1662,7 @@ namespace Norvedex
                 bool nowy = treeMenu.SelectedNode.ToolTipText.Substring(6, 1) == "0";
                 // sprawdzenie czy uzytkownik istnieje juz w bazie danych
                 id_user = (Convert.ToInt32((nowy ? treeMenu.SelectedNode.Parent : treeMenu.SelectedNode).ToolTipText.ToString().Substring(6)));
-                sql = "SELECT * FROM db_users WHERE login = '" + FunSys.SqlText(txtlogin.Text) + "' And user_id != " + id_user.ToString();
+                sql = "SELECT * FROM db_users WHERE login = '" + FunSys.SqlText(txtlogin.Text) + "'" + (nowy ? "" : " And user_id != " + id_user.ToString());
                 if (FunBaza.Exists(sql))
                 {
                     System.Windows.Forms.MessageBox.Show(this, "Użytkownik o loginie: " + txtlogin.Text + " istnieje już w bazie danych. Zmień login i spróbuj ponownie.", "Błąd danych użytkownika", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
@@ -1670,13 +1670,21 @@ namespace Norvedex
                     return false;
                 }
 
-                sql = "SELECT * FROM db_users WHERE symbol = '" + FunSys.SqlText(txtsymbol.Text) + "' And user_id != " + id_user.ToString();
+                sql = "SELECT * FROM db_users WHERE symbol = '" + FunSys.SqlText(txtsymbol.Text) + "'" + (nowy ? "" : " And user_id != " + id_user.ToString());
                 if (FunBaza.Exists(sql))
                 {
                     System.Windows.Forms.MessageBox.Show(this, "Użytkownik o symbolu: " + txtsymbol.Text + " istnieje już w bazie danych. Zmień symbol i spróbuj ponownie.", "Błąd danych użytkownika", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     txtsymbol.Focus();
                     return false;
                 }
+
+				if (zmiana_hasla && txthaslo.Text.Length == 0)	{
+					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+					if (System.Windows.Forms.MessageBox.Show(this, "Nie wprowadzono hasła użytkownika. Usunięcie hasła da możliwość logowania wszystkim użytkownikom mającym dostęp do programu oraz uniemożliwi identyfikację użytkownika wprowadzającego dane. Chcesz usunąć hasło użytkownika (operacja niezalecana)?", "Usunięcie hasła", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.No) {
+						txthaslo.Focus();
+						return false;
+					}
+				}
 
                 if (nowy)
                 {
@@ -1711,14 +1719,6 @@ namespace Norvedex
 					
 					//Haslo
 					if (zmiana_hasla) {
-						if (txthaslo.Text.Length == 0)	{
-							System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-							if (System.Windows.Forms.MessageBox.Show(this, "Nie wprowadzono hasła użytkownika. Usunięcie hasła da możliwość logowania wszystkim użytkownikom mającym dostęp do programu oraz uniemożliwi identyfikację użytkownika wprowadzającego dane. Chcesz usunąć hasło użytkownika (operacja niezalecana)?", "Usunięcie hasła", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.No) {
-								txthaslo.Focus();
-								return false;
-							}
-						}
-
                         string hasloxor = FunHas.HasloKoduj(txthaslo.Text, txtlogin.Text);
 						string sql_1 = "UPDATE db_users SET " +
 							"haslo = '" + hasloxor + "' " +
@@ -2145,6 +2145,7 @@ namespace Norvedex
 			for (int i = 0; i <= lstRejestry.Items.Count - 1; i++) {
 				lstRejestry.Items[i].Checked = tmpbool;
 			}
+			butZapisz.Enabled = true;
 		}
 		
 		private void cbRejEdycja_MouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e)
@@ -2236,6 +2237,7 @@ namespace Norvedex
 			for (int i = 0; i <= lstUzytkownicy.Items.Count - 1; i++) {
 				lstUzytkownicy.Items[i].Checked = tmpbool;
 			}
+			butZapisz.Enabled = true;
 		}
         private void cbRachWszyscy_MouseUp(object sender, MouseEventArgs e)
         {
@@ -2244,6 +2246,7 @@ namespace Norvedex
             {
                 lstRachunki.Items[i].Checked = tmpbool;
             }
+            butZapisz.Enabled = true;
         }
 
         private void cbRachEdycja_MouseUp(object sender, MouseEventArgs e)

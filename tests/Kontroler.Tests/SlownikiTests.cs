@@ -220,6 +220,35 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void Uzytkownik_NowyOdrzuconyNieZostawiaWiersza()
+        {
+            TestBaza.Nowa();
+            using (dlgUsers f = Otworz(new dlgUsers("zak")))
+            {
+                TreeView tree = Pole<TreeView>(f, "treeMenu");
+                tree.SelectedNode = tree.Nodes[0];
+                Kliknij(f, "butDodajGrupe_Click");
+                Pole<TextBox>(f, "txtnazwa").Text = "Księgowość";
+                Pole<TextBox>(f, "txtsymbol").Text = "KSI";
+                Kliknij(f, "butZapisz_Click");
+                // w nowej bazie grupa 1 i administrator (użytkownik 1): symbol administratora odrzucony
+                Kliknij(f, "butDodajRejestr_Click");
+                Pole<TextBox>(f, "txtnazwa").Text = "Ewa Mazur";
+                Pole<TextBox>(f, "txtsymbol").Text = "ADM";
+                Pole<TextBox>(f, "txtlogin").Text = "ewa";
+                Pole<TextBox>(f, "txthaslo").Text = "tajne#1";
+                Pole<TextBox>(f, "txthaslo2").Text = "tajne#1";
+                Assert.Equal(new[] { "Błąd danych użytkownika" }, ZadokTests.Komunikaty(DialogResult.OK, () => Kliknij(f, "butZapisz_Click")));
+                // bez hasła, odpowiedź Nie
+                Pole<TextBox>(f, "txtsymbol").Text = "EM";
+                Pole<TextBox>(f, "txthaslo").Text = "";
+                Pole<TextBox>(f, "txthaslo2").Text = "";
+                Assert.Equal(new[] { "Usunięcie hasła" }, ZadokTests.Komunikaty(DialogResult.No, () => Kliknij(f, "butZapisz_Click")));
+            }
+            Assert.Equal(0, FunBaza.ExecuteSelectInt("SELECT count(*) FROM db_users WHERE login = 'ewa'", 0, -1));
+        }
+
+        [Fact]
         public void Rejestr_SzablonNumeracjiDajeNumery_DokumentZPolem_Kopia()
         {
             TestBaza.Nowa();
