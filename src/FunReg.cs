@@ -119,9 +119,8 @@ namespace Norvedex
 			string rodzaj = "", lokalizacja = "", baza = "", login = "", haslo = "";
 			if (BaseKeyReadLogin(par_stara, ref rodzaj, ref lokalizacja, ref baza, ref login, ref haslo))
 			{
-				BaseKeySaveLogin(par_nowa, rodzaj, lokalizacja, baza, login, haslo);
 				// klucze rejestru nie rozróżniają wielkości liter: przy zmianie samej pisowni to ten sam klucz
-				if (!string.Equals(par_stara, par_nowa, StringComparison.OrdinalIgnoreCase))
+				if (BaseKeySaveLogin(par_nowa, rodzaj, lokalizacja, baza, login, haslo) && !string.Equals(par_stara, par_nowa, StringComparison.OrdinalIgnoreCase))
 				{
 					BaseKeyDelete(par_stara);
 				}

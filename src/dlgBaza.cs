@@ -163,14 +163,12 @@ namespace Norvedex
                     {
                     Boolean poLacz = TestLacze();
                     DialogResult rezultat;
-                    if (poLacz)
-                        DialogResult = DialogResult.OK;
-                    else
+                    if (!poLacz)
                         {
                         rezultat = MessageBox.Show(this,"Program nie może nawiązać połączenia z baza danych. Zapisać parametry połaczenia?",
                         "Parametry łącza",MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question,MessageBoxDefaultButton.Button3);
                         // Cancel keeps the user on the data page. No closes the dialog without
-                        // saving, and Yes continues to the save below with the dialog result set.
+                        // saving, and Yes continues to the save below.
                         if (rezultat == DialogResult.Cancel)
                             return;
                         if (rezultat == DialogResult.No)
@@ -178,8 +176,6 @@ namespace Norvedex
                             this.DialogResult = DialogResult.Cancel;
                             return;
                             }
-                        if (rezultat == DialogResult.Yes)
-                            this.DialogResult = DialogResult.OK;
                         }
                     CmbItmStr rodzaj = (CmbItmStr)cmbRodzaj.SelectedItem;
                     // The connection name is the database name with ".sdf" removed, e.g.
@@ -204,6 +200,7 @@ namespace Norvedex
                         txtBazaLokalizacja.Text, txtBazaNazwa.Text, txtBazaLogin.Text, txtBazaHaslo.Text))
                         {
                         ost_polaczenie = nazwa_polaczenia2;
+                        DialogResult = DialogResult.OK;
                         Close();
                         }
 
