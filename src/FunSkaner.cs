@@ -764,8 +764,21 @@ namespace Norvedex
                 }
                 plik = outputPdfFile;
             }
-            int num = lista.Items.Count + 1;
-            string destFileName = Path.GetDirectoryName(plik) + @"\" + Path.GetFileNameWithoutExtension(plik) + "(" + num.ToString() + ")" + Path.GetExtension(plik);
+            // numer i nazwa pliku, których nie używa żadna pozycja listy (pozycje mogły być usunięte)
+            int num = lista.Items.Count;
+            string destFileName;
+            bool zajety;
+            do
+            {
+                num++;
+                destFileName = Path.GetDirectoryName(plik) + @"\" + Path.GetFileNameWithoutExtension(plik) + "(" + num.ToString() + ")" + Path.GetExtension(plik);
+                zajety = false;
+                foreach (ListViewItem itm in lista.Items)
+                {
+                    zajety = zajety || itm.SubItems[4].Text == (-num).ToString() || itm.SubItems[5].Text == destFileName;
+                }
+            }
+            while (zajety);
             if (File.Exists(destFileName))
             {
                 File.Delete(destFileName);
