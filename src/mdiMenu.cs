@@ -68,9 +68,9 @@ namespace Norvedex
             Poz(mnuWidok, "&Odśwież menu", Properties.Resources.odswiez, delegate { TreeMenuPopulate(""); });
 
             ToolStripMenuItem mnuKartoteki = new ToolStripMenuItem("&Kartoteki");
-            Poz(mnuKartoteki, "&Dokumenty zakupu", Properties.Resources.dokumenty, delegate { TreeMenuUstawNode("zakpar0"); });
-            Poz(mnuKartoteki, "&Pliki bankowe", Properties.Resources.wyslij, delegate { TreeMenuUstawNode("banpli0"); });
-            Poz(mnuKartoteki, "&Widoki", Properties.Resources.widoki, delegate { TreeMenuUstawNode("widpar"); });
+            Poz(mnuKartoteki, "&Dokumenty zakupu", Properties.Resources.dokumenty, delegate { TreeMenuOtworzNode("zakpar0"); });
+            Poz(mnuKartoteki, "&Pliki bankowe", Properties.Resources.wyslij, delegate { TreeMenuOtworzNode("banpli0"); });
+            Poz(mnuKartoteki, "&Widoki", Properties.Resources.widoki, delegate { TreeMenuOtworzNode("widpar"); });
 
             ToolStripMenuItem mnuSlowniki = new ToolStripMenuItem("&Słowniki");
             Slownik(mnuSlowniki, "Dostawcy dokumentów", "slo_dostawcy_dokumentow", "");
@@ -125,9 +125,9 @@ namespace Norvedex
 
             Przycisk("Bazy", Properties.Resources.bazy, delegate { Dialog(new dlgBazy(ParBaza.BazaPolaczenie)); });
             toolGlowny.Items.Add(new ToolStripSeparator());
-            Przycisk("Dokumenty", Properties.Resources.dokumenty, delegate { TreeMenuUstawNode("zakpar0"); });
-            Przycisk("Pliki bankowe", Properties.Resources.wyslij, delegate { TreeMenuUstawNode("banpli0"); });
-            Przycisk("Widoki", Properties.Resources.widoki, delegate { TreeMenuUstawNode("widpar"); });
+            Przycisk("Dokumenty", Properties.Resources.dokumenty, delegate { TreeMenuOtworzNode("zakpar0"); });
+            Przycisk("Pliki bankowe", Properties.Resources.wyslij, delegate { TreeMenuOtworzNode("banpli0"); });
+            Przycisk("Widoki", Properties.Resources.widoki, delegate { TreeMenuOtworzNode("widpar"); });
             toolGlowny.Items.Add(new ToolStripSeparator());
             mnuAdmin.Add(Przycisk("Użytkownicy", Properties.Resources.users, delegate { OtworzUzytkownicy(); }));
             mnuAdmin.Add(Przycisk("Rejestry", Properties.Resources.rejestry, delegate { OtworzRejestry(); }));
@@ -393,6 +393,15 @@ namespace Norvedex
         public bool TreeMenuUstawNode(string par_tag)
         {
             return FunSys.TreeViewZnajdzNode(treeMenu, par_tag, true);
+        }
+
+        /// <summary>
+        /// Wybór węzła z menu i paska: kartoteka otwiera się także, gdy węzeł jest już wybrany (bez AfterSelect)
+        /// </summary>
+        private void TreeMenuOtworzNode(string par_tag)
+        {
+            TreeNode node = treeMenu.SelectedNode;
+            if (TreeMenuUstawNode(par_tag) && treeMenu.SelectedNode == node && !blok_menu) TreeMenuOtworz(node);
         }
 
         private TreeNode Wezel(TreeNodeCollection nodes, string nazwa, string kod)
