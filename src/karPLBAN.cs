@@ -793,7 +793,7 @@ namespace Norvedex
         //zmiana zaznaczenia (odświeżenie zawartości panel prawego)      //edOrder
         private void gridPLINAD_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (gridPLINAD.SelectedRows.Count > 0 && !splitKartoteka.Panel2Collapsed && tabDokOgolne.Text != "Nowy plik nadawczy")
+            if (gridPLINAD.SelectedRows.Count > 0 && !splitKartoteka.Panel2Collapsed && tabDokOgolne.Text != "Nowy plik bankowy")
             {
                 long par_id = (long)gridPLINAD.SelectedRows[0].Cells[0].Value;
                 DokumentWczytaj(par_id);

@@ -153,6 +153,26 @@ namespace Kontroler.Tests
         }
 
         [Fact]
+        public void WierszListyNieWczytujeSieNaNowyPlik()
+        {
+            Dane("PKO BP ELIXIR-O", false);
+            mdiMenu menu = Okno();
+            Klik(NowyPlik(menu), "butZapisz");
+            Dokument(3, "FV/12/2026", "Toner", 123.00m, 23.00m, false);
+            karPLBAN kar = NowyPlik(menu);
+            DataGridView lista = Pole<DataGridView>(kar, "gridPLINAD");
+            lista.Rows[0].Selected = true;
+            Wywolaj(kar, "gridPLINAD_RowEnter", lista, new DataGridViewCellEventArgs(1, 0));
+            // w panelu zostaje nowy plik z zaznaczonym poleceniem
+            Assert.Equal("(nowy)", Pole<TextBox>(kar, "txtidnad").Text);
+            DataGridView grid = Pole<DataGridView>(kar, "gridBan");
+            Assert.Equal(1, grid.Rows.Count);
+            Assert.Equal(true, grid.Rows[0].Cells["colBanDodaj"].Value);
+            menu.Close();
+            menu.Dispose();
+        }
+
+        [Fact]
         public void TytulUcietyDoLiniiRachunekZaKrajemOdrzucony()
         {
             // tekst dłuższy niż linie pliku jest ucięty, nie przestawiony
