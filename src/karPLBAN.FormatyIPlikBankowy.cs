@@ -637,6 +637,7 @@ namespace Norvedex
         }
         private void toolrachunek_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (blok_odswiez) return;
             string wybrachunek = "0";
             if (toolrachunek.SelectedItem != null)
             {
