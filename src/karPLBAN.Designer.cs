@@ -1455,7 +1455,6 @@ namespace Norvedex
             // mnuSloKopiuj
             // 
             this.mnuSloKopiuj.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuSloKopiujAdres,
             this.mnuSloKopiujSep,
             this.mnuSloKopiujWiersz,
             this.mnuSloKopiujAll});

@@ -22,7 +22,7 @@ namespace Norvedex
         #region Obrazy
 
         private void menuObraz_Opening(object sender, CancelEventArgs e) {
-            if (pboxPodglad.Image != null) {
+            if (pboxPodglad.Image != null && lstPliki.SelectedItems.Count > 0) {
                 menuObrazOtworz.Enabled = true;
                 menuObrazZapisz.Enabled = true;
                 menuObrazWyslij.Enabled = true;
@@ -157,7 +157,7 @@ namespace Norvedex
             if (blok_odswiez) { return; }
             ParDok.rach_id = 0; ParDok.oper_ekntyp = "";
             if (cmbrachunek.Items.Count == 0) { return; }
-            if (cmbrachunek.SelectedItem == null) { return; }
+            if (!(cmbrachunek.SelectedItem is CmbItmNumVal)) { return; }
             if (cmbrachunek.SelectedIndex < 0) { return; }
             CmbItmNumVal xval = (CmbItmNumVal)cmbrachunek.SelectedItem;
             ParDok.rach_id = (int)xval.Value;
@@ -172,7 +172,7 @@ namespace Norvedex
         }
 
         private void UstawNumer() {
-            if (cmbrachunek.SelectedItem == null) { return; }
+            if (!(cmbrachunek.SelectedItem is CmbItmNumVal)) { return; }
             if (cmbrachunek.Items.Count == 0) { return; }
             CmbItmNumVal xval = (CmbItmNumVal)cmbrachunek.SelectedItem;
             txtnumer.Text = txtdata.Value.ToString("yyyy-MM-dd");
@@ -252,12 +252,12 @@ namespace Norvedex
             } else if (cmbbanfiltr.Text.Contains("Numer")) {
                 strWarunek = "And d.dok_numer LIKE '%" + txtbanfiltr.Text + "%' ";
             } else if (cmbbanfiltr.Text.Contains("miejscowość")) {
-                strWarunek = "And d.kon_kod + d.kon_miejscowosc LIKE '%" + txtbanfiltr.Text + "%' ";
+                strWarunek = "And d.kon_kodpocz + d.kon_miejscowosc LIKE '%" + txtbanfiltr.Text + "%' ";
             } else if (cmbbanfiltr.Text.Contains("Ulica")) {
                 strWarunek = "And d.kon_ulica LIKE '%" + txtbanfiltr.Text + "%' ";
             } else if (cmbbanfiltr.Text.Contains("MPP")) {
                 if (txtbanfiltr.Text.ToLower().Contains("tak")) { strWarunek = "And d.split_payment = 1 "; } 
-                else if (txtbanfiltr.Text.ToLower().Contains("nie")) { strWarunek = "And d.split_payment IS NULL "; }
+                else if (txtbanfiltr.Text.ToLower().Contains("nie")) { strWarunek = "And (d.split_payment IS NULL Or d.split_payment = 0) "; }
             } else if (cmbbanfiltr.Text.Contains("Dokum")) {
                 strWarunek = "And sd.symbol LIKE '%" + txtbanfiltr.Text + "%' ";
             }

@@ -475,7 +475,7 @@ namespace Norvedex
             // the stored default.
             if (szer_dokument > 565)
             {
-                FunReg.ProgKeySave("Szerokosc dokument zakupu", szer_dokument.ToString());
+                FunReg.ProgKeySave("Szerokosc dokument bankowy", szer_dokument.ToString());
             }
         }
 
@@ -979,7 +979,6 @@ namespace Norvedex
         private void menuObrazWlasciwosci_Click(System.Object sender, System.EventArgs e)
         {
             string[] pliki = FunSkaner.ListaPlikiTmp(lstPliki, this.tablica.TableName);
-            // Throws when no temporary file was produced for the selection.
             string _fname = pliki[0];
             if (File.Exists(_fname))
             {
