@@ -470,7 +470,8 @@ public class karWIDOK : System.Windows.Forms.Form
                     filtrs = "%" + filtrs;
                 }
 
-                filtrr += " and " + ci.Value.ToString().Replace("__", ".") + " LIKE '" + filtrs.Replace("'", "''") + "%' ";
+                string kolumna = ci.Value.ToString() == "uwagi" ? (akt_rodzaj == "Wpłaty" ? "w.rachunek" : "p.uwagi") : ci.Value.ToString().Replace("__", ".");
+                filtrr += " and " + kolumna + " LIKE '" + filtrs.Replace("'", "''") + "%' ";
                 }
             }
         }
