@@ -504,13 +504,14 @@ namespace Norvedex
             // The second tab is selected first, so gridBan and txtidnad have their layout before
             // the width is measured. The first tab is selected again afterwards.
             tblDokument.SelectedIndex = 1;
-            // The document width is the right edge of gridBan, plus twice the left margin of
-            // txtidnad, plus the splitter width.
-            szer_dokument = gridBan.Left + gridBan.Width + 2 * txtidnad.Left + splitKartoteka.SplitterWidth;
-            // If the form is narrower than the document, the splitter is not moved.
+            // The document width is the stored width, but at least the right edge of gridBan, plus
+            // twice the left margin of txtidnad, plus the splitter width.
+            szer_dokument = Math.Max(szer_dokument, gridBan.Left + gridBan.Width + 2 * txtidnad.Left + splitKartoteka.SplitterWidth);
+            // The splitter is moved once the panel is shown (Mono resets a distance set while it
+            // is collapsed). If the form is narrower than the document, the splitter is not moved.
+            this.splitKartoteka.Panel2Collapsed = false;
             if (this.Width - szer_dokument > 0)
                 splitKartoteka.SplitterDistance = this.Width - szer_dokument;
-            this.splitKartoteka.Panel2Collapsed = false;
             tblDokument.SelectedIndex = 0;  
         }
         /// <summary>
