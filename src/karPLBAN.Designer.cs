@@ -1455,7 +1455,6 @@ namespace Norvedex
             // mnuSloKopiuj
             // 
             this.mnuSloKopiuj.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.mnuSloKopiujSep,
             this.mnuSloKopiujWiersz,
             this.mnuSloKopiujAll});
             this.mnuSloKopiuj.Image = global::Norvedex.Properties.Resources.kopiuj;
