@@ -121,12 +121,12 @@ namespace Norvedex
                     {
                         lp_std++;
 
-                        // The title is reshaped by ValidateStringLinie with 4 and 34 before the
-                        // length check.
+                        // The title is reshaped by ValidateStringLinie with 4 and 34, then is
+                        // capped at 136 characters, which is 4 x 34.
                         par7 = FunSys.ValidateStringLinie(par7, 4, 34);
                         if (par7.Length > 136)
                         {
-                            par7 = par7.Substring(0, 140);
+                            par7 = par7.Substring(0, 136);
                         }
 
                         linia = lp_std + "," + par1 + "," + par2 + ",\"" + par3 + "\"," + par7;
@@ -332,13 +332,13 @@ namespace Norvedex
 
                     wartosc_av = 0;
                     // Parsing uses the current culture's decimal separator. On failure the row is
-                    // selected and the loop stops. Lines already built for earlier rows are still
-                    // written below.
+                    // selected, the loop stops and no file is written.
                     if (!Decimal.TryParse(row.Cells["colBanBrutto"].Value.ToString(), out wartosc_av))
                     {
                         MessageBox.Show(this, "Błąd konwersji kwoty VAT dokumentu. Sprawdź kwotę VAT i spróbuj ponowqnie.",
                             "Błąd tworzenia pliku", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         row.Selected = true;
+                        blok = false;
                         break;
                     }
                     // The amount is sent in grosze as an integer. For example, 1234.56 becomes
@@ -603,13 +603,14 @@ namespace Norvedex
                     FunSys.ValidateIBAN_NRB(ref rachunek_odbiorcy, false);
 
                     wartosc_av = 0;
-                    // If the amount does not parse, the row is selected and the loop stops. Rows
-                    // collected before it are still written.
+                    // If the amount does not parse, the row is selected, the loop stops and no
+                    // file is written.
                     if (!Decimal.TryParse(row.Cells["colBanBrutto"].Value.ToString(), out wartosc_av))
                     {
                         MessageBox.Show(this, "Błąd konwersji kwoty VAT dokumentu. Sprawdź kwotę VAT i spróbuj ponowqnie.",
                             "Błąd tworzenia pliku", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         row.Selected = true;
+                        blok = false;
                         break;
                     }
                     int wartosc_prz = Convert.ToInt32(wartosc_av * 100);
@@ -875,13 +876,14 @@ namespace Norvedex
                     FunSys.ValidateIBAN_NRB(ref rachunek_odbiorcy, false);
 
                     wartosc_av = 0;
-                    // A non-numeric gross amount stops the loop after selecting the row. Earlier
-                    // rows are still written.
+                    // A non-numeric gross amount stops the loop after selecting the row, and no
+                    // file is written.
                     if (!Decimal.TryParse(row.Cells["colBanBrutto"].Value.ToString(), out wartosc_av))
                     {
                         MessageBox.Show(this, "Błąd konwersji kwoty VAT dokumentu. Sprawdź kwotę VAT i spróbuj ponowqnie.",
                             "Błąd tworzenia pliku", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         row.Selected = true;
+                        blok = false;
                         break;
                     }
                     int wartosc_prz = Convert.ToInt32(wartosc_av * 100);

@@ -135,12 +135,13 @@ namespace Norvedex
                     FunSys.ValidateIBAN_NRB(ref kmbank, false);
 
                     decimal kmkw = 0;
-                    // A bad amount ends the whole loop, not just this row. Rows built so far are
-                    // still written, and the method still returns true.
+                    // A bad amount ends the whole loop, not just this row. No file is written,
+                    // and the method returns false.
                     if (!decimal.TryParse(row.Cells["colBanBrutto"].Value.ToString(), out kmkw))//amount
                     {
                         MessageBox.Show(this, "Błąd konwersji kwoty VAT dokumentu. Sprawdź kwotę VAT i spróbuj ponowqnie.", "Błąd tworzenia pliku", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         row.Selected = true;
+                        res = false;
                         break;
                     }
                     // Only the next line's truncating cast feeds the amount field; a value such as
@@ -316,6 +317,7 @@ namespace Norvedex
                     {
                         MessageBox.Show(this, "Błąd konwersji kwoty VAT dokumentu. Sprawdź kwotę VAT i spróbuj ponowqnie.", "Błąd tworzenia pliku", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         row.Selected = true;
+                        res = false;
                         break;
                     }
                     // Here Convert.ToInt32 rounds half to even, so 0.125 * 100 = 12.5 becomes 12,
@@ -543,18 +545,17 @@ namespace Norvedex
             OleDbConnection con = null;
             OleDbTransaction tran = null;
             string komenda = "";
+            if (!FunBaza.TransBegin(ref con, ref tran)) return false;
             try
             {
-                // con and tran are passed in as null here, so tran.Commit() throws a
-                // NullReferenceException and the catch below runs. Whether the sums were saved
-                // depends on what the overload did with the null connection.
                 DokAktualizujPlatnosci(par_zakids, con, tran, ref komenda);
                 tran.Commit();//Poprawna transakcja
+                con.Close();
                 return true;
             }
             catch (Exception ex)
             {
-                try { tran.Rollback(); }
+                try { tran.Rollback(); con.Close(); }
                 catch { }
                 FunError.ErrorHandler(ex, "Błąd aktualizacji płatności.", komenda);
                 return false;

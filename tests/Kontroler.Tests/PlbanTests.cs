@@ -118,6 +118,12 @@ namespace Kontroler.Tests
             Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty_wplaty WHERE pbn_id = ?", pbn_id)));
             Assert.Equal(1230.50m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 1)));
             Assert.Equal(615.25m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 2)));
+            // sumy dokumentu przeliczone we własnej transakcji
+            Sql("UPDATE zak_dokumenty_wplaty SET wpl_brutto = ? WHERE zak_id = ?", 1000m, 1);
+            bool sumy = false;
+            Assert.Empty(ZadokTests.Komunikaty(DialogResult.OK, () => sumy = karPLBAN.DokAktualizujPlatnosci("1")));
+            Assert.True(sumy);
+            Assert.Equal(1000m, Convert.ToDecimal(Wartosc("SELECT dok_zlecono FROM zak_dokumenty WHERE zak_id = ?", 1)));
             Assert.Equal(1, Pole<DataGridView>(kar, "gridPLINAD").Rows.Count);
             // otwarty zapisany plik ma swój numer
             Klik(kar, "butedycja");
@@ -229,6 +235,8 @@ namespace Kontroler.Tests
         public void PlikCsvMaRekordNaWplateWZlotych()
         {
             Dane("CityHandlowy 1.0", false);
+            // tytuł, który po podziale na linie ma 137 znaków
+            Sql("UPDATE zak_dokumenty SET dok_dotyczy = ? WHERE zak_id = ?", new string('A', 19) + " " + new string('B', 33) + " " + new string('C', 80), 1);
             mdiMenu menu = Okno();
             karPLBAN kar = NowyPlik(menu);
             string plik_sp;
@@ -242,6 +250,7 @@ namespace Kontroler.Tests
             Assert.Equal(615.25m, KwotaCsv(linie[1]));
             Assert.StartsWith("2,", linie[2]);
             Assert.Equal(1230.50m, KwotaCsv(linie[2]));
+            Assert.Equal(136, linie[2].Substring(linie[2].LastIndexOf("\",") + 2).Length);
             Assert.Null(plik_sp);
             menu.Close();
             menu.Dispose();
