@@ -329,7 +329,11 @@ WHERE zak_id = " + ParDok.zak_id.ToString();
             OleDbTransaction otrans = null;
             try
             {
-                FunBaza.TransBegin(ref ocnx, ref otrans);
+                if (!FunBaza.TransBegin(ref ocnx, ref otrans))
+                {
+                    Cursor.Current = Cursors.Default;
+                    return false;
+                }
                 //-----
                 if (tblDokument.Tag.ToString() == "nowy")
                 {
@@ -529,7 +533,7 @@ WHERE zak_id = " + ParDok.zak_id.ToString();
                 OleDbTransaction otrans = null;
                 try
                 {
-                    FunBaza.TransBegin(ref ocnx, ref otrans);
+                    if (!FunBaza.TransBegin(ref ocnx, ref otrans)) return false;
 
                     xSql = "DELETE FROM zak_dokumenty_pozycje WHERE zak_id = " + par_zakid.ToString();
                     FunBaza.ExecuteNonQueryInTrans(xSql, ocnx, otrans);
@@ -547,6 +551,8 @@ WHERE zak_id = " + ParDok.zak_id.ToString();
                     FunBaza.ExecuteNonQueryInTrans(xSql, ocnx, otrans);
 
                     otrans.Commit();
+                    ocnx.Close();
+                    ocnx.Dispose();
 
                     if (tylko_ostatni)
                     {

@@ -16,7 +16,7 @@ namespace Kontroler.Tests
     public class ZadokTests
     {
         // Okna komunikatów zamykane odpowiedzią; zwraca ich tytuły
-        internal static List<string> Komunikaty(DialogResult odpowiedz, Action akcja)
+        internal static List<string> Komunikaty(DialogResult odpowiedz, Action akcja, Action<string> przy_komunikacie = null)
         {
             var tytuly = new List<string>();
             var t = new Timer { Interval = 150 };
@@ -27,6 +27,7 @@ namespace Kontroler.Tests
                     if (f.GetType().Name.IndexOf("MessageBox") >= 0 && f.Visible)
                     {
                         tytuly.Add(f.Text);
+                        if (przy_komunikacie != null) przy_komunikacie(f.Text);
                         f.DialogResult = odpowiedz;
                     }
                 }
@@ -190,6 +191,17 @@ namespace Kontroler.Tests
             Assert.False(wynik);
             Assert.Equal(new[] { "Błąd usuwania dokumentu" }, tytuly);
             Assert.Equal(2, Convert.ToInt32(Wartosc("SELECT count(*) FROM zak_dokumenty")));
+
+            // baza niedostępna po pytaniu: błąd zamiast wyjątku, dokument zostaje
+            string baza = ParBaza.BazaConStr;
+            try
+            {
+                tytuly = Komunikaty(DialogResult.Yes, () => wynik = (bool)Wywolaj(k, "DokumentAllUsun", drugi, true),
+                    t => { if (t == "Usuwanie dokumentu") ParBaza.BazaConStr = baza.Replace("test.sdf", "brak.sdf"); });
+            }
+            finally { ParBaza.BazaConStr = baza; }
+            Assert.False(wynik);
+            Assert.Equal(new[] { "Usuwanie dokumentu", "Błąd programu" }, tytuly);
 
             tytuly = Komunikaty(DialogResult.Yes, () => wynik = (bool)Wywolaj(k, "DokumentAllUsun", drugi, true));
             Assert.True(wynik);
